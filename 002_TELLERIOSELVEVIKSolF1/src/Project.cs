@@ -846,11 +846,15 @@ namespace TELLERIO.SELVEVIK.SolF1
 						}
 					}	//ende if Projektierungsmodus
 					
-					// The default blocks are written to text and parsed again. original then
-					// equals ToString, so a fresh default project reports no changes.
-					original = this.ToString();
-					PrgBlocks.Parser p = new PrgBlocks.Parser();
-					blockArray = p.Parse(original, modus);
+					// In project mode the default blocks are written to text and parsed again.
+					// original then equals ToString, so a fresh default project reports no
+					// changes. ToString holds no diagnosis blocks, so those stay as read.
+					if (modus == 0)
+					{
+						original = this.ToString();
+						PrgBlocks.Parser p = new PrgBlocks.Parser();
+						blockArray = p.Parse(original, modus);
+					}
 				}
 			}
 			catch(Exception ex)

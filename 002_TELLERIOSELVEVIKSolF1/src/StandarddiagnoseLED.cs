@@ -1,9 +1,10 @@
 namespace TELLERIO.SELVEVIK.SolF1
 {
 	/// <summary>
-	/// Holds no state and has only the parameterless constructor.
+	/// Konfiguration: Standarddiagnose LED-Tableau. Handler of the "StandarddiagnoseLED" section;
+	/// the Block elements are read exactly as for StandarddiagnoseF1.
 	/// </summary>
-	public class StandardDiagnoseLED
+	public class StandardDiagnoseLED : Konfig.StandarddiagnoseF1
 	{
 		public StandardDiagnoseLED()
 		{

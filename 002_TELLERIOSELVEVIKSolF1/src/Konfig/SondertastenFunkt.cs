@@ -2,9 +2,7 @@ using System;
 using System.Collections;
 using System.Xml;
 using TELLERIO.SELVEVIK.SolF1.PrgBlocks;
-using RS232;
 
-using Language;
 
 namespace TELLERIO.SELVEVIK.SolF1.Konfig
 {

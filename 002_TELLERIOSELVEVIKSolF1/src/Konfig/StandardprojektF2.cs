@@ -2,7 +2,6 @@ using System;
 using System.Xml;
 using System.Windows.Forms;
 using TELLERIO.SELVEVIK.SolF1.PrgBlocks;
-using RS232;
 namespace TELLERIO.SELVEVIK.SolF1.Konfig
 {
 /// <summary>

@@ -1,8 +1,6 @@
 using System.Xml;
 using TELLERIO.SELVEVIK.SolF1.PrgBlocks;
-using RS232;
 
-using Language;
 
 namespace TELLERIO.SELVEVIK.SolF1.Konfig
 {

@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Xml;
 using TELLERIO.SELVEVIK.SolF1.PrgBlocks;
-using RS232;
 
 namespace TELLERIO.SELVEVIK.SolF1.Konfig
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using IniNamespace;
 using System.Data;
 using TELLERIO.SELVEVIK.SolF1.PrgBlocks;
 
@@ -101,7 +100,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Menu
                         if ((mel.Parameter[4] & 0x77) == 0 || mel.Parameter[5] == 0)
                         {
                             Error = true;
-                            if (MessageBox.Show(Sprache.tx.GetValue(515), Sprache.tx.GetValue(491) + " " + text, MessageBoxButtons.OKCancel, MessageBoxIcon.Information) == DialogResult.Cancel)
+                            if (MessageBox.Show((string)Sprache.tx.GetValue(515), Sprache.tx.GetValue(491) + " " + text, MessageBoxButtons.OKCancel, MessageBoxIcon.Information) == DialogResult.Cancel)
                                 break;
                         }
                     }
@@ -313,9 +312,9 @@ namespace TELLERIO.SELVEVIK.SolF1.Menu
             {
                 Ausgang au = (Ausgang)x;
                 string s = "";
-                if (au.Typ == "Ausgang")        s = Sprache.tx.GetValue(95);
-                else if (au.Typ == "Relais")    s = Sprache.tx.GetValue(168);
-                else if (au.Typ == "Steuerlinie") s = Sprache.tx.GetValue(169);
+                if (au.Typ == "Ausgang")        s = (string)Sprache.tx.GetValue(95);
+                else if (au.Typ == "Relais")    s = (string)Sprache.tx.GetValue(168);
+                else if (au.Typ == "Steuerlinie") s = (string)Sprache.tx.GetValue(169);
                 text = s  + " " + au.Nummer.ToString();
                 ausFound = false;
                 if (au.Ausloesefunktion != 0x00)
@@ -444,7 +443,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Menu
             foreach (PrgBlock x in verzgBlocks)
             {
                 Verzg verz = (Verzg)x;
-                text = Sprache.tx.GetValue(69);
+                text = (string)Sprache.tx.GetValue(69);
                 // Erkundungszeit and Reaktionszeit must both be zero or both be nonzero.
                 if ((verz.Erkundungszeit != 0 && verz.Reaktionszeit == 0) || 
                     (verz.Erkundungszeit == 0 && verz.Reaktionszeit != 0))

@@ -52,6 +52,12 @@ namespace TELLERIO.SELVEVIK.SolF1.PrgBlocks
 
 	public class Eingang : PrgBlock
 	{
+		// Bits des Parameters P
+		public const int PARAM_ANALOGTEST = 1;
+		public const int PARAM_SCHALTER = 2;
+		public const int PARAM_TASTER = 4;
+		public const int PARAM_STW = 32;
+
 		private int nr = 0;
 		private string text = "";
 		/// <summary>

@@ -382,6 +382,31 @@ namespace TELLERIO.SELVEVIK.SolF1.PrgBlocks
 	/// </summary>
 	public class Melder : PrgBlock
 	{
+		/// <summary>
+		/// F1-Typcodes der Melder mit Verschmutzungsberechnung (Hochiki H_..., Apollo A_...).
+		/// </summary>
+		public enum MeldertypOpt
+		{
+			H_OPT = PrgBlocks.Meldertyp.ALG_E_F1,
+			H_HDOPT = PrgBlocks.Meldertyp.ALK_E_F1,
+			H_HORWICHOPT = PrgBlocks.Meldertyp.AIE_E_F1,
+			H_HD_IOMD = PrgBlocks.Meldertyp.ACA_E_F1,
+			A_HD = PrgBlocks.Meldertyp.S90_I_F1,
+			A_H = PrgBlocks.Meldertyp.XPLO_O_F1,
+			A_H_V_ANA = PrgBlocks.Meldertyp.XP95_M_F1
+		}
+
+		/// <summary>
+		/// F2-Typcodes der Hochiki-Melder mit Verschmutzungsberechnung.
+		/// </summary>
+		public enum MeldertypOptF2
+		{
+			H_OPT = PrgBlocks.Meldertyp.ALG_E_F2,
+			H_HDOPT = PrgBlocks.Meldertyp.ALK_E_F2,
+			H_HORWICHOPT = PrgBlocks.Meldertyp.AIE_E_F2,
+			H_HD_IOMD = PrgBlocks.Meldertyp.ACA_E_F2
+		}
+
 		int ea_nr;		// EA-Nummer gemäß Fertigungslistung
 		int ea_typ;		// Modultyp (Eingang, Ausgang, E/A)
 
@@ -423,11 +448,15 @@ namespace TELLERIO.SELVEVIK.SolF1.PrgBlocks
 		{
 			get
 			{
-				// The list is fetched from the configuration section on every access. Callers in
-				// loops read it again for each use.
-				return (Meldertyp[])System.Configuration.ConfigurationSettings.GetConfig("Meldertypen");
+				// The list is fetched from the configuration section once and kept, so the counts
+				// the callers store in its entries stay (Mono runs the section handler anew on
+				// every GetConfig).
+				if (typen == null)
+					typen = (Meldertyp[])System.Configuration.ConfigurationSettings.GetConfig("Meldertypen");
+				return typen;
 			}
 		}
+		private static Meldertyp[] typen;
 
 		/// <summary>
 		/// Meldertyp als lesbarer Text
@@ -801,4 +830,28 @@ namespace TELLERIO.SELVEVIK.SolF1.PrgBlocks
 		}
 	}
 
+	/// <summary>
+	/// Umprogrammierung eines Melders in den Empfindlichkeitsbits (E) der Diagnose; OEHD enthält die Bits von OE.
+	/// </summary>
+	public enum MeldergruppenTyp
+	{
+		M_ID_OE = 0x40,
+		M_ID_OEHD = 0xC0
+	}
+
+	/// <summary>
+	/// Bits des Meldungszustands (Z) der Melderdiagnose.
+	/// </summary>
+	public enum MeldungsTyp
+	{
+		M_ALARM = 1,
+		M_VORALARM = 2,
+		M_ERDSCHLU = 4,
+		M_STOER = 8,
+		M_UNTERBR = 16,
+		M_FEHLER = 32,
+		M_ABSCHALT = 64,
+		M_ALL_ALARMSTROB = 255,
+		M_ALARMSTROB = 32768
+	}
 }

@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using System.Configuration;
-using Tellerio.Rs232;
 using TELLERIO.SELVEVIK.SolF1;
 using TELLERIO.SELVEVIK.SolF1.PrgBlocks;
 

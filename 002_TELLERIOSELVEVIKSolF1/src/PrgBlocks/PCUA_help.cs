@@ -1,8 +1,6 @@
 using System;
 using System.Windows.Forms;
 using TELLERIO.SELVEVIK.SolF1.Controls.Blocks;
-using TELLERIO.SELVEVIK.SolF1.Controls.Forms;
-using TELLERIO.SELVEVIK.SolF1.Dialogs;
 using TELLERIO.SELVEVIK.SolF1.PrgBlocks;
 using TELLERIO.SELVEVIK.SolF1.Patterns;
 

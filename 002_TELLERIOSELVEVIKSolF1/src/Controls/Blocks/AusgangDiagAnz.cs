@@ -4,7 +4,6 @@ using System.Data;
 using System.Windows.Forms;
 using TELLERIO.SELVEVIK.SolF1.Controls.Panes;
 using TELLERIO.SELVEVIK.SolF1.PrgBlocks;
-using Rs232;
 
 namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 {

@@ -114,11 +114,11 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 			this.label1 = new System.Windows.Forms.Label();
 			this.rb_schalter = new System.Windows.Forms.RadioButton();
 			this.rb_taster = new System.Windows.Forms.RadioButton();
-			this.neEntprell = new TELLERIO.SELVEVIK.SolF1.Controls.NumEdit();
+			this.neEntprell = new TELLERIO.SELVEVIK.SolF1.Controls.Blocks.NumEdit();
 			this.label4 = new System.Windows.Forms.Label();
 			this.label3 = new System.Windows.Forms.Label();
 			this.tpSteuer = new System.Windows.Forms.TabPage();
-			this.strgEing = new TELLERIO.SELVEVIK.SolF1.Controls.SteuerungEdit();
+			this.strgEing = new TELLERIO.SELVEVIK.SolF1.Controls.Blocks.SteuerungEdit();
 			this.tcEingang.SuspendLayout();
 			this.tpEingang.SuspendLayout();
 			this.groupBox1.SuspendLayout();
@@ -147,7 +147,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 			this.eingangListe.Name = "eingangListe";
 			this.eingangListe.Size = new System.Drawing.Size(104, 504);
 			this.eingangListe.TabIndex = 0;
-			this.eingangListe.SelectionAltered += new TELLERIO.SELVEVIK.SolF1.Controls.SimpleList.SelectionAlteredEventHandler(this.eingangListe_SelectionAltered);
+			this.eingangListe.SelectionAltered += new TELLERIO.SELVEVIK.SolF1.Controls.Blocks.SimpleList.SelectionAlteredEventHandler(this.eingangListe_SelectionAltered);
 			// 
 			// splitter1
 			// 
@@ -302,7 +302,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 			this.neEntprell.Size = new System.Drawing.Size(48, 21);
 			this.neEntprell.TabIndex = 4;
 			this.neEntprell.Value = 0;
-			this.neEntprell.ValueChanged += new TELLERIO.SELVEVIK.SolF1.Controls.NumEdit.ValueChangedEventHandler(this.neEntprell_ValueChanged);
+			this.neEntprell.ValueChanged += new TELLERIO.SELVEVIK.SolF1.Controls.Blocks.NumEdit.ValueChangedEventHandler(this.neEntprell_ValueChanged);
 			// 
 			// label4
 			// 

@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using TELLERIO.SELVEVIK.SolF1.InputBoxes;
 using TELLERIO.SELVEVIK.SolF1.PrgBlocks;
 using TELLERIO.SELVEVIK.SolF1.Controls.Panes;
 using System.Configuration;
@@ -206,8 +205,8 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 		private void InitializeComponent()
 		{
 			this.paneCaption1 = new TELLERIO.SELVEVIK.SolF1.Controls.Panes.PaneCaption();
-			this.tbGruppe = new TELLERIO.SELVEVIK.SolF1.Controls.AddDelToolbar();
-			this.grpListe = new TELLERIO.SELVEVIK.SolF1.Controls.SimpleList();
+			this.tbGruppe = new TELLERIO.SELVEVIK.SolF1.Controls.Blocks.AddDelToolbar();
+			this.grpListe = new TELLERIO.SELVEVIK.SolF1.Controls.Blocks.SimpleList();
 			this.splitter1 = new System.Windows.Forms.Splitter();
 			this.panel1 = new System.Windows.Forms.Panel();
 			this.gbAlarm = new System.Windows.Forms.GroupBox();
@@ -236,8 +235,8 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 			this.tbGruppe.Size = new System.Drawing.Size(712, 28);
 			this.tbGruppe.TabIndex = 0;
 			this.tbGruppe.Title = "Gruppe";
-			this.tbGruppe.NewClicked += new TELLERIO.SELVEVIK.SolF1.Controls.AddDelToolbar.NewClickedEventHandler(this.tbGruppe_NewClicked);
-			this.tbGruppe.DelClicked += new TELLERIO.SELVEVIK.SolF1.Controls.AddDelToolbar.DelClickedEventHandler(this.tbGruppe_DelClicked);
+			this.tbGruppe.NewClicked += new TELLERIO.SELVEVIK.SolF1.Controls.Blocks.AddDelToolbar.NewClickedEventHandler(this.tbGruppe_NewClicked);
+			this.tbGruppe.DelClicked += new TELLERIO.SELVEVIK.SolF1.Controls.Blocks.AddDelToolbar.DelClickedEventHandler(this.tbGruppe_DelClicked);
 			// 
 			// grpListe
 			// 
@@ -248,7 +247,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 			this.grpListe.Name = "grpListe";
 			this.grpListe.Size = new System.Drawing.Size(712, 236);
 			this.grpListe.TabIndex = 1;
-			this.grpListe.SelectionAltered += new TELLERIO.SELVEVIK.SolF1.Controls.SimpleList.SelectionAlteredEventHandler(this.grpListe_SelectionAltered);
+			this.grpListe.SelectionAltered += new TELLERIO.SELVEVIK.SolF1.Controls.Blocks.SimpleList.SelectionAlteredEventHandler(this.grpListe_SelectionAltered);
 			// 
 			// splitter1
 			// 

@@ -96,17 +96,17 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 		/// </summary>
 		private void InitializeComponent()
 		{
-			this.LedListe = new TELLERIO.SELVEVIK.SolF1.Controls.SimpleList();
+			this.LedListe = new TELLERIO.SELVEVIK.SolF1.Controls.Blocks.SimpleList();
 			this.lblNetID = new System.Windows.Forms.Label();
 			this.lblvG = new System.Windows.Forms.Label();
 			this.lblbG = new System.Windows.Forms.Label();
-			this.numEdit1 = new TELLERIO.SELVEVIK.SolF1.Controls.NumEdit();
-			this.numEdit2 = new TELLERIO.SELVEVIK.SolF1.Controls.NumEdit();
-			this.numEdit3 = new TELLERIO.SELVEVIK.SolF1.Controls.NumEdit();
+			this.numEdit1 = new TELLERIO.SELVEVIK.SolF1.Controls.Blocks.NumEdit();
+			this.numEdit2 = new TELLERIO.SELVEVIK.SolF1.Controls.Blocks.NumEdit();
+			this.numEdit3 = new TELLERIO.SELVEVIK.SolF1.Controls.Blocks.NumEdit();
 			this.lblbM = new System.Windows.Forms.Label();
 			this.lblvM = new System.Windows.Forms.Label();
-			this.numEdit5 = new TELLERIO.SELVEVIK.SolF1.Controls.NumEdit();
-			this.numEdit4 = new TELLERIO.SELVEVIK.SolF1.Controls.NumEdit();
+			this.numEdit5 = new TELLERIO.SELVEVIK.SolF1.Controls.Blocks.NumEdit();
+			this.numEdit4 = new TELLERIO.SELVEVIK.SolF1.Controls.Blocks.NumEdit();
 			this.paneCaption1 = new TELLERIO.SELVEVIK.SolF1.Controls.Panes.PaneCaption();
 			this.SuspendLayout();
 			// 
@@ -120,7 +120,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 			this.LedListe.Name = "LedListe";
 			this.LedListe.Size = new System.Drawing.Size(607, 590);
 			this.LedListe.TabIndex = 7;
-			this.LedListe.SelectionAltered += new TELLERIO.SELVEVIK.SolF1.Controls.SimpleList.SelectionAlteredEventHandler(this.LedListe_SelectionAltered);
+			this.LedListe.SelectionAltered += new TELLERIO.SELVEVIK.SolF1.Controls.Blocks.SimpleList.SelectionAlteredEventHandler(this.LedListe_SelectionAltered);
 			// 
 			// lblNetID
 			// 
@@ -160,7 +160,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 			this.numEdit1.Size = new System.Drawing.Size(48, 24);
 			this.numEdit1.TabIndex = 1;
 			this.numEdit1.Value = 0;
-			this.numEdit1.ValueChanged += new TELLERIO.SELVEVIK.SolF1.Controls.NumEdit.ValueChangedEventHandler(this.numEdit1_ValueChanged);
+			this.numEdit1.ValueChanged += new TELLERIO.SELVEVIK.SolF1.Controls.Blocks.NumEdit.ValueChangedEventHandler(this.numEdit1_ValueChanged);
 			// 
 			// numEdit2
 			// 
@@ -172,7 +172,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 			this.numEdit2.Size = new System.Drawing.Size(48, 24);
 			this.numEdit2.TabIndex = 2;
 			this.numEdit2.Value = 0;
-			this.numEdit2.ValueChanged += new TELLERIO.SELVEVIK.SolF1.Controls.NumEdit.ValueChangedEventHandler(this.numEdit2_ValueChanged);
+			this.numEdit2.ValueChanged += new TELLERIO.SELVEVIK.SolF1.Controls.Blocks.NumEdit.ValueChangedEventHandler(this.numEdit2_ValueChanged);
 			// 
 			// numEdit3
 			// 
@@ -185,7 +185,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 			this.numEdit3.TabIndex = 3;
 			this.numEdit3.Value = 0;
 			this.numEdit3.Visible = false;
-			this.numEdit3.ValueChanged += new TELLERIO.SELVEVIK.SolF1.Controls.NumEdit.ValueChangedEventHandler(this.numEdit3_ValueChanged);
+			this.numEdit3.ValueChanged += new TELLERIO.SELVEVIK.SolF1.Controls.Blocks.NumEdit.ValueChangedEventHandler(this.numEdit3_ValueChanged);
 			// 
 			// lblbM
 			// 
@@ -218,7 +218,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 			this.numEdit5.TabIndex = 5;
 			this.numEdit5.Value = 0;
 			this.numEdit5.Visible = false;
-			this.numEdit5.ValueChanged += new TELLERIO.SELVEVIK.SolF1.Controls.NumEdit.ValueChangedEventHandler(this.numEdit5_ValueChanged);
+			this.numEdit5.ValueChanged += new TELLERIO.SELVEVIK.SolF1.Controls.Blocks.NumEdit.ValueChangedEventHandler(this.numEdit5_ValueChanged);
 			// 
 			// numEdit4
 			// 
@@ -231,7 +231,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 			this.numEdit4.TabIndex = 4;
 			this.numEdit4.Value = 0;
 			this.numEdit4.Visible = false;
-			this.numEdit4.ValueChanged += new TELLERIO.SELVEVIK.SolF1.Controls.NumEdit.ValueChangedEventHandler(this.numEdit4_ValueChanged);
+			this.numEdit4.ValueChanged += new TELLERIO.SELVEVIK.SolF1.Controls.Blocks.NumEdit.ValueChangedEventHandler(this.numEdit4_ValueChanged);
 			// 
 			// paneCaption1
 			// 

@@ -2,8 +2,6 @@ using System;
 using System.Data;
 using System.Windows.Forms;
 using TELLERIO.SELVEVIK.SolF1.PrgBlocks;
-using TELLERIO.SELVEVIK.SolF1.Messagebox;
-using Controls.Classes.com;
 
 namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 {

@@ -12,8 +12,8 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 	/// </summary>
 	public class SteuerungEdit : TELLERIO.SELVEVIK.SolF1.Controls.Blocks.BlockEdit
 	{
-		private TELLERIO.SELVEVIK.SolF1.Controls.AddDelToolbar tbAddDel;
-		private TELLERIO.SELVEVIK.SolF1.Controls.SimpleList strgListe;
+		private TELLERIO.SELVEVIK.SolF1.Controls.Blocks.AddDelToolbar tbAddDel;
+		private TELLERIO.SELVEVIK.SolF1.Controls.Blocks.SimpleList strgListe;
 		private System.Windows.Forms.Splitter splitter1;
 		/// <summary> 
 		/// Required designer variable.
@@ -26,17 +26,17 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 		private System.Windows.Forms.GroupBox gbVerk;
 		private System.Windows.Forms.GroupBox gbKng;
 		private System.Windows.Forms.GroupBox gbEATyp;
-		private TELLERIO.SELVEVIK.SolF1.Controls.NumEdit neEANr;
-		private TELLERIO.SELVEVIK.SolF1.Controls.NumEdit neAdresse;
-		private TELLERIO.SELVEVIK.SolF1.Controls.NumEdit neSegment;
+		private TELLERIO.SELVEVIK.SolF1.Controls.Blocks.NumEdit neEANr;
+		private TELLERIO.SELVEVIK.SolF1.Controls.Blocks.NumEdit neAdresse;
+		private TELLERIO.SELVEVIK.SolF1.Controls.Blocks.NumEdit neSegment;
 		private System.Windows.Forms.GroupBox gbAusTyp;
-		private TELLERIO.SELVEVIK.SolF1.Controls.NumEdit neBMZ;
-		private TELLERIO.SELVEVIK.SolF1.Controls.NumEdit neVonGrp;
-		private TELLERIO.SELVEVIK.SolF1.Controls.NumEdit neVonMldr;
-		private TELLERIO.SELVEVIK.SolF1.Controls.NumEdit neVonAusg;
-		private TELLERIO.SELVEVIK.SolF1.Controls.NumEdit neBisGrp;
-		private TELLERIO.SELVEVIK.SolF1.Controls.NumEdit neBisMldr;
-		private TELLERIO.SELVEVIK.SolF1.Controls.NumEdit neBisAusg;
+		private TELLERIO.SELVEVIK.SolF1.Controls.Blocks.NumEdit neBMZ;
+		private TELLERIO.SELVEVIK.SolF1.Controls.Blocks.NumEdit neVonGrp;
+		private TELLERIO.SELVEVIK.SolF1.Controls.Blocks.NumEdit neVonMldr;
+		private TELLERIO.SELVEVIK.SolF1.Controls.Blocks.NumEdit neVonAusg;
+		private TELLERIO.SELVEVIK.SolF1.Controls.Blocks.NumEdit neBisGrp;
+		private TELLERIO.SELVEVIK.SolF1.Controls.Blocks.NumEdit neBisMldr;
+		private TELLERIO.SELVEVIK.SolF1.Controls.Blocks.NumEdit neBisAusg;
 		private System.Windows.Forms.Label lblSeg;
 		private System.Windows.Forms.Label lbl_BisAusg;
 		private System.Windows.Forms.Label lbl_VonAusg;
@@ -205,17 +205,17 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 		/// </summary>
 		private void InitializeComponent()
 		{
-			this.tbAddDel = new TELLERIO.SELVEVIK.SolF1.Controls.AddDelToolbar();
-			this.strgListe = new TELLERIO.SELVEVIK.SolF1.Controls.SimpleList();
+			this.tbAddDel = new TELLERIO.SELVEVIK.SolF1.Controls.Blocks.AddDelToolbar();
+			this.strgListe = new TELLERIO.SELVEVIK.SolF1.Controls.Blocks.SimpleList();
 			this.splitter1 = new System.Windows.Forms.Splitter();
 			this.panel1 = new System.Windows.Forms.Panel();
-			this.neBisAusg = new TELLERIO.SELVEVIK.SolF1.Controls.NumEdit();
-			this.neBisMldr = new TELLERIO.SELVEVIK.SolF1.Controls.NumEdit();
-			this.neBisGrp = new TELLERIO.SELVEVIK.SolF1.Controls.NumEdit();
-			this.neVonAusg = new TELLERIO.SELVEVIK.SolF1.Controls.NumEdit();
-			this.neVonMldr = new TELLERIO.SELVEVIK.SolF1.Controls.NumEdit();
-			this.neVonGrp = new TELLERIO.SELVEVIK.SolF1.Controls.NumEdit();
-			this.neBMZ = new TELLERIO.SELVEVIK.SolF1.Controls.NumEdit();
+			this.neBisAusg = new TELLERIO.SELVEVIK.SolF1.Controls.Blocks.NumEdit();
+			this.neBisMldr = new TELLERIO.SELVEVIK.SolF1.Controls.Blocks.NumEdit();
+			this.neBisGrp = new TELLERIO.SELVEVIK.SolF1.Controls.Blocks.NumEdit();
+			this.neVonAusg = new TELLERIO.SELVEVIK.SolF1.Controls.Blocks.NumEdit();
+			this.neVonMldr = new TELLERIO.SELVEVIK.SolF1.Controls.Blocks.NumEdit();
+			this.neVonGrp = new TELLERIO.SELVEVIK.SolF1.Controls.Blocks.NumEdit();
+			this.neBMZ = new TELLERIO.SELVEVIK.SolF1.Controls.Blocks.NumEdit();
 			this.lbl_BisAusg = new System.Windows.Forms.Label();
 			this.lbl_VonAusg = new System.Windows.Forms.Label();
 			this.lbl_BMZ = new System.Windows.Forms.Label();
@@ -224,9 +224,9 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 			this.lbl_BisMldr = new System.Windows.Forms.Label();
 			this.lbl_BisGrp = new System.Windows.Forms.Label();
 			this.lblSeg = new System.Windows.Forms.Label();
-			this.neSegment = new TELLERIO.SELVEVIK.SolF1.Controls.NumEdit();
-			this.neAdresse = new TELLERIO.SELVEVIK.SolF1.Controls.NumEdit();
-			this.neEANr = new TELLERIO.SELVEVIK.SolF1.Controls.NumEdit();
+			this.neSegment = new TELLERIO.SELVEVIK.SolF1.Controls.Blocks.NumEdit();
+			this.neAdresse = new TELLERIO.SELVEVIK.SolF1.Controls.Blocks.NumEdit();
+			this.neEANr = new TELLERIO.SELVEVIK.SolF1.Controls.Blocks.NumEdit();
 			this.lblAdr = new System.Windows.Forms.Label();
 			this.lblEA = new System.Windows.Forms.Label();
 			this.gbVerk = new System.Windows.Forms.GroupBox();
@@ -244,8 +244,8 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 			this.tbAddDel.Size = new System.Drawing.Size(2216, 38);
 			this.tbAddDel.TabIndex = 1;
 			this.tbAddDel.Title = "Steuerung";
-			this.tbAddDel.NewClicked += new TELLERIO.SELVEVIK.SolF1.Controls.AddDelToolbar.NewClickedEventHandler(this.tbAddDel_NewClicked);
-			this.tbAddDel.DelClicked += new TELLERIO.SELVEVIK.SolF1.Controls.AddDelToolbar.DelClickedEventHandler(this.tbAddDel_DelClicked);
+			this.tbAddDel.NewClicked += new TELLERIO.SELVEVIK.SolF1.Controls.Blocks.AddDelToolbar.NewClickedEventHandler(this.tbAddDel_NewClicked);
+			this.tbAddDel.DelClicked += new TELLERIO.SELVEVIK.SolF1.Controls.Blocks.AddDelToolbar.DelClickedEventHandler(this.tbAddDel_DelClicked);
 			// 
 			// strgListe
 			// 
@@ -257,7 +257,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 			this.strgListe.Name = "strgListe";
 			this.strgListe.Size = new System.Drawing.Size(824, 164);
 			this.strgListe.TabIndex = 0;
-			this.strgListe.SelectionAltered += new TELLERIO.SELVEVIK.SolF1.Controls.SimpleList.SelectionAlteredEventHandler(this.strgListe_SelectionAltered);
+			this.strgListe.SelectionAltered += new TELLERIO.SELVEVIK.SolF1.Controls.Blocks.SimpleList.SelectionAlteredEventHandler(this.strgListe_SelectionAltered);
 			// 
 			// splitter1
 			// 
@@ -311,7 +311,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 			this.neBisAusg.Size = new System.Drawing.Size(56, 21);
 			this.neBisAusg.TabIndex = 10;
 			this.neBisAusg.Value = 0;
-			this.neBisAusg.ValueChanged += new TELLERIO.SELVEVIK.SolF1.Controls.NumEdit.ValueChangedEventHandler(this.neBisAusg_ValueChanged);
+			this.neBisAusg.ValueChanged += new TELLERIO.SELVEVIK.SolF1.Controls.Blocks.NumEdit.ValueChangedEventHandler(this.neBisAusg_ValueChanged);
 			// 
 			// neBisMldr
 			// 
@@ -324,7 +324,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 			this.neBisMldr.Size = new System.Drawing.Size(56, 21);
 			this.neBisMldr.TabIndex = 9;
 			this.neBisMldr.Value = 0;
-			this.neBisMldr.ValueChanged += new TELLERIO.SELVEVIK.SolF1.Controls.NumEdit.ValueChangedEventHandler(this.neBisMldr_ValueChanged);
+			this.neBisMldr.ValueChanged += new TELLERIO.SELVEVIK.SolF1.Controls.Blocks.NumEdit.ValueChangedEventHandler(this.neBisMldr_ValueChanged);
 			// 
 			// neBisGrp
 			// 
@@ -337,7 +337,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 			this.neBisGrp.Size = new System.Drawing.Size(56, 21);
 			this.neBisGrp.TabIndex = 8;
 			this.neBisGrp.Value = 0;
-			this.neBisGrp.ValueChanged += new TELLERIO.SELVEVIK.SolF1.Controls.NumEdit.ValueChangedEventHandler(this.neBisGrp_ValueChanged);
+			this.neBisGrp.ValueChanged += new TELLERIO.SELVEVIK.SolF1.Controls.Blocks.NumEdit.ValueChangedEventHandler(this.neBisGrp_ValueChanged);
 			// 
 			// neVonAusg
 			// 
@@ -350,7 +350,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 			this.neVonAusg.Size = new System.Drawing.Size(56, 21);
 			this.neVonAusg.TabIndex = 7;
 			this.neVonAusg.Value = 0;
-			this.neVonAusg.ValueChanged += new TELLERIO.SELVEVIK.SolF1.Controls.NumEdit.ValueChangedEventHandler(this.neVonAusg_ValueChanged);
+			this.neVonAusg.ValueChanged += new TELLERIO.SELVEVIK.SolF1.Controls.Blocks.NumEdit.ValueChangedEventHandler(this.neVonAusg_ValueChanged);
 			this.neVonAusg.Leave += new System.EventHandler(this.neVonAusg_Leave);
 			// 
 			// neVonMldr
@@ -364,7 +364,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 			this.neVonMldr.Size = new System.Drawing.Size(56, 21);
 			this.neVonMldr.TabIndex = 6;
 			this.neVonMldr.Value = 0;
-			this.neVonMldr.ValueChanged += new TELLERIO.SELVEVIK.SolF1.Controls.NumEdit.ValueChangedEventHandler(this.neVonMldr_ValueChanged);
+			this.neVonMldr.ValueChanged += new TELLERIO.SELVEVIK.SolF1.Controls.Blocks.NumEdit.ValueChangedEventHandler(this.neVonMldr_ValueChanged);
 			this.neVonMldr.Leave += new System.EventHandler(this.neVonMldr_Leave);
 			// 
 			// neVonGrp
@@ -378,7 +378,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 			this.neVonGrp.Size = new System.Drawing.Size(56, 21);
 			this.neVonGrp.TabIndex = 5;
 			this.neVonGrp.Value = 0;
-			this.neVonGrp.ValueChanged += new TELLERIO.SELVEVIK.SolF1.Controls.NumEdit.ValueChangedEventHandler(this.neVonGrp_ValueChanged);
+			this.neVonGrp.ValueChanged += new TELLERIO.SELVEVIK.SolF1.Controls.Blocks.NumEdit.ValueChangedEventHandler(this.neVonGrp_ValueChanged);
 			this.neVonGrp.Leave += new System.EventHandler(this.neVonGrp_Leave);
 			// 
 			// neBMZ
@@ -392,7 +392,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 			this.neBMZ.Size = new System.Drawing.Size(56, 21);
 			this.neBMZ.TabIndex = 4;
 			this.neBMZ.Value = 0;
-			this.neBMZ.ValueChanged += new TELLERIO.SELVEVIK.SolF1.Controls.NumEdit.ValueChangedEventHandler(this.neBMZ_ValueChanged);
+			this.neBMZ.ValueChanged += new TELLERIO.SELVEVIK.SolF1.Controls.Blocks.NumEdit.ValueChangedEventHandler(this.neBMZ_ValueChanged);
 			// 
 			// lbl_BisAusg
 			// 
@@ -483,7 +483,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 			this.neSegment.Size = new System.Drawing.Size(56, 21);
 			this.neSegment.TabIndex = 1;
 			this.neSegment.Value = 0;
-			this.neSegment.ValueChanged += new TELLERIO.SELVEVIK.SolF1.Controls.NumEdit.ValueChangedEventHandler(this.neSegment_ValueChanged);
+			this.neSegment.ValueChanged += new TELLERIO.SELVEVIK.SolF1.Controls.Blocks.NumEdit.ValueChangedEventHandler(this.neSegment_ValueChanged);
 			// 
 			// neAdresse
 			// 
@@ -496,7 +496,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 			this.neAdresse.Size = new System.Drawing.Size(56, 21);
 			this.neAdresse.TabIndex = 2;
 			this.neAdresse.Value = 0;
-			this.neAdresse.ValueChanged += new TELLERIO.SELVEVIK.SolF1.Controls.NumEdit.ValueChangedEventHandler(this.neAdresse_ValueChanged);
+			this.neAdresse.ValueChanged += new TELLERIO.SELVEVIK.SolF1.Controls.Blocks.NumEdit.ValueChangedEventHandler(this.neAdresse_ValueChanged);
 			// 
 			// neEANr
 			// 
@@ -509,7 +509,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 			this.neEANr.Size = new System.Drawing.Size(56, 21);
 			this.neEANr.TabIndex = 3;
 			this.neEANr.Value = 0;
-			this.neEANr.ValueChanged += new TELLERIO.SELVEVIK.SolF1.Controls.NumEdit.ValueChangedEventHandler(this.neEANr_ValueChanged);
+			this.neEANr.ValueChanged += new TELLERIO.SELVEVIK.SolF1.Controls.Blocks.NumEdit.ValueChangedEventHandler(this.neEANr_ValueChanged);
 			// 
 			// lblAdr
 			// 

@@ -17,6 +17,15 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 		public delegate void ValueChangedEventHandler(int nr);
 		public event ValueChangedEventHandler ValueChanged;
 
+		/// <summary>
+		/// Die beiden Werte für CaptionColor.
+		/// </summary>
+		public class Colors
+		{
+			public const int Blue = 1;
+			public const int Orange = 2;
+		}
+
 		private System.ComponentModel.Container components = null;
 		private Panes.PaneCaption paneCaption1;
 		private EAZeit eaZeit1;

@@ -82,10 +82,10 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 			// write to the programs.
 			InSelection= true;
 			paneCaption1.Caption= (string)Sprache.tx.GetValue(76);
-			zpMo.CaptionColor= TELLERIO.SELVEVIK.SolF1.Controls.ZPTag.Colors.Blue;
-			zpMi.CaptionColor= TELLERIO.SELVEVIK.SolF1.Controls.ZPTag.Colors.Blue;
-			zpFr.CaptionColor= TELLERIO.SELVEVIK.SolF1.Controls.ZPTag.Colors.Blue;
-			zpSo.CaptionColor= TELLERIO.SELVEVIK.SolF1.Controls.ZPTag.Colors.Blue;
+			zpMo.CaptionColor= TELLERIO.SELVEVIK.SolF1.Controls.Blocks.ZPTag.Colors.Blue;
+			zpMi.CaptionColor= TELLERIO.SELVEVIK.SolF1.Controls.Blocks.ZPTag.Colors.Blue;
+			zpFr.CaptionColor= TELLERIO.SELVEVIK.SolF1.Controls.Blocks.ZPTag.Colors.Blue;
+			zpSo.CaptionColor= TELLERIO.SELVEVIK.SolF1.Controls.Blocks.ZPTag.Colors.Blue;
 			// Only Zeitprogramm blocks of the project are listed; each item's Tag holds the
 			// program and is cast back in the handlers.
 			zeitPrgListe.Bind("Programm", "Info", (object[])p.FilterBy(typeof(TELLERIO.SELVEVIK.SolF1.PrgBlocks.Zeitprogramm)), SimpleList.ImageIndex.Uhr);
@@ -137,7 +137,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 			this.zeitPrgListe.Name = "zeitPrgListe";
 			this.zeitPrgListe.Size = new System.Drawing.Size(152, 416);
 			this.zeitPrgListe.TabIndex = 0;
-			this.zeitPrgListe.SelectionAltered += new TELLERIO.SELVEVIK.SolF1.Controls.SimpleList.SelectionAlteredEventHandler(this.zeitPrgListe_SelectionAltered);
+			this.zeitPrgListe.SelectionAltered += new TELLERIO.SELVEVIK.SolF1.Controls.Blocks.SimpleList.SelectionAlteredEventHandler(this.zeitPrgListe_SelectionAltered);
 			// 
 			// splitter1
 			// 
@@ -213,7 +213,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 			// 
 			// zpSa
 			// 
-			this.zpSa.CaptionColor = TELLERIO.SELVEVIK.SolF1.Controls.ZPTag.Colors.Orange;
+			this.zpSa.CaptionColor = TELLERIO.SELVEVIK.SolF1.Controls.Blocks.ZPTag.Colors.Orange;
 			this.zpSa.EA1 = false;
 			this.zpSa.EA2 = false;
 			this.zpSa.EA3 = false;
@@ -248,7 +248,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 			// 
 			// zpDo
 			// 
-			this.zpDo.CaptionColor = TELLERIO.SELVEVIK.SolF1.Controls.ZPTag.Colors.Orange;
+			this.zpDo.CaptionColor = TELLERIO.SELVEVIK.SolF1.Controls.Blocks.ZPTag.Colors.Orange;
 			this.zpDo.EA1 = false;
 			this.zpDo.EA2 = false;
 			this.zpDo.EA3 = false;
@@ -283,7 +283,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 			// 
 			// zpDi
 			// 
-			this.zpDi.CaptionColor = TELLERIO.SELVEVIK.SolF1.Controls.ZPTag.Colors.Orange;
+			this.zpDi.CaptionColor = TELLERIO.SELVEVIK.SolF1.Controls.Blocks.ZPTag.Colors.Orange;
 			this.zpDi.EA1 = false;
 			this.zpDi.EA2 = false;
 			this.zpDi.EA3 = false;

@@ -33,7 +33,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Panes
 		public PaneCaption paneCaption1;		
 		public System.Windows.Forms.TreeView tvSettings;
 
-		private Rs232 comPort;
+		private Rs232.Rs232 comPort;
 
 		public Gruppen()
 		{
@@ -114,7 +114,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Panes
 		/// zone. Display, InsertGroup, DragOver and RefreshData reach the zone node as
 		/// Nodes[0].Nodes[0].Nodes[0].
 		/// </summary>
-		public void Traverse (Project p, Rs232 serPort, int modus, string usb)
+		public void Traverse (Project p, Rs232.Rs232 serPort, int modus, string usb)
 		{			
 			tvSettings.Tag = "SETTINGS";
 			project = p;
