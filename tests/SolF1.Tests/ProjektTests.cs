@@ -1,25 +1,220 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using TELLERIO.SELVEVIK.SolF1;
+using TELLERIO.SELVEVIK.SolF1.Controls.Panes;
+using TELLERIO.SELVEVIK.SolF1.Menu;
 using TELLERIO.SELVEVIK.SolF1.PrgBlocks;
 using Xunit;
 
 namespace SolF1.Tests
 {
+	/// <summary>
+	/// C1-C5, C12, C13: Projekte anlegen, öffnen, speichern, zeigen, vergleichen, prüfen und die
+	/// Schnittstellenwahl, über MainForm und Project so, wie das Programm sie verbindet.
+	/// </summary>
 	public class ProjektTests
 	{
 		public ProjektTests() { Umgebung.Start(); }
 
-		[Fact]
-		public void Probe()
+		static Project Neu(string typ, int nr)
 		{
+			new BMZ().BMZtyp = typ;
 			Project p = new Project();
-			new BMZ().BMZtyp = "F1";
-			Assert.True(p.CreateDefault(1));
-			((Melder)p.FilterBy(typeof(Melder))[0]).Text = "x";
-			var t = Umgebung.Dialoge(() => { bool b = p.HasChanges; }, f => DialogResult.Yes);
-			Assert.Equal("", string.Join("|", t));
+			Assert.True(p.CreateDefault(nr));
+			return p;
+		}
+
+		static void Klick(MainForm f, string menu)
+		{
+			Umgebung.Feld<MenuItem>(f, menu).PerformClick();
+		}
+
+		static string Datei(string inhalt)
+		{
+			string pfad = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".prj");
+			File.WriteAllText(pfad, inhalt);
+			return pfad;
+		}
+
+		[Fact]
+		public void NeuesProjekt_ZeigtStandardprojektJedesTypsInDenBaeumen()
+		{
+			using (MainForm f = new MainForm())
+			{
+				TreeView geraete = Umgebung.Feld<TreeView>(Umgebung.Feld<Hardware>(f, "hardware"), "tvDevice");
+				TreeView gruppen = Umgebung.Feld<Gruppen>(f, "gruppen").tvSettings;
+				foreach (string[] t in new[] { new[] { "miNeuF1", "F1", "BMZ" }, new[] { "miNeuF2", "F2", "BMZ" }, new[] { "miNeuLED", "LED", "LED_Tableau" } })
+				{
+					Klick(f, t[0]);
+					Assert.Equal(t[1], new BMZ().BMZtyp);
+					Project p = Umgebung.Feld<Project>(f, "project");
+					PrgBlock zentrale = Assert.Single(p.BlockListe, b => b.GetType().Name == t[2]);
+					Assert.Equal(zentrale.DeviceNode.Text, geraete.Nodes[0].Nodes[0].Text);
+					Assert.Equal(p.Original, p.ToString());
+					// Gruppen nur unter einer BMZ.
+					Assert.Equal(t[1] != "LED", gruppen.Nodes[0].Nodes[0].Nodes.Count > 0);
+				}
+			}
+		}
+
+		[Fact]
+		public void Oeffnen_ErkenntDenTypAnDerVersionskennungOderFragtNach()
+		{
+			string text = Neu("F2", 2).ToString();
+			foreach (string[] t in new[] { new[] { "S040A11.00", "F1" }, new[] { "S031A00.44", "F2" }, new[] { "S155A00.10", "LED" } })
+			{
+				Project p = new Project();
+				Assert.True(p.FromFile(Datei(text + PrgBlock.CRLF + "[" + t[0] + "]")));
+				Assert.Equal(t[1], new BMZ().BMZtyp);
+				Assert.Equal(t[0], p.SW);
+			}
+			// Ohne Kennung fragt UnbekanntesGeraet nach dem Gerät.
+			Project q = new Project();
+			string pfad = Datei(text);
+			bool gefragt = false;
+			Umgebung.Dialoge(() => Assert.True(q.FromFile(pfad)), f =>
+			{
+				gefragt = f is UnbekanntesGeraet;
+				Umgebung.Feld<RadioButton>(f, "rbF1").Checked = true;
+				Umgebung.Feld<Button>(f, "bnOK").PerformClick();
+				return null;
+			});
+			Assert.True(gefragt);
+			Assert.Equal("F1", new BMZ().BMZtyp);
+			Assert.NotEmpty(q.FilterBy(typeof(Melder)));
+		}
+
+		[Fact]
+		public void SpeichernUndWiederOeffnen_GibtDasselbeProjekt()
+		{
+			Project p = Neu("F1", 1);
+			Assert.False(p.ToFile());
+			((Melder)p.FilterBy(typeof(Melder))[1]).Text = "Treppenhaus";
+			p.ProjectFile = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".prj");
+			Assert.True(p.ToFile());
+			Assert.Equal(p.ToString() + PrgBlock.CRLF + "[S040A11.00]", File.ReadAllText(p.ProjectFile));
+			Assert.False(p.HasChanges);
+
+			Project q = new Project();
+			Assert.True(q.FromFile(p.ProjectFile));
+			Assert.Equal(p.ToString(), q.ToString());
+			Assert.Contains("Treppenhaus", q.ToString());
+		}
+
+		[Fact]
+		public void Programmdatei_ZeigtDenProjekttext()
+		{
+			using (MainForm f = new MainForm())
+			{
+				Klick(f, "miNeuF1");
+				string gezeigt = null;
+				Umgebung.Dialoge(() => Klick(f, "miPrgDatei"), d =>
+				{
+					gezeigt = Umgebung.Feld<TextBox>(d, "tbPrgFile").Text;
+					return DialogResult.Cancel;
+				});
+				Assert.Equal(Umgebung.Feld<Project>(f, "project").ToString(), gezeigt);
+			}
+		}
+
+		[Fact]
+		public void Aenderung_FragtUndListetDieGeaendertenBloecke()
+		{
+			Project p = Neu("F1", 1);
+			Assert.False(p.HasChanges);
+			Melder m = (Melder)p.FilterBy(typeof(Melder))[2];
+			m.Text = "Keller";
+			string gelistet = null;
+			bool geaendert = false;
+			var titel = Umgebung.Dialoge(() => geaendert = p.HasChanges, f =>
+			{
+				if (f is BlockVergleich)
+					gelistet = string.Join("|", Umgebung.Feld<ListBox>(f, "lbBloecke").Items.Cast<object>());
+				return f is BlockVergleich ? DialogResult.Cancel : DialogResult.Yes;
+			});
+			Assert.True(geaendert);
+			Assert.Equal(Sprache.tx[182], titel[0]);
+			Assert.Contains(m.ToString("").Split('\r')[0], gelistet);
+			Assert.DoesNotContain("[BMZ]", gelistet);
+		}
+
+		[Fact]
+		public void Programmpruefung_MeldetJedenFehler()
+		{
+			using (MainForm f = new MainForm())
+			{
+				Klick(f, "miNeuF1");
+				Project p = Umgebung.Feld<Project>(f, "project");
+				foreach (Melder m in p.FilterBy(typeof(Melder)))
+				{
+					m.Gruppe = 1;
+					m.Nummer = m.Adresse;
+				}
+				Melder falsch = (Melder)p.FilterBy(typeof(Melder))[1];
+				falsch.Gruppe = 0;
+				falsch.Parameter[2] = 11;
+				var titel = Umgebung.Dialoge(() => Klick(f, "miProgCheck"), d => DialogResult.OK);
+				string ort = Sprache.tx[491] + " " + Sprache.tx[167] + " " + falsch.Segment + "  " + Sprache.tx[60] + falsch.Adresse;
+				Assert.Equal(2, titel.Count(t => t == ort));
+			}
+		}
+
+		[Fact]
+		public void Schnittstelle_BleibtGewaehltUndKeineMeldetFehlendeSchnittstelle()
+		{
+			TELLERIO.SELVEVIK.Rs232.Rs232 port = new TELLERIO.SELVEVIK.Rs232.Rs232();
+			foreach (string wahl in new[] { TELLERIO.SELVEVIK.Rs232.Zentrale.PortName, "keine" })
+			{
+				Umgebung.Dialoge(() => new ComPara(port).ShowDialog(), f =>
+				{
+					Umgebung.Feld<ComboBox>(f, "cbxPort").SelectedItem = wahl;
+					Umgebung.Feld<Button>(f, "bnOK").PerformClick();
+					return null;
+				});
+				Assert.Equal(wahl, new ComPara(null).ComName);
+			}
+			Assert.Equal(TELLERIO.SELVEVIK.Rs232.Zentrale.PortName, port.Port);
+			bool empfangen = true;
+			var titel = Umgebung.Dialoge(() => empfangen = Neu("F1", 1).FromDevice(port), f => DialogResult.OK);
+			Assert.False(empfangen);
+			Assert.Single(titel);
+		}
+
+		[Fact]
+		public void AddBlock_OrdnetMelderNachSegmentUndAdresseEin()
+		{
+			Project p = Neu("F1", 1);
+			Melder neu = (Melder)new Melder().FromString(((Melder)p.FilterBy(typeof(Melder))[0]).ToString(""));
+			neu.Adresse = 2;
+			p.AddBlock(neu);
+			int[] adressen = p.FilterBy(typeof(Melder)).Select(b => ((Melder)b).Segment * 1000 + ((Melder)b).Adresse).ToArray();
+			Assert.Equal(adressen.OrderBy(a => a), adressen);
+			Assert.Contains(neu, p.FilterBy(typeof(Melder)));
+		}
+
+		[Fact]
+		public void FilterBy_MitFilterNimmtNurPassendeBloecke()
+		{
+			Project p = Neu("F1", 1);
+			PrgBlock[] e = p.FilterBy(typeof(Eingang), "Nummer = 3");
+			Assert.Equal(3, ((Eingang)Assert.Single(e)).Nummer);
+			Assert.Equal(p.FilterBy(typeof(Eingang)).Length, p.FilterBy(typeof(Eingang), "alle").Length);
+		}
+
+		[Fact]
+		public void Parser_ListetJedenBlocktypWiederGleich()
+		{
+			foreach (int typ in new[] { 1, 2, 3 })
+			{
+				Project p = Neu(new[] { "", "F1", "F2", "LED" }[typ], typ);
+				foreach (PrgBlock b in p.BlockListe)
+				{
+					PrgBlock wieder = new Parser().Parse(b.ToString(p.SW) + "[ENDE]", 0).Single();
+					Assert.Equal(b.ToString(p.SW), wieder.ToString(p.SW));
+				}
+			}
 		}
 	}
 }
