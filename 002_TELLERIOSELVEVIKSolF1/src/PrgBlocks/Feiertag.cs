@@ -202,8 +202,7 @@ namespace TELLERIO.SELVEVIK.SolF1.PrgBlocks
 				int os_tag;
 
 				// Gaussian Easter formula with the constants M=24 and N=5, valid for 1900-2099.
-				// Example 2024: a=10, b=0, c=1, g=24, h=3, giving 22+27=49, so 18 April... but the
-				// exception rules do not apply here, so the result is 49-31=18.
+				// Example 2024: a=10, b=0, c=1, g=4, h=5, giving 22+9=31, so 31 March.
 				a = des_jahr % 19;
 				b = des_jahr % 4;
 				c = des_jahr % 7;

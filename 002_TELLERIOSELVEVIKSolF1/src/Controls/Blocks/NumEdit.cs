@@ -215,8 +215,6 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 					if (e.KeyChar != 8 /*BS*/) 
 						MessageBox.Show((string)Sprache.tx.GetValue(527));
 				}
-
-				e.Handled = false;
 			}
 		}
 
