@@ -269,13 +269,12 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
                         if (melder.ModulArt == Meldertyp.ModulTyp.Ausgang || melder.ModulArt == Meldertyp.ModulTyp.Eingang || melder.ModulArt == Meldertyp.ModulTyp.EA || melder.TypObject.Key==240 || melder.TypObject.KeyF2==19 || melder.TypObject.Key==137 || melder.TypObject.KeyF2==27 || idm_eq_pws)
 						{
 
-							// For EA modules eatyp is not set here; the value from the last
-							// channel choice is kept.
-							if(melder.ModulArt != Meldertyp.ModulTyp.EA)
-								if(melder.ModulArt == Meldertyp.ModulTyp.Eingang)
-									eatyp = AuslEreig.EATypCode.Eingangsmodul;
-								else
-									eatyp = AuslEreig.EATypCode.Ausgangsmodul;
+							// EA modules follow the channel last chosen on the detector tab (EA_Typ 2 =
+							// output, otherwise input, which that tab preselects).
+							if(melder.ModulArt == Meldertyp.ModulTyp.Eingang || (melder.ModulArt == Meldertyp.ModulTyp.EA && melder.EA_Typ != 2))
+								eatyp = AuslEreig.EATypCode.Eingangsmodul;
+							else
+								eatyp = AuslEreig.EATypCode.Ausgangsmodul;
 
                             // EA_Nr 0 means no channel has been stored yet, so a default is
                             // chosen. On new software the listed types take the current grid row
@@ -380,17 +379,18 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
             }
             alarm_strom();
 
-            PrgBlock[] blocks = project.FilterBy(typeof(RingPara));
-            foreach (PrgBlock block in blocks)
+            // The ring of the view: the ring node's own, or the one holding the segment (two per
+            // ring, as Melder.Ring). A zone view, or a ring without [RP] block, hides the group.
+            ringPara = null;
+            foreach (PrgBlock block in project.FilterBy(typeof(RingPara)))
+                if (((RingPara)block).Nr == (ringFilter != -1 ? ringFilter : 1 + (segmentFilter - 1) / 2))
+                    ringPara = (RingPara)block;
+            gbRing.Visible = ringPara != null;
+            if (ringPara != null)
             {
-                RingPara par = (RingPara)block;
-                if (par.Nr == segmentFilter)
-                {
-                    neDB.Value = par.RING_DB;
-                    neKS.Value = par.RING_KS;
-                    nELEDanz.Value = par.RING_LED;
-                    break;
-                }
+                neDB.Value = ringPara.RING_DB;
+                neKS.Value = ringPara.RING_KS;
+                nELEDanz.Value = ringPara.RING_LED;
             }
             float i_ruhe=melderstatistik1.I_Ruhe;
             float i_sleep = melderstatistik1.I_Sleep;
@@ -425,7 +425,9 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
                 melderListe.ListRefresh(selection);
 				int gruppe = neGruppe.Value;
 				Gruppe grup = new Gruppe(gruppe);
-				project.AddBlock(grup);
+				// Zone 0 means no zone, so no block is made for it.
+				if (gruppe != 0)
+					project.AddBlock(grup);
                 // mel is the last detector in the selection, or a new Melder if nothing is
                 // selected. For type code 254, the seven following groups are created too, e.g. 10
                 // adds 11 to 17, but none above Max_Gruppe.
@@ -465,8 +467,11 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
                 foreach (PrgBlock block in blocks)
                 {
                     Melder melder = (Melder)block;
-                    // The duplicate check applies only when both group and number are non-zero.
-                    if (melder.Gruppe == neGruppe.Value && melder.Nummer == neNr.Value && neGruppe.Value!=0 && neNr.Value!=0)
+                    // The duplicate check applies only when both group and number are non-zero,
+                    // and not to the selected detectors themselves, which take the new numbers.
+                    bool gewaehlt = false;
+                    foreach (ListViewItem item in melderListe.SelectedItems) gewaehlt |= item.Tag == melder;
+                    if (melder.Gruppe == neGruppe.Value && melder.Nummer == neNr.Value && neGruppe.Value!=0 && neNr.Value!=0 && !gewaehlt)
                     {
                         vorh = true;
                         MessageBox.Show((string)Sprache.tx.GetValue(344), (string)Sprache.tx.GetValue(182), MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -673,18 +678,17 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
         }
         private void modultext_del(int seg,int adr,int nr)
         {
-            // Module texts are renumbered from 1 in list order, counting removed blocks too. A
-            // channel number of 0 removes every text of that segment and address.
+            // The remaining module texts are renumbered from 1 in list order. A channel number
+            // of 0 removes every text of that segment and address.
             int i = 1;
             PrgBlock[] blkcrm = project.FilterBy(typeof(Modultext));
             foreach (PrgBlock blk in blkcrm)
             {
                 Modultext mt = (Modultext)blk;
-                if (mt.Segment == seg && mt.Adresse == adr)
-                    if (mt.Kanal == nr || nr == 0)
-                        project.RemoveBlock(blk);
-                mt.Nummer = i; //sonst doppelt vorhanden bei wiederholt auftretendem Textbaustein
-                i++;
+                if (mt.Segment == seg && mt.Adresse == adr && (mt.Kanal == nr || nr == 0))
+                    project.RemoveBlock(blk);
+                else
+                    mt.Nummer = i++; //sonst doppelt vorhanden bei wiederholt auftretendem Textbaustein
             }
         }
         private void modultext_neu(Melder m, string tx, int nr)

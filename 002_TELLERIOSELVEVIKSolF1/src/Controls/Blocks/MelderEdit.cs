@@ -741,8 +741,11 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 
       private void tbEdit_DelClicked()
       {
-         // Deleting works only in the unfiltered view, where GruppenFilter is -1.
-         if (GruppenFilter == -1)
+         // Deleting works only outside a zone view, where GruppenFilter is -1; in a zone view the
+         // button removes the detectors from the zone (the toolbar has no button of its own).
+         if (GruppenFilter != -1)
+            tbEdit_RemClicked();
+         else
          {
             // Hidden and flagged InSelection while the list changes, so selection events do not
             // redraw the editor for each item.
@@ -773,6 +776,8 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
       private void tbEdit_NewClicked()
       {
          bool ok;
+         // New detectors take the segment of the view, so only a segment view adds.
+         if (segmentFilter == -1) return;
          AddObjectForm ao = new AddObjectForm();
          ao.Text = (string)Sprache.tx.GetValue(176);
          // Addresses run from 1 to 254.

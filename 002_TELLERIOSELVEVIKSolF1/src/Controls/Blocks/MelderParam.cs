@@ -279,15 +279,13 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 			}
 			else if(type == "option")
 			{
+				// The option value is taken from the whole word once, before the buttons are
+				// compared with it.
+				lP = (lP & bitMask) >> bit1;
 				foreach(Control ct in valueControl.Controls)
 					if(ct.GetType() == typeof(RadioButton))
 					{
 						RadioButton rb = (RadioButton)ct;
-						// Extracting the option value from the whole word is done per radio
-						// button, but lP is overwritten each pass, so it is only correct on the
-						// first pass when bit1 is 0 and further passes reuse an already shifted
-						// value.
-						lP = (lP & bitMask) >> bit1;
 						if(lP != int.Parse(rb.Tag.ToString()))
 							rb.Checked = false;
 					}
