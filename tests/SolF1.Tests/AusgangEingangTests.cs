@@ -17,13 +17,6 @@ namespace SolF1.Tests
 		public AusgangEingangTests() { Umgebung.Start(); fenster.Show(); }
 		public void Dispose() { fenster.Dispose(); }
 
-		static Project Neu()
-		{
-			Project p = new Project();
-			new BMZ().BMZtyp = "F1";
-			Assert.True(p.CreateDefault(1));
-			return p;
-		}
 
 		// Wie MainForm: Gerätebaum, Knoten tx[n] unter der Zentrale, sein Editor, Initialize(project).
 		T Editor<T>(Project p, int tx) where T : BlockEdit
@@ -76,7 +69,7 @@ namespace SolF1.Tests
 		[Fact]
 		public void C8_Ausgang_Eingang_Sondertaste_je_mit_Steuerung()
 		{
-			Project p = Neu();
+			Project p = Umgebung.Neu();
 			AusgangEdit a = Editor<AusgangEdit>(p, 81);
 			Waehle(a, "ausgangListe", 2);
 			Umgebung.Feld<TextBox>(a, "txtAusg").Text = "Sirene";
@@ -110,7 +103,7 @@ namespace SolF1.Tests
 		[Fact]
 		public void C9_Steuermatrix_und_GruppenLEDs()
 		{
-			Project p = Neu();
+			Project p = Umgebung.Neu();
 			SteuerungEdit s = Editor<SteuerungEdit>(p, 47);
 			NeueSteuerung(s, 3);
 			Waehle(s, "strgListe", 2);
@@ -134,7 +127,7 @@ namespace SolF1.Tests
 		[Fact]
 		public void Eingang_Parameterbits_Drahtbruch_und_Stoerungsweiterleitung_schliessen_sich_aus()
 		{
-			Project p = Neu();
+			Project p = Umgebung.Neu();
 			EingangEdit e = Editor<EingangEdit>(p, 80);
 			Waehle(e, "eingangListe", 1);
 			Eingang g = (Eingang)p.FilterBy(typeof(Eingang))[1];
@@ -164,7 +157,7 @@ namespace SolF1.Tests
 		[Fact]
 		public void Steuerung_Neu_nach_Auswahl_schiebt_die_folgenden_Nummern()
 		{
-			Project p = Neu();
+			Project p = Umgebung.Neu();
 			SteuerungEdit s = Editor<SteuerungEdit>(p, 47);
 			NeueSteuerung(s, 3);
 			Umgebung.Feld<NumEdit>(s, "neVonGrp").Value = 5;

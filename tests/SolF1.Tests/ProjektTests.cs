@@ -18,13 +18,6 @@ namespace SolF1.Tests
 	{
 		public ProjektTests() { Umgebung.Start(); }
 
-		static Project Neu(string typ, int nr)
-		{
-			new BMZ().BMZtyp = typ;
-			Project p = new Project();
-			Assert.True(p.CreateDefault(nr));
-			return p;
-		}
 
 		static void Klick(MainForm f, string menu)
 		{
@@ -62,7 +55,7 @@ namespace SolF1.Tests
 		[Fact]
 		public void Oeffnen_ErkenntDenTypAnDerVersionskennungOderFragtNach()
 		{
-			string text = Neu("F2", 2).ToString();
+			string text = Umgebung.Neu("F2", 2).ToString();
 			foreach (string[] t in new[] { new[] { "S040A11.00", "F1" }, new[] { "S031A00.44", "F2" }, new[] { "S155A00.10", "LED" } })
 			{
 				Project p = new Project();
@@ -89,7 +82,7 @@ namespace SolF1.Tests
 		[Fact]
 		public void SpeichernUndWiederOeffnen_GibtDasselbeProjekt()
 		{
-			Project p = Neu("F1", 1);
+			Project p = Umgebung.Neu("F1", 1);
 			Assert.False(p.ToFile());
 			((Melder)p.FilterBy(typeof(Melder))[1]).Text = "Treppenhaus";
 			p.ProjectFile = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".prj");
@@ -122,7 +115,7 @@ namespace SolF1.Tests
 		[Fact]
 		public void Aenderung_FragtUndListetDieGeaendertenBloecke()
 		{
-			Project p = Neu("F1", 1);
+			Project p = Umgebung.Neu("F1", 1);
 			Assert.False(p.HasChanges);
 			Melder m = (Melder)p.FilterBy(typeof(Melder))[2];
 			m.Text = "Keller";
@@ -177,7 +170,7 @@ namespace SolF1.Tests
 			}
 			Assert.Equal(TELLERIO.SELVEVIK.Rs232.Zentrale.PortName, port.Port);
 			bool empfangen = true;
-			var titel = Umgebung.Dialoge(() => empfangen = Neu("F1", 1).FromDevice(port), f => DialogResult.OK);
+			var titel = Umgebung.Dialoge(() => empfangen = Umgebung.Neu("F1", 1).FromDevice(port), f => DialogResult.OK);
 			Assert.False(empfangen);
 			Assert.Single(titel);
 		}
@@ -185,7 +178,7 @@ namespace SolF1.Tests
 		[Fact]
 		public void AddBlock_OrdnetMelderNachSegmentUndAdresseEin()
 		{
-			Project p = Neu("F1", 1);
+			Project p = Umgebung.Neu("F1", 1);
 			Melder neu = (Melder)new Melder().FromString(((Melder)p.FilterBy(typeof(Melder))[0]).ToString(""));
 			neu.Adresse = 2;
 			p.AddBlock(neu);
@@ -197,7 +190,7 @@ namespace SolF1.Tests
 		[Fact]
 		public void FilterBy_MitFilterNimmtNurPassendeBloecke()
 		{
-			Project p = Neu("F1", 1);
+			Project p = Umgebung.Neu("F1", 1);
 			PrgBlock[] e = p.FilterBy(typeof(Eingang), "Nummer = 3");
 			Assert.Equal(3, ((Eingang)Assert.Single(e)).Nummer);
 			Assert.Equal(p.FilterBy(typeof(Eingang)).Length, p.FilterBy(typeof(Eingang), "alle").Length);
@@ -208,7 +201,7 @@ namespace SolF1.Tests
 		{
 			foreach (int typ in new[] { 1, 2, 3 })
 			{
-				Project p = Neu(new[] { "", "F1", "F2", "LED" }[typ], typ);
+				Project p = Umgebung.Neu(new[] { "", "F1", "F2", "LED" }[typ], typ);
 				foreach (PrgBlock b in p.BlockListe)
 				{
 					PrgBlock wieder = new Parser().Parse(b.ToString(p.SW) + "[ENDE]", 0).Single();

@@ -4,6 +4,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using Microsoft.Win32;
 using TELLERIO.SELVEVIK.SolF1;
+using TELLERIO.SELVEVIK.SolF1.PrgBlocks;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -25,6 +26,15 @@ namespace SolF1.Tests
 		}
 
 		public static void Start() { }
+
+		/// <summary>Wie Datei > Neu im Hauptfenster: Zentralentyp setzen, Standardprojekt.</summary>
+		public static Project Neu(string typ = "F1", int nr = 1)
+		{
+			new BMZ().BMZtyp = typ;
+			Project p = new Project();
+			Assert.True(p.CreateDefault(nr));
+			return p;
+		}
 
 		/// <summary>
 		/// Führt aktion aus; jedes modale Fenster, das dabei aufgeht, bekommt antwort(form) als

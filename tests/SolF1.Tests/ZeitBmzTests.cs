@@ -19,13 +19,6 @@ namespace SolF1.Tests
 
 		public void Dispose() { fenster.Dispose(); }
 
-		static Project Neu(string typ, int nr)
-		{
-			Project p = new Project();
-			new BMZ().BMZtyp = typ;
-			Assert.True(p.CreateDefault(nr));
-			return p;
-		}
 
 		// Wie ein Klick im Gerätebaum: der Editor im Tag des Knotens, Initialize(project).
 		T Editor<T>(Project p, string text) where T : BlockEdit
@@ -78,7 +71,7 @@ namespace SolF1.Tests
 		[Fact]
 		public void C10_Feiertage_Zeitprogramm_UART_im_gespeicherten_Projekt()
 		{
-			Project p = Neu("F1", 1);
+			Project p = Umgebung.Neu("F1", 1);
 			FeiertagEdit fe = Editor<FeiertagEdit>(p, Tx(77));
 			Umgebung.Feld<Button>(fe, "bnAutoFill").PerformClick();
 			Umgebung.Feld<TextBox[]>(fe, "tbTage")[13].Text = "15.08";
@@ -108,7 +101,7 @@ namespace SolF1.Tests
 		[Fact]
 		public void C11_Zentrale_LEDTableau_Adapter_im_gespeicherten_Projekt()
 		{
-			Project p = Neu("F1", 1);
+			Project p = Umgebung.Neu("F1", 1);
 			BMZEdit be = Editor<BMZEdit>(p, Tx(101));
 			Umgebung.Feld<TextBox>(be, "txtKulo1").Text = "Musterhaus";
 			Waehle(be, "paramList", 8);
@@ -117,7 +110,7 @@ namespace SolF1.Tests
 			Assert.StartsWith("[BMZ]\r\nKulo1=Musterhaus\r\nKulo2=\r\n[UART 1]", s);
 			Assert.Contains("\r\n08=000\r\n09=012\r\n", s);
 
-			p = Neu("LED", 3);
+			p = Umgebung.Neu("LED", 3);
 			LedTabEdit le = Editor<LedTabEdit>(p, Tx(412));
 			Waehle(le, "paramList", 3);
 			Knopf(Umgebung.Feld<Panel>(le, "paramPanel").Controls[0], 1).Checked = true;
