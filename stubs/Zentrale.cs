@@ -43,7 +43,7 @@ namespace TELLERIO.SELVEVIK.Rs232
 			set
 			{
 				typ = value;
-				projekt = typ == "LED" ? "[LEDTAB]\r\n[ENDE]" : "[BMZ]\r\nSW=" + Version + "\r\nKulo1=\r\nKulo2=\r\n[ENDE]";
+				projekt = typ == "LED" ? "[LEDTAB]\r\n[ENDE]" : "[BMZ]\r\nKulo1=\r\nKulo2=\r\n[ENDE]";
 				ereignisse = "";
 				alarmzaehler = 0;
 				melderwatch = false;
@@ -223,20 +223,17 @@ namespace TELLERIO.SELVEVIK.Rs232
 		}
 
 		/// <summary>
-		/// One try: the password ends at a pause of 300 ms or at the first control character (a USB
-		/// packet is always 5 bytes). Right: ACK + version; wrong: NAK.
+		/// One try, ended by a pause of 300 ms. By USB the PC always sends 5 bytes whatever the length of
+		/// the password (up to 5 characters), so only their start is compared. Right: ACK + version;
+		/// wrong: NAK.
 		/// </summary>
 		private bool PasswortPruefen()
 		{
 			List<byte> eingabe = new List<byte>();
-			bool ende = false;
 			for (int b = Lies(60000); b >= 0; b = Lies(300))
-			{
-				ende |= b < 0x20;
-				if (!ende)
-					eingabe.Add((byte)b);
-			}
-			bool richtig = eingabe.Count > 0 && cp1252.GetString(eingabe.ToArray()) == Passwort;
+				eingabe.Add((byte)b);
+			string pw = cp1252.GetString(eingabe.ToArray());
+			bool richtig = eingabe.Count > 0 && (ueberUsb ? pw.StartsWith(Passwort) : pw == Passwort);
 			Sende(richtig ? Kennung : new byte[] { 0x15 });
 			// The PC clears its input after the answer before it takes the data.
 			if (richtig)

@@ -201,11 +201,11 @@ namespace TELLERIO.SELVEVIK.SolF1
 
 		/// <summary>
 		/// Vor Neu, Öffnen, Empfangen und Beenden: HasChanges fragt selbst nach (tx 440) und
-		/// zeigt auf Wunsch den Blockvergleich.
+		/// zeigt auf Wunsch den Blockvergleich. Diagnosedaten werden nicht bearbeitet.
 		/// </summary>
 		private void AenderungenPruefen()
 		{
-			if (project.HasChanges)
+			if (project.PDM == 0 && project.HasChanges)
 				Text = project.Titel + " *";
 		}
 

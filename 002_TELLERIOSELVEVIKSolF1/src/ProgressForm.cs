@@ -593,6 +593,9 @@ namespace TELLERIO.SELVEVIK.SolF1
 			int Error		= 0xFFFF;
 
 			BMZ zuordnung = new BMZ();
+			// By USB the panel type is the one the device name gave, as InitPort sets it from the
+			// version by serial.
+			zuordnung.BMZtyp = bmztyp;
 			// An LED panel type together with BMZ_Init skips the handshake and returns success
 			// straight away. Every other combination opens the device and waits for ACK or a
 			// password request.
