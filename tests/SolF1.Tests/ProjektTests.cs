@@ -53,6 +53,40 @@ namespace SolF1.Tests
 		}
 
 		[Fact]
+		public void JederKnotenBeiderBaeume_OeffnetSeinenEditorOhneFehler()
+		{
+			using (MainForm f = new MainForm())
+			{
+				f.Show();
+				Edit edit = Umgebung.Feld<Edit>(f, "edit");
+				TreeView[] baeume = { Umgebung.Feld<TreeView>(Umgebung.Feld<Hardware>(f, "hardware"), "tvDevice"), Umgebung.Feld<Gruppen>(f, "gruppen").tvSettings };
+				foreach (string neu in new[] { "miNeuF1", "miNeuF2", "miNeuLED" })
+				{
+					Klick(f, neu);
+					var meldungen = Umgebung.Dialoge(() =>
+					{
+						foreach (TreeView tv in baeume)
+							foreach (TreeNode n in Alle(tv.Nodes))
+							{
+								tv.SelectedNode = n;
+								Assert.Same(n.Tag ?? edit.Controls[0], edit.Controls[0]);
+							}
+					}, d => DialogResult.OK);
+					Assert.Empty(meldungen);
+				}
+			}
+		}
+
+		static System.Collections.Generic.IEnumerable<TreeNode> Alle(TreeNodeCollection nodes)
+		{
+			foreach (TreeNode n in nodes)
+			{
+				yield return n;
+				foreach (TreeNode k in Alle(n.Nodes)) yield return k;
+			}
+		}
+
+		[Fact]
 		public void Oeffnen_ErkenntDenTypAnDerVersionskennungOderFragtNach()
 		{
 			string text = Umgebung.Neu("F2", 2).ToString();
