@@ -22,6 +22,11 @@ namespace TELLERIO.SELVEVIK.Rs232
 
 		private static readonly Encoding cp1252 = Encoding.GetEncoding(1252);
 		private static readonly string[] diagTokens = { "[R ", "[G ", "[AUSG ", "[REL ", "[STL ", "[EIN ", "[AL ", "[485 ", "[NET]" };
+		// ADC value (10 bit) of an input line at rest with its end-of-line resistor: half the range.
+		private const int Ruhespannung = 512;
+		// Per detector ("ss A aaa"): contamination in percent; detectors in alarm.
+		private static readonly Dictionary<string, int> verschmutzung = new Dictionary<string, int>();
+		private static readonly List<string> alarme = new List<string>();
 
 		private static string typ;
 		private static string projekt;
@@ -46,6 +51,8 @@ namespace TELLERIO.SELVEVIK.Rs232
 				projekt = typ == "LED" ? "[LEDTAB]\r\n[ENDE]" : "[BMZ]\r\nKulo1=\r\nKulo2=\r\n[ENDE]";
 				ereignisse = "";
 				alarmzaehler = 0;
+				verschmutzung.Clear();
+				alarme.Clear();
 				melderwatch = false;
 				Ereignis("Ein-/Ausschalten", "Zentrale eingeschaltet", Version);
 			}
@@ -62,7 +69,8 @@ namespace TELLERIO.SELVEVIK.Rs232
 			get { return typ == "F2" ? "S031A00.44" : typ == "LED" ? "S155A00.10" : "S040A11.00"; }
 		}
 
-		public static string Projekt { get { return projekt; } }
+		/// <summary>The stored project text; setting it stands for a project sent to the panel.</summary>
+		public static string Projekt { get { return projekt; } set { projekt = value; } }
 		public static string Ereignisse { get { return ereignisse; } }
 		public static int Alarmzaehler { get { return alarmzaehler; } }
 		public static bool Melderwatch { get { return melderwatch; } }
@@ -74,10 +82,35 @@ namespace TELLERIO.SELVEVIK.Rs232
 				+ info + "\r\n" + "BMZ " + typ + "\r\n\r\n" + ereignisse;
 		}
 
+		/// <summary>A detector reports a fire: the diagnosis shows it in alarm and the alarm counter counts it.</summary>
+		public static void Alarm(int segment, int adresse)
+		{
+			alarme.Add(Melder(segment, adresse));
+			alarmzaehler++;
+			// While the detectors are watched (a test), the log tells a test alarm.
+			Ereignis(melderwatch ? "Testalarm" : "Alarm", "Melder " + Melder(segment, adresse), "Alarmzähler " + alarmzaehler);
+		}
+
+		/// <summary>Contamination of a detector in percent (0 clean, 100 at its limit); its measured values follow from it.</summary>
+		public static void Verschmutzen(int segment, int adresse, int prozent)
+		{
+			verschmutzung[Melder(segment, adresse)] = prozent;
+		}
+
+		private static string Melder(int segment, int adresse)
+		{
+			return segment.ToString("00") + " A " + adresse.ToString("000");
+		}
+
 		/// <summary>
-		/// Diagnosis text from the stored project: panel, one module per pair of detector segments with
-		/// its detector counts, then every project block that has a diagnosis counterpart, with the
-		/// programmed type (P) for detectors and the state (Z, 0 = quiet) added.
+		/// Diagnosis text from the stored project and the panel's state: the panel; per ring card (a
+		/// pair of detector segments) its module block with the detector counts; then every project
+		/// block that has a diagnosis counterpart, its lines S and Z replaced by what the panel measures:
+		/// the state Z (0 = quiet; detectors: bit 15 present, bit 0 alarm), for detectors the programmed
+		/// type P and the values that follow from their contamination (zero point ZP and fire point FP of
+		/// the optical chamber, analogue value AW), for inputs the line voltage S. RS485 devices answer as
+		/// fire-brigade panels on both channels (alarm bit while a detector is in alarm); the network
+		/// block (F1) also gives the panel's own network entry with its alarm counter A.
 		/// </summary>
 		private static string Diagnose()
 		{
@@ -87,23 +120,35 @@ namespace TELLERIO.SELVEVIK.Rs232
 			StringBuilder bloecke = new StringBuilder();
 			foreach (string teil in projekt.Split('['))
 			{
-				string block = "[" + teil;
+				string block = Regex.Replace("[" + teil, @"\n[SZ]=.*", "");
 				string kopf = block.ToUpper();
 				if (Array.Find(diagTokens, t => kopf.StartsWith(t)) == null)
 					continue;
-				bloecke.Append(block);
+				int zustand = 0;
 				if (kopf.StartsWith("[R "))
 				{
 					int segment = int.Parse(block.Substring(3, 2));
 					if (!module.ContainsKey((segment + 1) / 2))
 						module[(segment + 1) / 2] = new int[2];
 					module[(segment + 1) / 2][(segment + 1) % 2]++;
-					bloecke.Append("P=" + Regex.Match(block, @"\nD=(\d*)").Groups[1].Value + "\r\n");
+					string melder = block.Substring(3, 8);
+					int v;
+					verschmutzung.TryGetValue(melder, out v);
+					zustand = 0x8000 | (alarme.Contains(melder) ? 1 : 0);
+					block += "P=" + Regex.Match(block, @"\nD=(\d*)").Groups[1].Value + "\r\nZP=" + (61 + v * 33 / 100)
+						+ "\r\nFP=" + (190 + v * 42 / 100) + "\r\nAW=" + (25 + v * 20 / 100) + "\r\n";
 				}
-				bloecke.Append("Z=0\r\n");
+				else if (kopf.StartsWith("[EIN "))
+					block += "S=" + Ruhespannung + "\r\n";
+				else if (kopf.StartsWith("[485 "))
+					block = "[485 " + block.Substring(6, 3) + "]\r\nD=81\r\nZS=" + (0xC0 | (alarme.Count > 0 ? 0x10 : 0)) + "\r\n";
+				else if (kopf.StartsWith("[NET]"))
+					block += "[ARC " + int.Parse(Regex.Match(block, @"\nBMZ=(\d*)").Groups[1].Value).ToString("0000") + "]"
+						+ block.Substring(5) + "A=" + alarmzaehler + "\r\n";
+				bloecke.Append(block + "Z=" + zustand + "\r\n");
 			}
 			foreach (KeyValuePair<int, int[]> m in module)
-				d.Append("[BG " + m.Key.ToString("00") + "]\r\nSW=" + Version + "\r\nD=1\r\nZ=0\r\nM1=" + m.Value[0] + "\r\nM2=" + m.Value[1] + "\r\n");
+				d.Append("[BG " + m.Key.ToString("00") + "]\r\nSW=" + Version + "\r\nD=2\r\nZ=0\r\nM1=" + m.Value[0] + "\r\nM2=" + m.Value[1] + "\r\n");
 			return d.ToString() + bloecke + "[ENDE]";
 		}
 
@@ -238,6 +283,8 @@ namespace TELLERIO.SELVEVIK.Rs232
 			// The PC clears its input after the answer before it takes the data.
 			if (richtig)
 				Thread.Sleep(300);
+			else if (eingabe.Count > 0)
+				Ereignis("Störung", "Zugang verweigert", "Falsches Passwort");
 			return richtig;
 		}
 
@@ -249,6 +296,7 @@ namespace TELLERIO.SELVEVIK.Rs232
 				case 0x02: Streamen(ereignisse + "[ENDE]"); break;
 				case 0x08: Streamen(Diagnose()); break;
 				case 0x10: ProjektEmpfangen(); break;
+				case 0x04: Ereignis("Ausschaltung", "Meldebereich ausgeschaltet", "Programmierung"); break;
 				case 0x07:
 					Ereignis("Bedienung", "Alarmzähler rückgesetzt", "Stand vorher " + alarmzaehler);
 					alarmzaehler = 0;
@@ -287,6 +335,7 @@ namespace TELLERIO.SELVEVIK.Rs232
 			}
 			projekt = cp1252.GetString(text.ToArray());
 			Ereignis("Programmierung", "Projekt empfangen", text.Count + " Zeichen");
+			Ereignis("Ein-/Ausschalten", "Zentrale neu gestartet", Version);
 			if (!ueberUsb || typ == "F1")
 				Sende(new byte[] { 0x06 });
 		}

@@ -262,10 +262,14 @@ namespace TELLERIO.SELVEVIK.SolF1
 			new PrgDatei(project.ToString()).ShowDialog(this);
 		}
 
+		/// <summary>
+		/// Typ des aktuellen Projekts für CreateDefault; vor dem ersten Projekt gilt F2.
+		/// </summary>
 		private int Typ()
 		{
-			string typ = new BMZ().BMZtyp;
-			return typ == "F1" ? 1 : typ == "LED" ? 3 : 2;
+			BMZ bmz = new BMZ();
+			if (bmz.BMZtyp == null) bmz.BMZtyp = "F2";
+			return bmz.BMZtyp == "F1" ? 1 : bmz.BMZtyp == "LED" ? 3 : 2;
 		}
 
 		private void Projektierungsmodus()

@@ -69,9 +69,8 @@ namespace TELLERIO.SELVEVIK.SolF1.PrgBlocks
 		{
 			get 
 			{ 
-				// Channel bits are 0x40 (A) and 0x80 (B), yet the first test masks 0x60. If only
-				// 0x20 is set, none of the branches match and the previous text remains.
-				if((stz & 0x60) == 0)
+				// Channel bits are 0x40 (A) and 0x80 (B).
+				if((stz & 0xC0) == 0)
 					kanal = "";
 				else if((stz & 0xC0) == 0x40 )
 					kanal = "A     "; 
