@@ -388,7 +388,7 @@ public class UsbBMZ {
 						MessageBox.Show((String)Sprache.tx.GetValue(179));
 				}
 				
-				if ((BytesRead >= 1 && usb_read[0] == 6) || usb_read[0] == 0xF7){
+				if ((BytesRead >= 1 && (usb_read[0] == 6 || usb_read[0] == 0x15)) || usb_read[0] == 0xF7){
 					// Setting i past the limit of 10 ends the retry loop.
 					i = 11; //ACK
 				}

@@ -1,0 +1,175 @@
+using System;
+using System.Collections;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using TELLERIO.SELVEVIK.Rs232;
+using TELLERIO.SELVEVIK.SolF1;
+using TELLERIO.SELVEVIK.SolF1.Controls.Blocks;
+using TELLERIO.SELVEVIK.SolF1.Controls.Panes;
+using TELLERIO.SELVEVIK.SolF1.Menu;
+using TELLERIO.SELVEVIK.SolF1.PrgBlocks;
+using Xunit;
+
+namespace SolF1.Tests
+{
+	/// <summary>
+	/// C14-C16: Empfangen, Senden und Ereignisspeicher über ProgressForm, UsbBMZ und EreignisEdit,
+	/// seriell (Schnittstelle "ZENTRALE") und per USB, gegen die Zentrale in stubs/.
+	/// </summary>
+	public class UebertragungTests : IDisposable
+	{
+		public UebertragungTests()
+		{
+			Umgebung.Start();
+			Application.CommonAppDataRegistry.SetValue("ComPort", Zentrale.PortName);
+			Zentrale.Passwort = "";
+		}
+
+		public void Dispose()
+		{
+			Application.CommonAppDataRegistry.SetValue("ComPort", "keine");
+			Zentrale.Usb = false;
+			Zentrale.Passwort = "";
+		}
+
+		// Wie Zentrale > Empfangen / Senden im Hauptfenster: USB, wenn ein Gerät da ist, sonst seriell.
+		static bool Uebertragen(Project p, Rs232 port, bool senden)
+		{
+			string usb = new TELLERIO.SELVEVIK.SolF1.USB.USB_Device_Name().USB_Name;
+			if (senden)
+				return usb != "" ? p.ToDevice(usb) : p.ToDevice(port);
+			return usb != "" ? p.FromDevice(usb) : p.FromDevice(port);
+		}
+
+		// Beantwortet die Fenster eines Ablaufs: Passwortabfrage mit pw, Meldungen mit OK.
+		static DialogResult? Antwort(Form f, string pw)
+		{
+			if (f is ProgressForm) return null;
+			if (!(f is PasswortAbfrage)) return DialogResult.OK;
+			Umgebung.Feld<TextBox>(f, "txtPW").Text = pw;
+			Umgebung.Feld<Button>(f, "bnOK").PerformClick();
+			return null;
+		}
+
+		static void Geraet(string typ, bool usb, string passwort)
+		{
+			Zentrale.Typ = typ;
+			Zentrale.Usb = usb;
+			Zentrale.Passwort = passwort;
+		}
+
+		[Fact]
+		public void Empfangen_SeriellUndUsb_ZeigtDasProjektDerZentraleInDenBaeumen()
+		{
+			foreach (string[] t in new[] { new[] { "F2", "2", "" }, new[] { "LED", "3", "1" } })
+				using (MainForm f = new MainForm())
+				{
+					Geraet(t[0], t[2] == "1", "");
+					Zentrale.Projekt = Umgebung.Neu(t[0], int.Parse(t[1])).ToString();
+					Umgebung.Dialoge(() => Umgebung.Feld<MenuItem>(f, "miEmpfangen").PerformClick(), d => Antwort(d, ""));
+					Project p = Umgebung.Feld<Project>(f, "project");
+					Assert.Equal(Zentrale.Projekt, p.ToString());
+					TreeView geraete = Umgebung.Feld<TreeView>(Umgebung.Feld<Hardware>(f, "hardware"), "tvDevice");
+					Assert.Equal(Sprache.tx[89], geraete.Nodes[0].Text);
+					Assert.Equal(p.BlockListe[0].DeviceNode.Text, geraete.Nodes[0].Nodes[0].Text);
+				}
+		}
+
+		[Fact]
+		public void Senden_MitPasswort_ZentraleSpeichertUndRueckleseVergleichFindetGleich()
+		{
+			foreach (bool usb in new[] { false, true })
+			{
+				Geraet("F1", usb, "4711");
+				Project p = Umgebung.Neu("F1", 1);
+				// ein kleines Projekt, denn seriell geht jedes Zeichen einzeln
+				foreach (PrgBlock b in p.BlockListe)
+					if (!(b is BMZ || b is Melder))
+						p.RemoveBlock(b);
+				((Melder)p.FilterBy(typeof(Melder))[0]).Text = "Foyer";
+				int abfragen = 0;
+				var titel = Umgebung.Dialoge(() => Uebertragen(p, new Rs232(), true), d => { abfragen += d is PasswortAbfrage ? 1 : 0; return Antwort(d, "4711"); });
+				Assert.Equal(p.ToString(), Zentrale.Projekt);
+				// Vorbereiten, Senden, Zurücklesen; keine Meldung (tx 183: Daten verschieden)
+				Assert.Equal(3, abfragen);
+				Assert.Empty(titel);
+			}
+		}
+
+		[Fact]
+		public void FalschesPasswort_WirdAbgewiesenUndGemeldet()
+		{
+			foreach (bool usb in new[] { false, true })
+			{
+				Geraet("F1", usb, "4711");
+				string vorher = Zentrale.Projekt;
+				Project p = Umgebung.Neu("F1", 1);
+				var titel = Umgebung.Dialoge(() => Assert.False(Uebertragen(p, new Rs232(), true)), d => Antwort(d, "0815"));
+				Assert.Equal(vorher, Zentrale.Projekt);
+				Assert.Contains(Sprache.tx[27], titel);
+				// die Softwareversion bleibt, sonst fehlten beim nächsten Senden die Ringparameter
+				Assert.Equal(Zentrale.Version, p.SW);
+			}
+		}
+
+		// Ein Klick auf einen Knopf der Werkzeugleiste des Ereignisspeichers.
+		static void Knopf(EreignisEdit e, string knopf, Func<Form, DialogResult?> antwort)
+		{
+			ToolBarButtonClickEventArgs a = new ToolBarButtonClickEventArgs(Umgebung.Feld<ToolBarButton>(e, knopf));
+			Umgebung.Dialoge(() => typeof(ToolBar).GetMethod("OnButtonClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Umgebung.Feld<ToolBar>(e, "tbEreig"), new object[] { a }), antwort);
+		}
+
+		// Der Dateidialog: Name eintragen, Speichern/Öffnen drücken.
+		static DialogResult? Datei(Form d, string pfad)
+		{
+			FileDialog fd = Umgebung.Feld<FileDialog>(d, "owner");
+			Func<string, object> feld = n => typeof(FileDialog).GetField(n, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(fd);
+			((ComboBox)feld("fileNameComboBox")).Text = pfad;
+			((Button)feld("openSaveButton")).PerformClick();
+			return null;
+		}
+
+		// Wie ein Klick auf den Knoten "Ereignisse" im Gerätebaum.
+		static EreignisEdit Ereignisspeicher(MainForm f)
+		{
+			Umgebung.Feld<MenuItem>(f, "miNeuF1").PerformClick();
+			TreeView tv = Umgebung.Feld<TreeView>(Umgebung.Feld<Hardware>(f, "hardware"), "tvDevice");
+			EreignisEdit e = (EreignisEdit)tv.Nodes[0].Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == Sprache.tx[163]).Tag;
+			e.Initialize(Umgebung.Feld<Project>(f, "project"));
+			return e;
+		}
+
+		[Fact]
+		public void Ereignisspeicher_HoltFiltertSpeichertOeffnetUndDruckt()
+		{
+			string pfad = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".ELG");
+			using (MainForm f = new MainForm())
+			{
+				Geraet("F1", false, "");
+				EreignisEdit e = Ereignisspeicher(f);
+				foreach (bool usb in new[] { false, true })
+				{
+					Zentrale.Usb = usb;
+					Zentrale.Alarm(1, usb ? 2 : 1);
+					Knopf(e, "tbbRefresh", d => Antwort(d, ""));
+					Assert.Equal(usb ? 3 : 2, Umgebung.Feld<ArrayList>(e, "eventList").Count);
+				}
+				Umgebung.Feld<CheckBox>(e, "cbAlarm").Checked = false;
+				Ereignis ein = (Ereignis)Assert.Single(Umgebung.Feld<ArrayList>(e, "eventList"));
+				Assert.True(ein.IsEA);
+
+				Knopf(e, "tbbStore", d => Datei(d, pfad));
+				Assert.Equal(Zentrale.Ereignisse + "[ENDE]", File.ReadAllText(pfad));
+				string[] gedruckt = null;
+				Knopf(e, "tbbPrint", d => { gedruckt = Umgebung.Feld<string[]>(d, "zeilen"); return DialogResult.Cancel; });
+				Assert.Equal(new[] { ein.Zeit, ein.Typ, ein.EreignisInfo, ein.Text, ein.Info, "", "" }, gedruckt);
+
+				EreignisEdit neu = Ereignisspeicher(f);
+				Knopf(neu, "tbbOpen", d => Datei(d, pfad));
+				Assert.Equal(3, Umgebung.Feld<ArrayList>(neu, "eventList").Count);
+			}
+		}
+	}
+}
