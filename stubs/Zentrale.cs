@@ -156,6 +156,8 @@ namespace TELLERIO.SELVEVIK.Rs232
 		private readonly BlockingCollection<byte> eingang = new BlockingCollection<byte>();
 		private readonly BlockingCollection<byte[]> ausgang = new BlockingCollection<byte[]>();
 		private byte[] rest;
+		// A start byte F8 that came while a password was awaited: the PC gave up and begins anew.
+		private int neuerStart = -1;
 
 		/// <summary>Connects to the panel: by serial line, or by USB (F1 pipes, F2/LED FTDI chip).</summary>
 		public Zentrale(bool ueberUsb)
@@ -174,7 +176,7 @@ namespace TELLERIO.SELVEVIK.Rs232
 		}
 
 		/// <summary>Waits up to ms until the panel has sent something not yet read.</summary>
-		public bool Warten(int ms)
+		private bool Warten(int ms)
 		{
 			return rest != null || ausgang.TryTake(out rest, ms);
 		}
@@ -246,7 +248,9 @@ namespace TELLERIO.SELVEVIK.Rs232
 		{
 			while (!eingang.IsCompleted)
 			{
-				if (Lies(-1) != 0xF8)
+				int start = neuerStart >= 0 ? neuerStart : Lies(-1);
+				neuerStart = -1;
+				if (start != 0xF8)
 					continue;
 				if (!ueberUsb)
 					Sende(Kennung);
@@ -270,12 +274,19 @@ namespace TELLERIO.SELVEVIK.Rs232
 		/// <summary>
 		/// One try, ended by a pause of 300 ms. By USB the PC always sends 5 bytes whatever the length of
 		/// the password (up to 5 characters), so only their start is compared. Right: ACK + version;
-		/// wrong: NAK.
+		/// wrong: NAK. By serial an empty password is not sent at all: a start byte F8 then begins the
+		/// next session.
 		/// </summary>
 		private bool PasswortPruefen()
 		{
 			List<byte> eingabe = new List<byte>();
-			for (int b = Lies(60000); b >= 0; b = Lies(300))
+			int erstes = Lies(60000);
+			if (!ueberUsb && erstes == 0xF8)
+			{
+				neuerStart = erstes;
+				return false;
+			}
+			for (int b = erstes; b >= 0; b = Lies(300))
 				eingabe.Add((byte)b);
 			string pw = cp1252.GetString(eingabe.ToArray());
 			bool richtig = eingabe.Count > 0 && (ueberUsb ? pw.StartsWith(Passwort) : pw == Passwort);
@@ -304,7 +315,7 @@ namespace TELLERIO.SELVEVIK.Rs232
 				case 0xFA:
 				case 0xFB:
 					melderwatch = c == 0xFA;
-					Ereignis("Bedienung", melderwatch ? "Melderwatch ein" : "Melderwatch aus", "");
+					Ereignis("Bedienung", melderwatch ? "Melderwatch ein" : "Melderwatch aus", "Alle Melder");
 					break;
 			}
 		}

@@ -296,12 +296,11 @@ namespace TELLERIO.SELVEVIK.SolF1
 						MessageBox.Show((string)Sprache.tx.GetValue(179));
 				}
 				Response	= comPort.InputStream;
-				// The loop ends early on an empty first byte, on ACK, on NAK, on a password request,
-				// or when the user has cancelled. Otherwise it keeps retrying the read, resending
+				// The loop ends early on an empty first byte, on ACK, on a password request, or
+				// when the user has cancelled. Otherwise it keeps retrying the read, resending
 				// Start if start is set.
 				if(Response[0] == 0 
 					|| Response[0] == (int)ProgressForm.Command.ACK 
-					|| Response[0] == (int)ProgressForm.Command.NAK 
 					|| Response[0] == (int)ProgressForm.Command.PwAbfrage 
 					|| this.result == DialogResult.Cancel)
 					i			= 10;
@@ -1663,8 +1662,6 @@ namespace TELLERIO.SELVEVIK.SolF1
                     comPort.Timeout = 1000;
                     comPort.EnableEvents();
                 }
-                else if(Response[0] == (int)ProgressForm.Command.NAK)
-                    MessageBox.Show((string)Sprache.tx.GetValue(565), (string)Sprache.tx.GetValue(27));
                 return b;
             }
 

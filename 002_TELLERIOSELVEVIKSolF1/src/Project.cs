@@ -461,7 +461,8 @@ namespace TELLERIO.SELVEVIK.SolF1
 
 		public bool FromFile(string fileName)
 		{
-
+			// A cancelled or failed open keeps the current project, its title, file and panel type.
+			string altOriginal = original, altTitel = titel, altDatei = projectFile, altTyp = new PrgBlocks.BMZ().BMZtyp;
 			try
 			{
 				// This stays OK unless the unknown-device dialog is shown. When the file does not
@@ -481,7 +482,7 @@ namespace TELLERIO.SELVEVIK.SolF1
 				
 					// The bracketed tag is searched for before the bare one, and panel types are
 					// tried in a fixed order, so the first match decides BMZtyp. If no "]" follows
-					// the match, IndexOf gives -1, Substring throws, and the catch returns false.
+					// the match, IndexOf gives -1, Substring throws, and the open fails.
 					int StartIndex = original.IndexOf("[S031A",0,original.Length);
 					int StopIndex = 0;
 					if ( StartIndex != -1)
@@ -540,11 +541,13 @@ namespace TELLERIO.SELVEVIK.SolF1
 										else //falsches Projekt, keine SW-Vers. vorhanden => von Hand Ger?t selektieren
 										{
 											// No known version tag was found, so the user picks
-											// the device type by hand. Cancelling that dialog
-											// skips Parse and returns false.
+											// the device type by hand; the project takes that
+											// type's version. Cancelling that dialog skips Parse.
 											Menu.UnbekanntesGeraet unbekGer = new Menu.UnbekanntesGeraet();
 											result = unbekGer.ShowDialog();
 											tmpBmz.BMZtyp = unbekGer.GERAET;
+											if (result == DialogResult.OK)
+												soft_vers = unbekGer.GERAET == "F1" ? "S040A11.00" : unbekGer.GERAET == "F2" ? "S031A00.44" : "S155A00.10";
 										}
 									}
 
@@ -559,15 +562,17 @@ namespace TELLERIO.SELVEVIK.SolF1
 				Sprache.Init_Sprache();
 				if (result == DialogResult.OK)
 					return this.Parse();
-				else
-					return false;
 			}
 			catch(Exception ex)
 			{
 				MessageBox.Show(ex.Message);
 				string s = ex.Message;
-				return false;
 			}
+			original = altOriginal;
+			titel = altTitel;
+			projectFile = altDatei;
+			new PrgBlocks.BMZ().BMZtyp = altTyp;
+			return false;
 		}
 		public bool ToFile()
 		{

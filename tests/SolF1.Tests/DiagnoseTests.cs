@@ -28,7 +28,7 @@ namespace SolF1.Tests
 			Rs232 port = new Rs232();
 			Umgebung.Dialoge(() => new ComPara(port).ShowDialog(), f =>
 			{
-				Umgebung.Feld<ComboBox>(f, "cbxPort").SelectedItem = Zentrale.PortName;
+				Umgebung.Feld<ComboBox>(f, "cbxPort").Text = Zentrale.PortName;
 				Umgebung.Feld<Button>(f, "bnOK").PerformClick();
 				return null;
 			});
@@ -36,14 +36,14 @@ namespace SolF1.Tests
 		}
 
 		// Modus > Diagnose: Standarddiagnose, dann der Gerätebaum im Diagnosemodus.
-		static Project Diagnose(string typ, int nr, out Hardware h, Rs232 port)
+		static Project Diagnose(string typ, int nr, out Hardware h, Rs232 port, string usb = "")
 		{
 			new BMZ().BMZtyp = typ;
 			Project p = new Project();
 			p.PDM = 1;
 			Assert.True(p.CreateDefault(nr));
 			h = new Hardware();
-			h.Traverse(p, port, p.PDM, "");
+			h.Traverse(p, port, p.PDM, usb);
 			return p;
 		}
 
@@ -123,6 +123,23 @@ namespace SolF1.Tests
 			MelderDiagAnz m = Anzeige<MelderDiagAnz>(h, p, Sprache.tx[59] + "1");
 			Assert.Empty(Umgebung.Dialoge(() => Klick(m, "bnWatch_Click", Umgebung.Feld<Button>(m, "bnWatchOn")), Fortschritt));
 			Assert.True(Zentrale.Melderwatch);
+		}
+
+		[Fact]
+		public void C17_Ohne_seriellen_Port_melden_Beobachtung_und_Ruecksetzen_die_fehlende_Schnittstelle()
+		{
+			Zentrale.Typ = "F2";
+			Zentrale.Usb = true;
+			Port();
+			Hardware h;
+			// mit USB-Gerät geben die Bäume keinen seriellen Port weiter; die Beobachtung geht nur seriell
+			Project p = Diagnose("F2", 2, out h, null, new TELLERIO.SELVEVIK.SolF1.USB.USB_Device_Name().USB_Name);
+			MelderDiagAnz m = Anzeige<MelderDiagAnz>(h, p, Sprache.tx[59] + "1");
+			Assert.Equal(new[] { Sprache.tx[27] }, Umgebung.Dialoge(() => Klick(m, "bnWatch_Click", Umgebung.Feld<Button>(m, "bnWatchOn")), f => DialogResult.OK));
+			// das USB-Gerät ist fort
+			Zentrale.Usb = false;
+			Assert.Equal(new[] { Sprache.tx[27] }, Umgebung.Dialoge(() => Klick(Anzeige<BMZDiagAnz>(h, p, Sprache.tx[101]), "bnResAlz_Click"), f => DialogResult.OK));
+			Assert.False(Zentrale.Melderwatch);
 		}
 
 		[Fact]

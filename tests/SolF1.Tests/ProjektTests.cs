@@ -97,8 +97,8 @@ namespace SolF1.Tests
 				Assert.Equal(t[1], new BMZ().BMZtyp);
 				Assert.Equal(t[0], p.SW);
 			}
-			// Ohne Kennung fragt UnbekanntesGeraet nach dem Gerät.
-			Project q = new Project();
+			// Ohne Kennung fragt UnbekanntesGeraet nach dem Gerät; das Projekt bekommt dessen Version.
+			Project q = Umgebung.Neu("F2", 2);
 			string pfad = Datei(text);
 			bool gefragt = false;
 			Umgebung.Dialoge(() => Assert.True(q.FromFile(pfad)), f =>
@@ -110,7 +110,25 @@ namespace SolF1.Tests
 			});
 			Assert.True(gefragt);
 			Assert.Equal("F1", new BMZ().BMZtyp);
+			Assert.Equal("S040A11.00", q.SW);
 			Assert.NotEmpty(q.FilterBy(typeof(Melder)));
+		}
+
+		[Fact]
+		public void Oeffnen_AbgebrochenOderGescheitert_LaesstProjektTitelUndDateiWieSieWaren()
+		{
+			Project p = Umgebung.Neu("F1", 1);
+			p.ProjectFile = Datei("");
+			Assert.True(p.ToFile());
+			string original = p.Original, titel = p.Titel;
+			// ohne Kennung, Gerätefrage abgebrochen; Kennung ohne "]"
+			foreach (string text in new[] { "[BMZ]\r\n", "[BMZ]\r\n[S031A00.44" })
+			{
+				Umgebung.Dialoge(() => Assert.False(p.FromFile(Datei(text))), f => DialogResult.Cancel);
+				Assert.Equal(new[] { original, titel, "F1" }, new[] { p.Original, p.Titel, new BMZ().BMZtyp });
+				Assert.True(p.ToFile());
+				Assert.Equal(original, File.ReadAllText(p.ProjectFile).Replace(PrgBlock.CRLF + "[S040A11.00]", ""));
+			}
 		}
 
 		[Fact]
@@ -196,7 +214,7 @@ namespace SolF1.Tests
 			{
 				Umgebung.Dialoge(() => new ComPara(port).ShowDialog(), f =>
 				{
-					Umgebung.Feld<ComboBox>(f, "cbxPort").SelectedItem = wahl;
+					Umgebung.Feld<ComboBox>(f, "cbxPort").Text = wahl;
 					Umgebung.Feld<Button>(f, "bnOK").PerformClick();
 					return null;
 				});

@@ -108,7 +108,8 @@ namespace SolF1.Tests
 				Project p = Umgebung.Neu("F1", 1);
 				var titel = Umgebung.Dialoge(() => Assert.False(Uebertragen(p, new Rs232(), true)), d => Antwort(d, "0815"));
 				Assert.Equal(vorher, Zentrale.Projekt);
-				Assert.Contains(Sprache.tx[27], titel);
+				// seriell die Meldung des gescheiterten Ablaufs, per USB "falsches Passwort" (tx 565)
+				Assert.Equal(new[] { Sprache.tx[usb ? 27 : 179] }, titel);
 				// die Softwareversion bleibt, sonst fehlten beim nächsten Senden die Ringparameter
 				Assert.Equal(Zentrale.Version, p.SW);
 			}

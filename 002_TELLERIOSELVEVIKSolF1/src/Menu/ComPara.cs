@@ -32,8 +32,8 @@ namespace TELLERIO.SELVEVIK.SolF1.Menu
 			comName = (string)key.GetValue("ComPort", "keine");
 			modemConnect = (int)key.GetValue("Modem", 0) != 0;
 
+			// The ports found, "keine", and the saved one; another name can be typed in.
 			cbxPort.Items.AddRange(System.IO.Ports.SerialPort.GetPortNames());
-			cbxPort.Items.Add(TELLERIO.SELVEVIK.Rs232.Zentrale.PortName);
 			cbxPort.Items.Add("keine");
 			// A saved port that is not present now stays selectable.
 			if (!cbxPort.Items.Contains(comName))
@@ -65,8 +65,8 @@ namespace TELLERIO.SELVEVIK.SolF1.Menu
 		/// </summary>
 		public void FehlerBMZ()
 		{
-			MessageBox.Show("Es ist keine Schnittstelle eingestellt.\r\nBitte unter \"Schnittstelle\" einen Port wählen.",
-				(string)Sprache.tx.GetValue(27), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+			MessageBox.Show((string)Sprache.tx.GetValue(209), (string)Sprache.tx.GetValue(27),
+				MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 		}
 
 		/// <summary>
@@ -123,7 +123,6 @@ namespace TELLERIO.SELVEVIK.SolF1.Menu
 			// 
 			// cbxPort
 			// 
-			this.cbxPort.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
 			this.cbxPort.Location = new System.Drawing.Point(104, 16);
 			this.cbxPort.Name = "cbxPort";
 			this.cbxPort.Size = new System.Drawing.Size(176, 21);
@@ -185,7 +184,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Menu
 		/// </summary>
 		private void bnOK_Click(object sender, System.EventArgs e)
 		{
-			string name = (string)cbxPort.SelectedItem;
+			string name = cbxPort.Text;
 			if (port != null && port.IsOpen && name != comName)
 				port.Close();
 			comName = name;

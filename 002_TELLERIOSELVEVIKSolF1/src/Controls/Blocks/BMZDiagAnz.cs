@@ -193,7 +193,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 			ProgressForm pform;
 			if (usbName != "" && usbName != null)
 				pform = new ProgressForm(ProgressForm.SE_Modus.ResAlz, "", 1, usbName);
-			else if (comPara.ComName != "keine")
+			else if (comPort != null && comPara.ComName != "keine")
 				pform = new ProgressForm(ProgressForm.SE_Modus.ResAlz, "", 1, comPort);
 			else
 			{

@@ -259,9 +259,9 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 
 		private void bnWatch_Click(object sender, System.EventArgs e)
 		{
-			// The detector watch runs over the serial port only.
+			// The detector watch runs over the serial port only; the trees leave none when a USB device is found.
 			ComPara comPara = new ComPara(comPort);
-			if (comPara.ComName == "keine")
+			if (comPort == null || comPara.ComName == "keine")
 			{
 				comPara.FehlerBMZ();
 				return;
