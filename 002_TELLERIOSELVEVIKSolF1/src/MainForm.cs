@@ -183,6 +183,7 @@ namespace TELLERIO.SELVEVIK.SolF1
 			if (key.GetValue("sprache") == null)
 				key.SetValue("sprache", 0, RegistryValueKind.DWord);
 			Sprache.Init_Sprache();
+			Application.ThreadException += delegate(object s, System.Threading.ThreadExceptionEventArgs e) { MessageBox.Show(e.Exception.Message); };
 			Application.Run(new MainForm());
 		}
 
