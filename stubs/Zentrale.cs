@@ -29,6 +29,8 @@ namespace TELLERIO.SELVEVIK.Rs232
 		private static readonly List<string> alarme = new List<string>();
 
 		private static string typ;
+		private static string passwort;
+		private static bool usb;
 		private static string projekt;
 		private static string ereignisse;
 		private static int alarmzaehler;
@@ -36,8 +38,8 @@ namespace TELLERIO.SELVEVIK.Rs232
 
 		static Zentrale()
 		{
-			Passwort = Environment.GetEnvironmentVariable("ZENTRALE_PASSWORT") ?? "";
-			Usb = Environment.GetEnvironmentVariable("ZENTRALE_USB") == "1";
+			passwort = Environment.GetEnvironmentVariable("ZENTRALE_PASSWORT") ?? "";
+			usb = Environment.GetEnvironmentVariable("ZENTRALE_USB") == "1";
 			Typ = Environment.GetEnvironmentVariable("ZENTRALE_TYP") ?? "F1";
 		}
 
@@ -59,21 +61,18 @@ namespace TELLERIO.SELVEVIK.Rs232
 		}
 
 		/// <summary>Empty: no password asked for.</summary>
-		public static string Passwort { get; set; }
+		public static string Passwort { set { passwort = value; } }
 
 		/// <summary>True while the USB device is attached.</summary>
-		public static bool Usb { get; set; }
+		public static bool Usb { get { return usb; } set { usb = value; } }
 
-		public static string Version
+		private static string Version
 		{
 			get { return typ == "F2" ? "S031A00.44" : typ == "LED" ? "S155A00.10" : "S040A11.00"; }
 		}
 
-		/// <summary>The stored project text; setting it stands for a project sent to the panel.</summary>
-		public static string Projekt { get { return projekt; } set { projekt = value; } }
-		public static string Ereignisse { get { return ereignisse; } }
-		public static int Alarmzaehler { get { return alarmzaehler; } }
-		public static bool Melderwatch { get { return melderwatch; } }
+		/// <summary>The stored project text: setting it stands for a project sent to the panel.</summary>
+		public static string Projekt { set { projekt = value; } }
 
 		/// <summary>Newest first: Zeit, Typ, EreignisInfo, Info, Text, each ended by CRLF, then a blank line.</summary>
 		private static void Ereignis(string art, string ereignis, string info)
@@ -259,7 +258,7 @@ namespace TELLERIO.SELVEVIK.Rs232
 					continue;
 				int hauptversion = int.Parse(Version.Substring(5, 2));
 				bool nachfrage = ueberUsb || (typ == "F1" && hauptversion >= 10) || (typ == "F2" && hauptversion >= 1);
-				if (nachfrage && Passwort != "")
+				if (nachfrage && passwort != "")
 				{
 					Sende(new byte[] { 0xF7 });
 					if (!PasswortPruefen())
@@ -289,7 +288,7 @@ namespace TELLERIO.SELVEVIK.Rs232
 			for (int b = erstes; b >= 0; b = Lies(300))
 				eingabe.Add((byte)b);
 			string pw = cp1252.GetString(eingabe.ToArray());
-			bool richtig = eingabe.Count > 0 && (ueberUsb ? pw.StartsWith(Passwort) : pw == Passwort);
+			bool richtig = eingabe.Count > 0 && (ueberUsb ? pw.StartsWith(passwort) : pw == passwort);
 			Sende(richtig ? Kennung : new byte[] { 0x15 });
 			// The PC clears its input after the answer before it takes the data.
 			if (richtig)

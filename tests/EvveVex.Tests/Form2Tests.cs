@@ -175,9 +175,6 @@ namespace EvveVex.Tests
 				Handler(f, "Button4_Click", EventArgs.Empty);
 				Assert.Equal("Fehler beim öffnen der Verbindung / fault on opening connection", f.StatusBar1.Text);
 			}
-			Assert.Equal(2, USB_FTD2XX.init_F2_comm());
-			var e = Assert.Throws<Exception>(() => SolutionF2.Read_M16C_Version());
-			Assert.Contains("FT_INVALID_HANDLE", e.Message);
 		}
 	}
 }

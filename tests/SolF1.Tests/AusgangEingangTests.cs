@@ -1,10 +1,7 @@
 using System;
-using System.IO;
-using System.Reflection;
 using System.Windows.Forms;
 using TELLERIO.SELVEVIK.SolF1;
 using TELLERIO.SELVEVIK.SolF1.Controls.Blocks;
-using TELLERIO.SELVEVIK.SolF1.Controls.Panes;
 using TELLERIO.SELVEVIK.SolF1.PrgBlocks;
 using Xunit;
 
@@ -18,79 +15,35 @@ namespace SolF1.Tests
 		public void Dispose() { fenster.Dispose(); }
 
 
-		// Wie MainForm: Gerätebaum, Knoten tx[n] unter der Zentrale, sein Editor, Initialize(project).
-		T Editor<T>(Project p, int tx) where T : BlockEdit
-		{
-			Hardware h = new Hardware();
-			h.Traverse(p, new TELLERIO.SELVEVIK.Rs232.Rs232(), 0, "");
-			foreach (TreeNode n in Umgebung.Feld<TreeView>(h, "tvDevice").Nodes[0].Nodes[0].Nodes)
-				if (n.Text == (string)Sprache.tx.GetValue(tx))
-				{
-					T e = (T)n.Tag;
-					e.Initialize(p);
-					fenster.Controls.Clear();
-					fenster.Controls.Add(e);
-					return e;
-				}
-			return null;
-		}
-
-		static void Waehle(object editor, string liste, params int[] zeilen)
-		{
-			ListView lv = Umgebung.Feld<ListView>(Umgebung.Feld<SimpleList>(editor, liste), "lvItems");
-			foreach (ListViewItem i in lv.Items) i.Selected = false;
-			foreach (int z in zeilen) lv.Items[z].Selected = true;
-		}
-
-		static void Klick(object o, string methode, params object[] args)
-		{
-			o.GetType().GetMethod(methode, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(o, args);
-		}
-
 		// Steuerung: "Neu", Anzahl n im Dialog, OK.
-		static void NeueSteuerung(SteuerungEdit s, int n)
-		{
-			Umgebung.Dialoge(() => Klick(s, "tbAddDel_NewClicked"), f =>
-			{
-				Umgebung.Feld<NumEdit>(f, "neVon").Value = n;
-				return DialogResult.OK;
-			});
-		}
-
-		static string Gespeichert(Project p)
-		{
-			p.ProjectFile = Path.GetTempFileName();
-			Assert.True(p.ToFile());
-			string s = File.ReadAllText(p.ProjectFile);
-			File.Delete(p.ProjectFile);
-			return s;
-		}
+		static void NeueSteuerung(SteuerungEdit s, int n) { Umgebung.Hinzufuegen(s, "tbAddDel_NewClicked", n); }
 
 		[Fact]
 		public void C8_Ausgang_Eingang_Sondertaste_je_mit_Steuerung()
 		{
 			Project p = Umgebung.Neu();
-			AusgangEdit a = Editor<AusgangEdit>(p, 81);
-			Waehle(a, "ausgangListe", 2);
+			TreeView baum = Umgebung.Geraetebaum(p);
+			AusgangEdit a = Umgebung.Editor<AusgangEdit>(baum, Sprache.tx[81], p, fenster);
+			Umgebung.Waehle(a, "ausgangListe", 2);
 			Umgebung.Feld<TextBox>(a, "txtAusg").Text = "Sirene";
 			Umgebung.Feld<NumEdit>(a, "neVerz").Value = 12;
 			Umgebung.Feld<TabControl>(a, "tcAusgang").SelectedIndex = 1;
 			NeueSteuerung(Umgebung.Feld<SteuerungEdit>(a, "strgAusg"), 1);
 
-			EingangEdit e = Editor<EingangEdit>(p, 80);
-			Waehle(e, "eingangListe", 5);
+			EingangEdit e = Umgebung.Editor<EingangEdit>(baum, Sprache.tx[80], p, fenster);
+			Umgebung.Waehle(e, "eingangListe", 5);
 			Umgebung.Feld<TextBox>(e, "txtEing").Text = "Tuer";
 			Umgebung.Feld<NumEdit>(e, "neEntprell").Value = 5;
 			Umgebung.Feld<TabControl>(e, "tcEingang").SelectedIndex = 1;
 			NeueSteuerung(Umgebung.Feld<SteuerungEdit>(e, "strgEing"), 1);
 
-			SondertasteEdit t = Editor<SondertasteEdit>(p, 151);
-			Waehle(t, "tastenListe", 1);
+			SondertasteEdit t = Umgebung.Editor<SondertasteEdit>(baum, Sprache.tx[151], p, fenster);
+			Umgebung.Waehle(t, "tastenListe", 1);
 			Umgebung.Feld<RadioButton>(t, "rb_Errichter").Checked = true;
 			Umgebung.Feld<TabControl>(t, "tcTasten").SelectedIndex = 1;
 			NeueSteuerung(Umgebung.Feld<SteuerungEdit>(t, "strgTaste"), 1);
 
-			string s = Gespeichert(p);
+			string s = Umgebung.Gespeichert(p);
 			Assert.Contains("[Ausg 003]\r\nT=Sirene\r\nS=000\r\nA=000\r\nV=012\r\n", s);
 			Assert.Contains("[Ein 006]\r\nP=002\r\nV=005\r\nS=000\r\nT=Tuer\r\n", s);
 			Assert.Contains("[St 02]\r\nP=002\r\n", s);
@@ -104,19 +57,20 @@ namespace SolF1.Tests
 		public void C9_Steuermatrix_und_GruppenLEDs()
 		{
 			Project p = Umgebung.Neu();
-			SteuerungEdit s = Editor<SteuerungEdit>(p, 47);
+			TreeView baum = Umgebung.Geraetebaum(p);
+			SteuerungEdit s = Umgebung.Editor<SteuerungEdit>(baum, Sprache.tx[47], p, fenster);
 			NeueSteuerung(s, 3);
-			Waehle(s, "strgListe", 2);
+			Umgebung.Waehle(s, "strgListe", 2);
 			Umgebung.Feld<NumEdit>(s, "neVonGrp").Value = 7;
-			Waehle(s, "strgListe", 1);
-			Klick(s, "tbAddDel_DelClicked");
+			Umgebung.Waehle(s, "strgListe", 1);
+			Umgebung.Klick(s, "tbAddDel_DelClicked");
 
-			GruppenLEDEdit g = Editor<GruppenLEDEdit>(p, 407);
-			Waehle(g, "LedListe", 4, 5);
+			GruppenLEDEdit g = Umgebung.Editor<GruppenLEDEdit>(baum, Sprache.tx[407], p, fenster);
+			Umgebung.Waehle(g, "LedListe", 4, 5);
 			Umgebung.Feld<NumEdit>(g, "numEdit1").Value = 2;
 			Umgebung.Feld<NumEdit>(g, "numEdit2").Value = 20;
 
-			string t = Gespeichert(p);
+			string t = Umgebung.Gespeichert(p);
 			// Nr. 2 gelöscht, Nr. 3 rückt nach.
 			Assert.Contains("[Al 0002]\r\nBMZ=001\r\nD=00\r\nR=00\r\nA=000\r\nN=000\r\nK=000\r\nF=00\r\nV=0\r\nG1=0007\r\n", t);
 			Assert.DoesNotContain("[Al 0003]", t);
@@ -128,8 +82,8 @@ namespace SolF1.Tests
 		public void Eingang_Parameterbits_Drahtbruch_und_Stoerungsweiterleitung_schliessen_sich_aus()
 		{
 			Project p = Umgebung.Neu();
-			EingangEdit e = Editor<EingangEdit>(p, 80);
-			Waehle(e, "eingangListe", 1);
+			EingangEdit e = Umgebung.Editor<EingangEdit>(Umgebung.Geraetebaum(p), Sprache.tx[80], p, fenster);
+			Umgebung.Waehle(e, "eingangListe", 1);
 			Eingang g = (Eingang)p.FilterBy(typeof(Eingang))[1];
 			Umgebung.Feld<CheckBox>(e, "cB_Stw").Checked = true;
 			int stw = g.Parameter;
@@ -158,10 +112,10 @@ namespace SolF1.Tests
 		public void Steuerung_Neu_nach_Auswahl_schiebt_die_folgenden_Nummern()
 		{
 			Project p = Umgebung.Neu();
-			SteuerungEdit s = Editor<SteuerungEdit>(p, 47);
+			SteuerungEdit s = Umgebung.Editor<SteuerungEdit>(Umgebung.Geraetebaum(p), Sprache.tx[47], p, fenster);
 			NeueSteuerung(s, 3);
 			Umgebung.Feld<NumEdit>(s, "neVonGrp").Value = 5;
-			Waehle(s, "strgListe", 0);
+			Umgebung.Waehle(s, "strgListe", 0);
 			NeueSteuerung(s, 2);
 			string r = "";
 			foreach (AuslEreig a in p.FilterBy(typeof(AuslEreig))) r += a.Nummer + ":" + a.Gruppe1 + " ";
@@ -177,8 +131,8 @@ namespace SolF1.Tests
 			KeyPressEventArgs x = new KeyPressEventArgs('x'), voll = new KeyPressEventArgs('5');
 			var t = Umgebung.Dialoge(() =>
 			{
-				Klick(n, "edit_KeyPress", null, x);
-				Klick(n, "edit_KeyPress", null, voll);
+				Umgebung.Klick(n, "edit_KeyPress", null, x);
+				Umgebung.Klick(n, "edit_KeyPress", null, voll);
 			}, f => DialogResult.OK);
 			Assert.Single(t);
 			Assert.True(x.Handled);

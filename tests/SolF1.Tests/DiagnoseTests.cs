@@ -1,11 +1,10 @@
 using System;
-using System.Reflection;
+using System.Linq;
 using System.Windows.Forms;
 using TELLERIO.SELVEVIK.Rs232;
 using TELLERIO.SELVEVIK.SolF1;
 using TELLERIO.SELVEVIK.SolF1.Controls.Blocks;
 using TELLERIO.SELVEVIK.SolF1.Controls.Panes;
-using TELLERIO.SELVEVIK.SolF1.Menu;
 using TELLERIO.SELVEVIK.SolF1.PrgBlocks;
 using Xunit;
 
@@ -22,19 +21,6 @@ namespace SolF1.Tests
 		const string Projekt = "[BMZ]\r\nKulo1=\r\nKulo2=\r\n[R 01 A 001]\r\nT=Flur\r\nG=0001\r\nM=001\r\nD=137\r\n"
 			+ "[R 01 A 002]\r\nT=Lager\r\nG=0001\r\nM=002\r\nD=137\r\n[EIN 001]\r\nP=000\r\nV=000\r\nS=003\r\nT=\r\n[ENDE]";
 
-		// Zentrale > Schnittstelle: der Platzhalter der Zentrale.
-		static Rs232 Port()
-		{
-			Rs232 port = new Rs232();
-			Umgebung.Dialoge(() => new ComPara(port).ShowDialog(), f =>
-			{
-				Umgebung.Feld<ComboBox>(f, "cbxPort").Text = Zentrale.PortName;
-				Umgebung.Feld<Button>(f, "bnOK").PerformClick();
-				return null;
-			});
-			return port;
-		}
-
 		// Modus > Diagnose: Standarddiagnose, dann der Gerätebaum im Diagnosemodus.
 		static Project Diagnose(string typ, int nr, out Hardware h, Rs232 port, string usb = "")
 		{
@@ -50,26 +36,7 @@ namespace SolF1.Tests
 		// Die Anzeige am Knoten mit dem Text, wie nach einem Klick darauf.
 		T Anzeige<T>(Hardware h, Project p, string text) where T : BlockEdit
 		{
-			T e = (T)Knoten(Umgebung.Feld<TreeView>(h, "tvDevice").Nodes, text).Tag;
-			e.Initialize(p);
-			fenster.Controls.Clear();
-			fenster.Controls.Add(e);
-			return e;
-		}
-
-		static TreeNode Knoten(TreeNodeCollection nodes, string text)
-		{
-			foreach (TreeNode n in nodes)
-			{
-				TreeNode k = n.Text == text ? n : Knoten(n.Nodes, text);
-				if (k != null) return k;
-			}
-			return null;
-		}
-
-		static void Klick(object o, string methode, object sender = null)
-		{
-			o.GetType().GetMethod(methode, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(o, new object[] { sender, EventArgs.Empty });
+			return Umgebung.Editor<T>(Umgebung.Feld<TreeView>(h, "tvDevice"), text, p, fenster);
 		}
 
 		// Das Fortschrittsfenster läuft von selbst zu Ende; jede Meldung wäre ein Fehler.
@@ -83,7 +50,7 @@ namespace SolF1.Tests
 			Zentrale.Projekt = Projekt;
 			Zentrale.Alarm(1, 1);
 			Zentrale.Verschmutzen(1, 2, 50);
-			Rs232 port = Port();
+			Rs232 port = Umgebung.Schnittstelle(new Rs232(), Zentrale.PortName);
 			Hardware h;
 			Project p = Diagnose("F1", 1, out h, port);
 			Assert.Empty(Umgebung.Dialoge(() => Assert.True(p.FromDevice(port)), Fortschritt));
@@ -99,7 +66,7 @@ namespace SolF1.Tests
 			lv.Items[0].Selected = false;
 			lv.Items[1].Selected = true;
 			string werte = null;
-			Umgebung.Dialoge(() => Klick(m, "bnVerschm_Click"), f =>
+			Umgebung.Dialoge(() => Umgebung.Klick(m, "bnVerschm_Click", null, EventArgs.Empty), f =>
 			{
 				werte = Umgebung.Feld<Label>(f, "lbAktZPWert").Text + "/" + Umgebung.Feld<Label>(f, "lbAktFPWert").Text;
 				return DialogResult.OK;
@@ -113,16 +80,20 @@ namespace SolF1.Tests
 			Zentrale.Usb = false;
 			Zentrale.Typ = "F2";
 			Zentrale.Alarm(1, 1);
-			Rs232 port = Port();
+			Rs232 port = Umgebung.Schnittstelle(new Rs232(), Zentrale.PortName);
 			Hardware h;
 			Project p = Diagnose("F2", 2, out h, port);
 
-			Assert.Empty(Umgebung.Dialoge(() => Klick(Anzeige<BMZDiagAnz>(h, p, Sprache.tx[101]), "bnResAlz_Click"), Fortschritt));
-			Assert.Equal(0, Zentrale.Alarmzaehler);
-
+			Assert.Empty(Umgebung.Dialoge(() => Umgebung.Klick(Anzeige<BMZDiagAnz>(h, p, Sprache.tx[101]), "bnResAlz_Click", null, EventArgs.Empty), Fortschritt));
 			MelderDiagAnz m = Anzeige<MelderDiagAnz>(h, p, Sprache.tx[59] + "1");
-			Assert.Empty(Umgebung.Dialoge(() => Klick(m, "bnWatch_Click", Umgebung.Feld<Button>(m, "bnWatchOn")), Fortschritt));
-			Assert.True(Zentrale.Melderwatch);
+			Assert.Empty(Umgebung.Dialoge(() => Umgebung.Klick(m, "bnWatch_Click", Umgebung.Feld<Button>(m, "bnWatchOn"), EventArgs.Empty), Fortschritt));
+
+			// Der Ereignisspeicher der Zentrale, neueste zuerst: ein neuer Alarm zählt wieder ab 0
+			// und ist ein Testalarm, solange die Melder beobachtet werden.
+			Zentrale.Alarm(1, 1);
+			Ereignis[] e = Umgebung.Holen(Anzeige<EreignisEdit>(h, p, Sprache.tx[163]), Fortschritt);
+			Assert.Equal(new[] { "Testalarm|Melder 01 A 001|Alarmzähler 1", "Bedienung|Melderwatch ein|Alle Melder",
+				"Bedienung|Alarmzähler rückgesetzt|Stand vorher 1" }, e.Take(3).Select(x => x.Typ + "|" + x.EreignisInfo + "|" + x.Info));
 		}
 
 		[Fact]
@@ -130,16 +101,20 @@ namespace SolF1.Tests
 		{
 			Zentrale.Typ = "F2";
 			Zentrale.Usb = true;
-			Port();
+			Umgebung.Schnittstelle(new Rs232(), Zentrale.PortName);
 			Hardware h;
 			// mit USB-Gerät geben die Bäume keinen seriellen Port weiter; die Beobachtung geht nur seriell
 			Project p = Diagnose("F2", 2, out h, null, new TELLERIO.SELVEVIK.SolF1.USB.USB_Device_Name().USB_Name);
 			MelderDiagAnz m = Anzeige<MelderDiagAnz>(h, p, Sprache.tx[59] + "1");
-			Assert.Equal(new[] { Sprache.tx[27] }, Umgebung.Dialoge(() => Klick(m, "bnWatch_Click", Umgebung.Feld<Button>(m, "bnWatchOn")), f => DialogResult.OK));
+			Assert.Equal(new[] { Sprache.tx[27] }, Umgebung.Dialoge(() => Umgebung.Klick(m, "bnWatch_Click", Umgebung.Feld<Button>(m, "bnWatchOn"), EventArgs.Empty), f => DialogResult.OK));
 			// das USB-Gerät ist fort
 			Zentrale.Usb = false;
-			Assert.Equal(new[] { Sprache.tx[27] }, Umgebung.Dialoge(() => Klick(Anzeige<BMZDiagAnz>(h, p, Sprache.tx[101]), "bnResAlz_Click"), f => DialogResult.OK));
-			Assert.False(Zentrale.Melderwatch);
+			Assert.Equal(new[] { Sprache.tx[27] }, Umgebung.Dialoge(() => Umgebung.Klick(Anzeige<BMZDiagAnz>(h, p, Sprache.tx[101]), "bnResAlz_Click", null, EventArgs.Empty), f => DialogResult.OK));
+			// Der Ereignisspeicher, wieder per USB geholt: die Zentrale hat nichts davon erhalten.
+			Zentrale.Usb = true;
+			Ereignis[] e = Umgebung.Holen(Anzeige<EreignisEdit>(h, p, Sprache.tx[163]), Fortschritt);
+			Zentrale.Usb = false;
+			Assert.Equal(new[] { "Zentrale eingeschaltet" }, e.Select(x => x.EreignisInfo));
 		}
 
 		[Fact]

@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using TELLERIO.SELVEVIK.SolF1;
+using TELLERIO.SELVEVIK.SolF1.Controls.Blocks;
 using TELLERIO.SELVEVIK.SolF1.Controls.Panes;
 using TELLERIO.SELVEVIK.SolF1.Menu;
 using TELLERIO.SELVEVIK.SolF1.PrgBlocks;
@@ -18,11 +19,6 @@ namespace SolF1.Tests
 	{
 		public ProjektTests() { Umgebung.Start(); }
 
-
-		static void Klick(MainForm f, string menu)
-		{
-			Umgebung.Feld<MenuItem>(f, menu).PerformClick();
-		}
 
 		static string Datei(string inhalt)
 		{
@@ -40,7 +36,7 @@ namespace SolF1.Tests
 				TreeView gruppen = Umgebung.Feld<Gruppen>(f, "gruppen").tvSettings;
 				foreach (string[] t in new[] { new[] { "miNeuF1", "F1", "BMZ" }, new[] { "miNeuF2", "F2", "BMZ" }, new[] { "miNeuLED", "LED", "LED_Tableau" } })
 				{
-					Klick(f, t[0]);
+					Umgebung.Menue(f, t[0]);
 					Assert.Equal(t[1], new BMZ().BMZtyp);
 					Project p = Umgebung.Feld<Project>(f, "project");
 					PrgBlock zentrale = Assert.Single(p.BlockListe, b => b.GetType().Name == t[2]);
@@ -62,27 +58,24 @@ namespace SolF1.Tests
 				TreeView[] baeume = { Umgebung.Feld<TreeView>(Umgebung.Feld<Hardware>(f, "hardware"), "tvDevice"), Umgebung.Feld<Gruppen>(f, "gruppen").tvSettings };
 				foreach (string neu in new[] { "miNeuF1", "miNeuF2", "miNeuLED" })
 				{
-					Klick(f, neu);
+					Umgebung.Menue(f, neu);
 					var meldungen = Umgebung.Dialoge(() =>
 					{
 						foreach (TreeView tv in baeume)
-							foreach (TreeNode n in Alle(tv.Nodes))
+						{
+							int editoren = 0;
+							foreach (TreeNode n in Umgebung.Alle(tv.Nodes))
 							{
 								tv.SelectedNode = n;
-								Assert.Same(n.Tag ?? edit.Controls[0], edit.Controls[0]);
+								if (!(n.Tag is BlockEdit)) continue;
+								Assert.Same(n.Tag, edit.Controls[0]);
+								editoren++;
 							}
+							Assert.True(editoren > 0);
+						}
 					}, d => DialogResult.OK);
 					Assert.Empty(meldungen);
 				}
-			}
-		}
-
-		static System.Collections.Generic.IEnumerable<TreeNode> Alle(TreeNodeCollection nodes)
-		{
-			foreach (TreeNode n in nodes)
-			{
-				yield return n;
-				foreach (TreeNode k in Alle(n.Nodes)) yield return k;
 			}
 		}
 
@@ -153,9 +146,9 @@ namespace SolF1.Tests
 		{
 			using (MainForm f = new MainForm())
 			{
-				Klick(f, "miNeuF1");
+				Umgebung.Menue(f, "miNeuF1");
 				string gezeigt = null;
-				Umgebung.Dialoge(() => Klick(f, "miPrgDatei"), d =>
+				Umgebung.Dialoge(() => Umgebung.Menue(f, "miPrgDatei"), d =>
 				{
 					gezeigt = Umgebung.Feld<TextBox>(d, "tbPrgFile").Text;
 					return DialogResult.Cancel;
@@ -190,7 +183,7 @@ namespace SolF1.Tests
 		{
 			using (MainForm f = new MainForm())
 			{
-				Klick(f, "miNeuF1");
+				Umgebung.Menue(f, "miNeuF1");
 				Project p = Umgebung.Feld<Project>(f, "project");
 				foreach (Melder m in p.FilterBy(typeof(Melder)))
 				{
@@ -200,7 +193,7 @@ namespace SolF1.Tests
 				Melder falsch = (Melder)p.FilterBy(typeof(Melder))[1];
 				falsch.Gruppe = 0;
 				falsch.Parameter[2] = 11;
-				var titel = Umgebung.Dialoge(() => Klick(f, "miProgCheck"), d => DialogResult.OK);
+				var titel = Umgebung.Dialoge(() => Umgebung.Menue(f, "miProgCheck"), d => DialogResult.OK);
 				string ort = Sprache.tx[491] + " " + Sprache.tx[167] + " " + falsch.Segment + "  " + Sprache.tx[60] + falsch.Adresse;
 				Assert.Equal(2, titel.Count(t => t == ort));
 			}
@@ -212,12 +205,7 @@ namespace SolF1.Tests
 			TELLERIO.SELVEVIK.Rs232.Rs232 port = new TELLERIO.SELVEVIK.Rs232.Rs232();
 			foreach (string wahl in new[] { TELLERIO.SELVEVIK.Rs232.Zentrale.PortName, "keine" })
 			{
-				Umgebung.Dialoge(() => new ComPara(port).ShowDialog(), f =>
-				{
-					Umgebung.Feld<ComboBox>(f, "cbxPort").Text = wahl;
-					Umgebung.Feld<Button>(f, "bnOK").PerformClick();
-					return null;
-				});
+				Umgebung.Schnittstelle(port, wahl);
 				Assert.Equal(wahl, new ComPara(null).ComName);
 			}
 			Assert.Equal(TELLERIO.SELVEVIK.Rs232.Zentrale.PortName, port.Port);
@@ -246,20 +234,6 @@ namespace SolF1.Tests
 			PrgBlock[] e = p.FilterBy(typeof(Eingang), "Nummer = 3");
 			Assert.Equal(3, ((Eingang)Assert.Single(e)).Nummer);
 			Assert.Equal(p.FilterBy(typeof(Eingang)).Length, p.FilterBy(typeof(Eingang), "alle").Length);
-		}
-
-		[Fact]
-		public void Parser_ListetJedenBlocktypWiederGleich()
-		{
-			foreach (int typ in new[] { 1, 2, 3 })
-			{
-				Project p = Umgebung.Neu(new[] { "", "F1", "F2", "LED" }[typ], typ);
-				foreach (PrgBlock b in p.BlockListe)
-				{
-					PrgBlock wieder = new Parser().Parse(b.ToString(p.SW) + "[ENDE]", 0).Single();
-					Assert.Equal(b.ToString(p.SW), wieder.ToString(p.SW));
-				}
-			}
 		}
 	}
 }

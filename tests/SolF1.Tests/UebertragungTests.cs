@@ -53,6 +53,14 @@ namespace SolF1.Tests
 			return null;
 		}
 
+		// Zentrale > Empfangen in ein neues Projekt, mit dem Passwort pw; dessen Text.
+		static string Empfangen(string pw)
+		{
+			Project p = new Project();
+			Assert.Empty(Umgebung.Dialoge(() => Assert.True(Uebertragen(p, new Rs232(), false)), d => Antwort(d, pw)));
+			return p.ToString();
+		}
+
 		static void Geraet(string typ, bool usb, string passwort)
 		{
 			Zentrale.Typ = typ;
@@ -67,10 +75,11 @@ namespace SolF1.Tests
 				using (MainForm f = new MainForm())
 				{
 					Geraet(t[0], t[2] == "1", "");
-					Zentrale.Projekt = Umgebung.Neu(t[0], int.Parse(t[1])).ToString();
-					Umgebung.Dialoge(() => Umgebung.Feld<MenuItem>(f, "miEmpfangen").PerformClick(), d => Antwort(d, ""));
+					string gespeichert = Umgebung.Neu(t[0], int.Parse(t[1])).ToString();
+					Zentrale.Projekt = gespeichert;
+					Umgebung.Dialoge(() => Umgebung.Menue(f, "miEmpfangen"), d => Antwort(d, ""));
 					Project p = Umgebung.Feld<Project>(f, "project");
-					Assert.Equal(Zentrale.Projekt, p.ToString());
+					Assert.Equal(gespeichert, p.ToString());
 					TreeView geraete = Umgebung.Feld<TreeView>(Umgebung.Feld<Hardware>(f, "hardware"), "tvDevice");
 					Assert.Equal(Sprache.tx[89], geraete.Nodes[0].Text);
 					Assert.Equal(p.BlockListe[0].DeviceNode.Text, geraete.Nodes[0].Nodes[0].Text);
@@ -91,10 +100,10 @@ namespace SolF1.Tests
 				((Melder)p.FilterBy(typeof(Melder))[0]).Text = "Foyer";
 				int abfragen = 0;
 				var titel = Umgebung.Dialoge(() => Uebertragen(p, new Rs232(), true), d => { abfragen += d is PasswortAbfrage ? 1 : 0; return Antwort(d, "4711"); });
-				Assert.Equal(p.ToString(), Zentrale.Projekt);
 				// Vorbereiten, Senden, Zurücklesen; keine Meldung (tx 183: Daten verschieden)
 				Assert.Equal(3, abfragen);
 				Assert.Empty(titel);
+				Assert.Equal(p.ToString(), Empfangen("4711"));
 			}
 		}
 
@@ -104,22 +113,16 @@ namespace SolF1.Tests
 			foreach (bool usb in new[] { false, true })
 			{
 				Geraet("F1", usb, "4711");
-				string vorher = Zentrale.Projekt;
+				string vorher = "[BMZ]\r\nKulo1=Vorher\r\nKulo2=\r\n[ENDE]";
+				Zentrale.Projekt = vorher;
 				Project p = Umgebung.Neu("F1", 1);
 				var titel = Umgebung.Dialoge(() => Assert.False(Uebertragen(p, new Rs232(), true)), d => Antwort(d, "0815"));
-				Assert.Equal(vorher, Zentrale.Projekt);
 				// seriell die Meldung des gescheiterten Ablaufs, per USB "falsches Passwort" (tx 565)
 				Assert.Equal(new[] { Sprache.tx[usb ? 27 : 179] }, titel);
 				// die Softwareversion bleibt, sonst fehlten beim nächsten Senden die Ringparameter
-				Assert.Equal(Zentrale.Version, p.SW);
+				Assert.Equal("S040A11.00", p.SW);
+				Assert.Equal(vorher, Empfangen("4711"));
 			}
-		}
-
-		// Ein Klick auf einen Knopf der Werkzeugleiste des Ereignisspeichers.
-		static void Knopf(EreignisEdit e, string knopf, Func<Form, DialogResult?> antwort)
-		{
-			ToolBarButtonClickEventArgs a = new ToolBarButtonClickEventArgs(Umgebung.Feld<ToolBarButton>(e, knopf));
-			Umgebung.Dialoge(() => typeof(ToolBar).GetMethod("OnButtonClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Umgebung.Feld<ToolBar>(e, "tbEreig"), new object[] { a }), antwort);
 		}
 
 		// Der Dateidialog: Name eintragen, Speichern/Öffnen drücken.
@@ -135,11 +138,9 @@ namespace SolF1.Tests
 		// Wie ein Klick auf den Knoten "Ereignisse" im Gerätebaum.
 		static EreignisEdit Ereignisspeicher(MainForm f)
 		{
-			Umgebung.Feld<MenuItem>(f, "miNeuF1").PerformClick();
+			Umgebung.Menue(f, "miNeuF1");
 			TreeView tv = Umgebung.Feld<TreeView>(Umgebung.Feld<Hardware>(f, "hardware"), "tvDevice");
-			EreignisEdit e = (EreignisEdit)tv.Nodes[0].Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == Sprache.tx[163]).Tag;
-			e.Initialize(Umgebung.Feld<Project>(f, "project"));
-			return e;
+			return Umgebung.Editor<EreignisEdit>(tv, Sprache.tx[163], Umgebung.Feld<Project>(f, "project"), Umgebung.Feld<Edit>(f, "edit"));
 		}
 
 		[Fact]
@@ -150,25 +151,28 @@ namespace SolF1.Tests
 			{
 				Geraet("F1", false, "");
 				EreignisEdit e = Ereignisspeicher(f);
+				Ereignis[] alle = null;
 				foreach (bool usb in new[] { false, true })
 				{
 					Zentrale.Usb = usb;
 					Zentrale.Alarm(1, usb ? 2 : 1);
-					Knopf(e, "tbbRefresh", d => Antwort(d, ""));
-					Assert.Equal(usb ? 3 : 2, Umgebung.Feld<ArrayList>(e, "eventList").Count);
+					alle = Umgebung.Holen(e, d => Antwort(d, ""));
+					Assert.Equal(usb ? 3 : 2, alle.Length);
 				}
 				Umgebung.Feld<CheckBox>(e, "cbAlarm").Checked = false;
 				Ereignis ein = (Ereignis)Assert.Single(Umgebung.Feld<ArrayList>(e, "eventList"));
 				Assert.True(ein.IsEA);
 
-				Knopf(e, "tbbStore", d => Datei(d, pfad));
-				Assert.Equal(Zentrale.Ereignisse + "[ENDE]", File.ReadAllText(pfad));
+				Umgebung.Knopf(e, "tbbStore", d => Datei(d, pfad));
+				// die ganze Liste, wie die Zentrale sie schickt: je Ereignis Zeile für Zeile, eine Leerzeile danach
+				string gezeigt = string.Concat(alle.Select(x => string.Join(PrgBlock.CRLF, x.Zeit, x.Typ, x.EreignisInfo, x.Info, x.Text, "", "")));
+				Assert.Equal(gezeigt + "[ENDE]", File.ReadAllText(pfad));
 				string[] gedruckt = null;
-				Knopf(e, "tbbPrint", d => { gedruckt = Umgebung.Feld<string[]>(d, "zeilen"); return DialogResult.Cancel; });
+				Umgebung.Knopf(e, "tbbPrint", d => { gedruckt = Umgebung.Feld<string[]>(d, "zeilen"); return DialogResult.Cancel; });
 				Assert.Equal(new[] { ein.Zeit, ein.Typ, ein.EreignisInfo, ein.Text, ein.Info, "", "" }, gedruckt);
 
 				EreignisEdit neu = Ereignisspeicher(f);
-				Knopf(neu, "tbbOpen", d => Datei(d, pfad));
+				Umgebung.Knopf(neu, "tbbOpen", d => Datei(d, pfad));
 				Assert.Equal(3, Umgebung.Feld<ArrayList>(neu, "eventList").Count);
 			}
 		}
