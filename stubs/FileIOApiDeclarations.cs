@@ -40,11 +40,7 @@ namespace TELLERIO.SELVEVIK.SolF1.USB
 
 		public struct OVERLAPPED
 		{
-			public int Internal;
 			public int InternalHigh;
-			public int Offset;
-			public int OffsetHigh;
-			public int hEvent;
 		}
 
 		/// <summary>The link to the attached panel while any handle to it is open.</summary>

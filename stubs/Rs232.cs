@@ -39,22 +39,30 @@ namespace TELLERIO.SELVEVIK.Rs232
 		private volatile bool events;
 		private bool rts;
 		private bool dtr;
-
-		public Rs232()
-		{
-			Port = "COM1";
-			BaudRate = 9600;
-			Timeout = 1000;
-			RxBufferThreshold = 1;
-		}
+		private string port = "COM1";
+		private int timeout = 1000;
+		private int rxBufferThreshold = 1;
 
 		/// <summary>Port name ("COM1", "/dev/ttyS0", ...) or Zentrale.PortName.</summary>
-		public string Port { get; set; }
-		public int BaudRate { get; set; }
+		public string Port
+		{
+			get { return port; }
+			set { port = value; }
+		}
+
 		/// <summary>Read timeout in ms.</summary>
-		public int Timeout { get; set; }
+		public int Timeout
+		{
+			get { return timeout; }
+			set { timeout = value; }
+		}
+
 		/// <summary>Bytes that must have come in before CommEvent is raised.</summary>
-		public int RxBufferThreshold { get; set; }
+		public int RxBufferThreshold
+		{
+			get { return rxBufferThreshold; }
+			set { rxBufferThreshold = value; }
+		}
 		public bool IsOpen { get { return offen; } }
 		public byte[] InputStream { get { return inputStream; } }
 		public string InputStreamString { get { return cp1252.GetString(inputStream); } }
@@ -77,7 +85,7 @@ namespace TELLERIO.SELVEVIK.Rs232
 				zentrale = new Zentrale(false);
 			else
 			{
-				serial = new SerialPort(Port, BaudRate, Parity.None, 8, StopBits.One);
+				serial = new SerialPort(Port, 9600, Parity.None, 8, StopBits.One);
 				serial.ReadTimeout = 100;
 				serial.Open();
 				serial.RtsEnable = rts;

@@ -16,23 +16,52 @@ namespace TELLERIO.SELVEVIK.SolF1
 		private Rs232.Rs232 comPort = new Rs232.Rs232();
 		private Project project = new Project();
 
-		private Hardware hardware;
-		private Gruppen gruppen;
-		private Edit edit;
-		private Splitter splitter1;
-		private Splitter splitter2;
-		private Panel panelLinks;
-		private MainMenu mainMenu1;
-		private MenuItem miDatei, miNeuF1, miNeuF2, miNeuLED, miOeffnen, miSpeichern, miSpeichernUnter, miPrgDatei, miBeenden;
-		private MenuItem miModus, miProjektierung, miDiagnose;
-		private MenuItem miZentrale, miEmpfangen, miSenden, miProgCheck, miComPara;
-		private ToolBar toolBar1;
-		private ToolBarButton tbbNeu, tbbOeffnen, tbbSpeichern, tbbEmpfangen, tbbSenden;
+		private TELLERIO.SELVEVIK.SolF1.Controls.Panes.Hardware hardware;
+		private TELLERIO.SELVEVIK.SolF1.Controls.Panes.Gruppen gruppen;
+		private TELLERIO.SELVEVIK.SolF1.Controls.Panes.Edit edit;
+		private System.Windows.Forms.Splitter splitter1;
+		private System.Windows.Forms.Splitter splitter2;
+		private System.Windows.Forms.Panel panelLinks;
+		private System.Windows.Forms.MainMenu mainMenu1;
+		private System.Windows.Forms.MenuItem miDatei;
+		private System.Windows.Forms.MenuItem miNeuF1;
+		private System.Windows.Forms.MenuItem miNeuF2;
+		private System.Windows.Forms.MenuItem miNeuLED;
+		private System.Windows.Forms.MenuItem miOeffnen;
+		private System.Windows.Forms.MenuItem miSpeichern;
+		private System.Windows.Forms.MenuItem miSpeichernUnter;
+		private System.Windows.Forms.MenuItem miPrgDatei;
+		private System.Windows.Forms.MenuItem miBeenden;
+		private System.Windows.Forms.MenuItem miModus;
+		private System.Windows.Forms.MenuItem miProjektierung;
+		private System.Windows.Forms.MenuItem miDiagnose;
+		private System.Windows.Forms.MenuItem miZentrale;
+		private System.Windows.Forms.MenuItem miEmpfangen;
+		private System.Windows.Forms.MenuItem miSenden;
+		private System.Windows.Forms.MenuItem miProgCheck;
+		private System.Windows.Forms.MenuItem miComPara;
+		private System.Windows.Forms.ToolBar toolBar1;
+		private System.Windows.Forms.ToolBarButton tbbNeu;
+		private System.Windows.Forms.ToolBarButton tbbOeffnen;
+		private System.Windows.Forms.ToolBarButton tbbSpeichern;
+		private System.Windows.Forms.ToolBarButton tbbEmpfangen;
+		private System.Windows.Forms.ToolBarButton tbbSenden;
 		private System.ComponentModel.Container components = null;
 
 		public MainForm()
 		{
 			InitializeComponent();
+			miNeuF1.Text = (string)Sprache.tx.GetValue(0) + " F1";
+			miNeuF2.Text = (string)Sprache.tx.GetValue(0) + " F2";
+			miNeuLED.Text = (string)Sprache.tx.GetValue(0) + " " + (string)Sprache.tx.GetValue(412);
+			miOeffnen.Text = (string)Sprache.tx.GetValue(2) + "...";
+			miSpeichern.Text = (string)Sprache.tx.GetValue(4);
+			miPrgDatei.Text = (string)Sprache.tx.GetValue(84);
+			miZentrale.Text = (string)Sprache.tx.GetValue(101);
+			miProgCheck.Text = (string)Sprache.tx.GetValue(513);
+			tbbNeu.Text = (string)Sprache.tx.GetValue(0);
+			tbbOeffnen.Text = (string)Sprache.tx.GetValue(2);
+			tbbSpeichern.Text = (string)Sprache.tx.GetValue(4);
 
 			hardware.NodeClick += new Hardware.NodeClickEventHandler(NodeClick);
 			gruppen.NodeClick += new Gruppen.NodeClickEventHandler(NodeClick);
@@ -78,70 +107,70 @@ namespace TELLERIO.SELVEVIK.SolF1
 		#region Vom Windows Form-Designer generierter Code
 		private void InitializeComponent()
 		{
-			this.hardware = new Hardware();
-			this.gruppen = new Gruppen();
-			this.edit = new Edit();
-			this.splitter1 = new Splitter();
-			this.splitter2 = new Splitter();
-			this.panelLinks = new Panel();
-			this.toolBar1 = new ToolBar();
-			this.mainMenu1 = new MainMenu();
-			this.miDatei = new MenuItem("&Datei");
-			this.miNeuF1 = new MenuItem("Neu F&1");
-			this.miNeuF2 = new MenuItem("&Neu F2");
-			this.miNeuLED = new MenuItem("Neu &LED-Tableau");
-			this.miOeffnen = new MenuItem("Ö&ffnen...");
-			this.miSpeichern = new MenuItem("&Speichern");
-			this.miSpeichernUnter = new MenuItem("Speichern &unter...");
-			this.miPrgDatei = new MenuItem("&Programmdatei");
-			this.miBeenden = new MenuItem("&Beenden");
-			this.miModus = new MenuItem("&Modus");
-			this.miProjektierung = new MenuItem("&Projektierung");
-			this.miDiagnose = new MenuItem("&Diagnose");
-			this.miZentrale = new MenuItem("&Zentrale");
-			this.miEmpfangen = new MenuItem("&Empfangen");
-			this.miSenden = new MenuItem("&Senden");
-			this.miProgCheck = new MenuItem("Programmierung &prüfen");
-			this.miComPara = new MenuItem("Sc&hnittstelle...");
-			this.tbbNeu = new ToolBarButton("Neu");
-			this.tbbOeffnen = new ToolBarButton("Öffnen");
-			this.tbbSpeichern = new ToolBarButton("Speichern");
-			this.tbbEmpfangen = new ToolBarButton("Empfangen");
-			this.tbbSenden = new ToolBarButton("Senden");
+			this.hardware = new TELLERIO.SELVEVIK.SolF1.Controls.Panes.Hardware();
+			this.gruppen = new TELLERIO.SELVEVIK.SolF1.Controls.Panes.Gruppen();
+			this.edit = new TELLERIO.SELVEVIK.SolF1.Controls.Panes.Edit();
+			this.splitter1 = new System.Windows.Forms.Splitter();
+			this.splitter2 = new System.Windows.Forms.Splitter();
+			this.panelLinks = new System.Windows.Forms.Panel();
+			this.toolBar1 = new System.Windows.Forms.ToolBar();
+			this.mainMenu1 = new System.Windows.Forms.MainMenu();
+			this.miDatei = new System.Windows.Forms.MenuItem("&Datei");
+			this.miNeuF1 = new System.Windows.Forms.MenuItem("Neu F&1");
+			this.miNeuF2 = new System.Windows.Forms.MenuItem("&Neu F2");
+			this.miNeuLED = new System.Windows.Forms.MenuItem("Neu &LED-Tableau");
+			this.miOeffnen = new System.Windows.Forms.MenuItem("Ö&ffnen...");
+			this.miSpeichern = new System.Windows.Forms.MenuItem("&Speichern");
+			this.miSpeichernUnter = new System.Windows.Forms.MenuItem("Speichern &unter...");
+			this.miPrgDatei = new System.Windows.Forms.MenuItem("&Programmdatei");
+			this.miBeenden = new System.Windows.Forms.MenuItem("&Beenden");
+			this.miModus = new System.Windows.Forms.MenuItem("&Modus");
+			this.miProjektierung = new System.Windows.Forms.MenuItem("&Projektierung");
+			this.miDiagnose = new System.Windows.Forms.MenuItem("&Diagnose");
+			this.miZentrale = new System.Windows.Forms.MenuItem("&Zentrale");
+			this.miEmpfangen = new System.Windows.Forms.MenuItem("&Empfangen");
+			this.miSenden = new System.Windows.Forms.MenuItem("&Senden");
+			this.miProgCheck = new System.Windows.Forms.MenuItem("Programmierung &prüfen");
+			this.miComPara = new System.Windows.Forms.MenuItem("Sc&hnittstelle...");
+			this.tbbNeu = new System.Windows.Forms.ToolBarButton("Neu");
+			this.tbbOeffnen = new System.Windows.Forms.ToolBarButton("Öffnen");
+			this.tbbSpeichern = new System.Windows.Forms.ToolBarButton("Speichern");
+			this.tbbEmpfangen = new System.Windows.Forms.ToolBarButton("Empfangen");
+			this.tbbSenden = new System.Windows.Forms.ToolBarButton("Senden");
 			this.panelLinks.SuspendLayout();
 			this.SuspendLayout();
 			// 
 			// mainMenu1
 			// 
-			this.miDatei.MenuItems.AddRange(new MenuItem[] {
+			this.miDatei.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
 				this.miNeuF1, this.miNeuF2, this.miNeuLED, this.miOeffnen, this.miSpeichern,
-				this.miSpeichernUnter, this.miPrgDatei, new MenuItem("-"), this.miBeenden});
-			this.miModus.MenuItems.AddRange(new MenuItem[] {this.miProjektierung, this.miDiagnose});
-			this.miZentrale.MenuItems.AddRange(new MenuItem[] {
+				this.miSpeichernUnter, this.miPrgDatei, new System.Windows.Forms.MenuItem("-"), this.miBeenden});
+			this.miModus.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {this.miProjektierung, this.miDiagnose});
+			this.miZentrale.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
 				this.miEmpfangen, this.miSenden, this.miProgCheck, this.miComPara});
-			this.mainMenu1.MenuItems.AddRange(new MenuItem[] {this.miDatei, this.miModus, this.miZentrale});
+			this.mainMenu1.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {this.miDatei, this.miModus, this.miZentrale});
 			// 
 			// toolBar1
 			// 
-			this.toolBar1.Appearance = ToolBarAppearance.Flat;
-			this.toolBar1.Buttons.AddRange(new ToolBarButton[] {
+			this.toolBar1.Appearance = System.Windows.Forms.ToolBarAppearance.Flat;
+			this.toolBar1.Buttons.AddRange(new System.Windows.Forms.ToolBarButton[] {
 				this.tbbNeu, this.tbbOeffnen, this.tbbSpeichern, this.tbbEmpfangen, this.tbbSenden});
 			this.toolBar1.ShowToolTips = true;
-			this.toolBar1.TextAlign = ToolBarTextAlign.Right;
+			this.toolBar1.TextAlign = System.Windows.Forms.ToolBarTextAlign.Right;
 			// 
 			// hardware
 			// 
-			this.hardware.Dock = DockStyle.Top;
+			this.hardware.Dock = System.Windows.Forms.DockStyle.Top;
 			this.hardware.Height = 330;
 			this.hardware.Name = "hardware";
 			// 
 			// splitter2
 			// 
-			this.splitter2.Dock = DockStyle.Top;
+			this.splitter2.Dock = System.Windows.Forms.DockStyle.Top;
 			// 
 			// gruppen
 			// 
-			this.gruppen.Dock = DockStyle.Fill;
+			this.gruppen.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.gruppen.Name = "gruppen";
 			// 
 			// panelLinks
@@ -149,16 +178,16 @@ namespace TELLERIO.SELVEVIK.SolF1
 			this.panelLinks.Controls.Add(this.gruppen);
 			this.panelLinks.Controls.Add(this.splitter2);
 			this.panelLinks.Controls.Add(this.hardware);
-			this.panelLinks.Dock = DockStyle.Left;
+			this.panelLinks.Dock = System.Windows.Forms.DockStyle.Left;
 			this.panelLinks.Width = 280;
 			// 
 			// splitter1
 			// 
-			this.splitter1.Dock = DockStyle.Left;
+			this.splitter1.Dock = System.Windows.Forms.DockStyle.Left;
 			// 
 			// edit
 			// 
-			this.edit.Dock = DockStyle.Fill;
+			this.edit.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.edit.Name = "edit";
 			// 
 			// MainForm
@@ -183,7 +212,7 @@ namespace TELLERIO.SELVEVIK.SolF1
 			if (key.GetValue("sprache") == null)
 				key.SetValue("sprache", 0, RegistryValueKind.DWord);
 			Sprache.Init_Sprache();
-			Application.ThreadException += delegate(object s, System.Threading.ThreadExceptionEventArgs e) { MessageBox.Show(e.Exception.Message); };
+			Application.ThreadException += delegate(object s, System.Threading.ThreadExceptionEventArgs e) { MessageBox.Show(e.Exception.Message, (string)Sprache.tx.GetValue(27)); };
 			Application.Run(new MainForm());
 		}
 

@@ -11,6 +11,9 @@ namespace TELLERIO.SELVEVIK.SolF1.Menu
 	/// </summary>
 	public class PasswortAbfrage : System.Windows.Forms.Form
 	{
+		private bool passwortOkBet;
+		private bool passwortOkErr;
+
 		private System.Windows.Forms.Label lblPW;
 		private System.Windows.Forms.TextBox txtPW;
 		private System.Windows.Forms.RadioButton rbErrichter;
@@ -24,6 +27,9 @@ namespace TELLERIO.SELVEVIK.SolF1.Menu
 			InitializeComponent();
 			this.Text = (string)Sprache.tx.GetValue(493);
 			bnCancel.Text = (string)Sprache.tx.GetValue(40);
+			lblPW.Text = (string)Sprache.tx.GetValue(406);
+			rbErrichter.Text = (string)Sprache.tx.GetValue(364);
+			rbBetreiber.Text = (string)Sprache.tx.GetValue(363);
 		}
 
 		/// <summary>
@@ -37,12 +43,20 @@ namespace TELLERIO.SELVEVIK.SolF1.Menu
 		/// <summary>
 		/// Set by the caller once the panel has accepted the password for the operator level.
 		/// </summary>
-		public bool PasswortOkBet { get; set; }
+		public bool PasswortOkBet
+		{
+			get { return passwortOkBet; }
+			set { passwortOkBet = value; }
+		}
 
 		/// <summary>
 		/// Set by the caller once the panel has accepted the password for the installer level.
 		/// </summary>
-		public bool PasswortOkErr { get; set; }
+		public bool PasswortOkErr
+		{
+			get { return passwortOkErr; }
+			set { passwortOkErr = value; }
+		}
 
 		protected override void Dispose( bool disposing )
 		{

@@ -25,6 +25,9 @@ namespace TELLERIO.SELVEVIK.SolF1.Menu
 		{
 			InitializeComponent();
 			bnCancel.Text = (string)Sprache.tx.GetValue(40);
+			rbF1.Text = (string)Sprache.tx.GetValue(101) + " F1";
+			rbF2.Text = (string)Sprache.tx.GetValue(101) + " F2";
+			rbLED.Text = (string)Sprache.tx.GetValue(412);
 			geraet = new BMZ().BMZtyp;
 			rbF2.Checked = geraet == "F2";
 			rbLED.Checked = geraet == "LED";

@@ -24,20 +24,9 @@ namespace TELLERIO.SELVEVIK.SolF1.PrgBlocks
 		public Zeitprogramm()
 		{
 		}
-
-		public Zeitprogramm(int n)
-		{
-			nr = n;
-		}
 		#endregion
 
 		#region Eigenschaften
-		public int Nummer
-		{
-			get { return nr; }
-			set { nr = value; }
-		}
-
 		public TagSchaltZeit Montag		{ get { return tage[0]; } }
 		public TagSchaltZeit Dienstag	{ get { return tage[1]; } }
 		public TagSchaltZeit Mittwoch	{ get { return tage[2]; } }

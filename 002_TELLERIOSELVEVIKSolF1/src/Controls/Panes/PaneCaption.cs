@@ -53,12 +53,6 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Panes
 			set { antiAlias = value; Invalidate(); }
 		}
 
-		public Color ActiveTextColor
-		{
-			get { return activeTextColor; }
-			set { activeTextColor = value; Invalidate(); }
-		}
-
 		public Color InactiveTextColor
 		{
 			get { return inactiveTextColor; }
