@@ -39,30 +39,20 @@ namespace TELLERIO.SELVEVIK.Rs232
 		private volatile bool events;
 		private bool rts;
 		private bool dtr;
-		private string port = "COM1";
-		private int timeout = 1000;
-		private int rxBufferThreshold = 1;
+
+		public Rs232()
+		{
+			Port = "COM1";
+			Timeout = 1000;
+			RxBufferThreshold = 1;
+		}
 
 		/// <summary>Port name ("COM1", "/dev/ttyS0", ...) or Zentrale.PortName.</summary>
-		public string Port
-		{
-			get { return port; }
-			set { port = value; }
-		}
-
+		public string Port { get; set; }
 		/// <summary>Read timeout in ms.</summary>
-		public int Timeout
-		{
-			get { return timeout; }
-			set { timeout = value; }
-		}
-
+		public int Timeout { get; set; }
 		/// <summary>Bytes that must have come in before CommEvent is raised.</summary>
-		public int RxBufferThreshold
-		{
-			get { return rxBufferThreshold; }
-			set { rxBufferThreshold = value; }
-		}
+		public int RxBufferThreshold { get; set; }
 		public bool IsOpen { get { return offen; } }
 		public byte[] InputStream { get { return inputStream; } }
 		public string InputStreamString { get { return cp1252.GetString(inputStream); } }
