@@ -36,9 +36,9 @@ namespace EvveVex.Tests
 			Handler(f, "Button4_Click", EventArgs.Empty);
 		}
 
-		static void DateiWaehlen(Form2 f)
+		static void DateiWaehlen(Form2 f, string datei = null)
 		{
-			f.OpenFileDialog1.FileName = Datei;
+			f.OpenFileDialog1.FileName = datei ?? Datei;
 			Handler(f, "OpenFileDialog1_FileOk1", new CancelEventArgs());
 		}
 
@@ -77,6 +77,18 @@ namespace EvveVex.Tests
 				Assert.Equal("7b3c1d5", f.TextBox21.Text);
 				Assert.True(f.Button3.Enabled);
 			}
+			// the [R8C] section first, the [M16C] section longer than the reader's buffer
+			string[] z = File.ReadAllLines(Datei);
+			string datei = Path.Combine(Path.GetTempPath(), "S031A0044_R8C_zuerst.xmot");
+			File.WriteAllLines(datei, z.Skip(6).Take(6).Concat(z.Take(2)).Concat(Enumerable.Repeat(z[2], 40)).Concat(new[] { z[5], z[12] }));
+			using (var f = new Form2())
+			{
+				Verbinden(f);
+				DateiWaehlen(f, datei);
+				Assert.Equal("S031A00.44", f.TextBox20.Text);
+				Assert.Equal("S031RC00.35", f.TextBox24.Text);
+			}
+			File.Delete(datei);
 		}
 
 		[Fact]
@@ -122,6 +134,14 @@ namespace EvveVex.Tests
 				Handler(f, "Button5_Click1", EventArgs.Empty);
 				Assert.Equal("-P-----P" + new string('-', 63), f.TextBox31.Text);
 				Assert.Equal("48", f.Label39.Text);
+				// a later loop-controller update from a file that ends inside the [R8C] section
+				string datei = Path.Combine(Path.GetTempPath(), "S031A0044_ohne_Ende.xmot");
+				File.WriteAllLines(datei, File.ReadAllLines(Datei).Take(11));
+				DateiWaehlen(f, datei);
+				f.CheckBox3.Checked = true;
+				Handler(f, "Button3_Click", EventArgs.Empty);
+				Assert.Equal("Update fehlgeschlagen /Update error", f.Label36.Text);
+				File.Delete(datei);
 			}
 		}
 

@@ -2019,6 +2019,7 @@ namespace EvveVex.TELLERIO.SELVEVIK.SolF1
 				SolutionF2.M16C_SwBuild_neu = "";
 				SolutionF2.M16C_SwChecksumme_neu = "";
 				SolutionF2.R8C_SwVersion_alt = "";
+				SolutionF2.R8C_SwDatum_alt = "";
 				SolutionF2.R8C_SwBuild_alt = "";
 				SolutionF2.R8C_SwChecksumme_alt = "";
 				SolutionF2.R8C_SwVersion_neu = "";
@@ -2317,6 +2318,7 @@ namespace EvveVex.TELLERIO.SELVEVIK.SolF1
 		 private void Download_R8C (ref System.IO.StreamReader rd) {
 		     int i;
 			 string block;
+			 R8C_UpdateErfolg = false;
 			 block = r_xmot.ReadLine ();
 			 while (Microsoft.VisualBasic.CompilerServices.Operators.CompareString (block, null, false) != 0) {
 				 if (block.StartsWith ("[")) {
@@ -2351,6 +2353,7 @@ namespace EvveVex.TELLERIO.SELVEVIK.SolF1
 		 private bool Search_M16C_Start (ref System.IO.StreamReader rd) {
 		     string block;
 			 rd.BaseStream.Seek (0, System.IO.SeekOrigin.Begin);
+			 rd.DiscardBufferedData ();
 			 do {
 			     block = r_xmot.ReadLine ();
 			     if ((Microsoft.VisualBasic.CompilerServices.Operators.CompareString (block, null, false) != 0)) {
@@ -2369,6 +2372,7 @@ namespace EvveVex.TELLERIO.SELVEVIK.SolF1
 		 private bool Search_R8C_Start (ref System.IO.StreamReader rd) {
 		     string block;
 			 rd.BaseStream.Seek (0, System.IO.SeekOrigin.Begin);
+			 rd.DiscardBufferedData ();
 			 do {
 			     block = r_xmot.ReadLine ();
 			     if ((Microsoft.VisualBasic.CompilerServices.Operators.CompareString (block, null, false) != 0)) {
@@ -2445,7 +2449,7 @@ namespace EvveVex.TELLERIO.SELVEVIK.SolF1
 				Display_Usb_Geraet ();
 
 				// The same dialog setup is used in TextBox1_Click. Keep the two in step.
-				OpenFileDialog1.InitialDirectory = System.Windows.Forms.Application.ExecutablePath;
+				OpenFileDialog1.InitialDirectory = System.Windows.Forms.Application.StartupPath;
 				OpenFileDialog1.RestoreDirectory = true;
 				OpenFileDialog1.Multiselect = false;
 				OpenFileDialog1.DefaultExt = "xmot";
@@ -2458,7 +2462,7 @@ namespace EvveVex.TELLERIO.SELVEVIK.SolF1
 			/// Clicking the file box reopens the firmware file dialog.
 			/// </summary>
 			private void TextBox1_Click (object sender, System.EventArgs e) {
-			 OpenFileDialog1.InitialDirectory = System.Windows.Forms.Application.ExecutablePath;
+			 OpenFileDialog1.InitialDirectory = System.Windows.Forms.Application.StartupPath;
 			 OpenFileDialog1.RestoreDirectory = true;
 			 OpenFileDialog1.Multiselect = false;
 			 OpenFileDialog1.DefaultExt = "xmot";
@@ -2549,9 +2553,7 @@ namespace EvveVex.TELLERIO.SELVEVIK.SolF1
 			     SolutionF2.Read_M16C_FlashStatus ();
 			     Display_M16C_FlashStatus ();
 			     if ((SolutionF2.M16C_NewVersion)) {
-			         if (!(SolutionF2.M16C_FlashBlank)) {
-			             SolutionF2.M16C_RqErase = true;
-			         }
+			         SolutionF2.M16C_RqErase = !SolutionF2.M16C_FlashBlank;
 			         SolutionF2.M16C_RqProg = true;
 			     }
 			     else {
@@ -2602,9 +2604,7 @@ namespace EvveVex.TELLERIO.SELVEVIK.SolF1
 			             SolutionF2.R8C_NewVersion = true;
 			         }
 			         if ((SolutionF2.R8C_NewVersion)) {
-			             if (!(SolutionF2.R8C_FlashBlank)) {
-			                 SolutionF2.R8C_RqErase = true;
-			             }
+			             SolutionF2.R8C_RqErase = !SolutionF2.R8C_FlashBlank;
 			             SolutionF2.R8C_RqProg = true;
 			         }
 			         else {
