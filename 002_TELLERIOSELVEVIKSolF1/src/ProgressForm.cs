@@ -516,7 +516,8 @@ namespace TELLERIO.SELVEVIK.SolF1
 				{
 					MessageBox.Show(e.Message, (string)Sprache.tx.GetValue(27), MessageBoxButtons.OK);
 				}
-				return true;
+				// Only a read that reached the end marker counts; a cancel or an error leaves it short.
+				return (buff1.IndexOf("[ENDE]") >= 0);
 			}
 			else
 				return false;
@@ -573,7 +574,7 @@ namespace TELLERIO.SELVEVIK.SolF1
                         if(result == DialogResult.Cancel)
                             break;
                     }
-                    b       = true;
+                    b       = (result != DialogResult.Cancel);
                 }
             }
 
@@ -1159,7 +1160,8 @@ namespace TELLERIO.SELVEVIK.SolF1
 			paneCaption1.ActiveGradientLowColor = Color.Orange;
 			string buffer		= buff1;
 			RegistryKey rkKanzlei = Application.CommonAppDataRegistry;
-			object   rk3		= rkKanzlei.GetValue("sprache", "Deutsch");
+			object   rk3		= rkKanzlei.GetValue("sprache", 0);
+			rkKanzlei.Close();
 
 			if(this.InitUSB(ProgressForm.Command.BMZ_Init))
 			{
@@ -1250,6 +1252,8 @@ namespace TELLERIO.SELVEVIK.SolF1
 							catch(System.Exception e)
 							{
 								MessageBox.Show(e.Message);
+								Error	= 1;
+								break;
 							}
 							i			= 0;
 						}
@@ -1282,6 +1286,7 @@ namespace TELLERIO.SELVEVIK.SolF1
 						catch(System.Exception e)
 						{
 							MessageBox.Show(e.Message);
+							Error	= 1;
 						}
 						timer1.Enabled = false;
 					}
@@ -1418,10 +1423,9 @@ namespace TELLERIO.SELVEVIK.SolF1
 					bnCancel.Focus();
 					b = false;
 				}
-				// A send that did not get through must not end as Yes: the caller takes Yes as
-				// sent and the software version from SW, which is still empty then.
-				if(!b)
-					this.result = DialogResult.No;
+				// A send ends as Yes only once the panel has confirmed it below: the caller takes
+				// Yes as sent and the software version from SW.
+				this.result = DialogResult.No;
 		        if(b)
                 {
 					paneCaption1.Active = false;
@@ -1605,6 +1609,8 @@ namespace TELLERIO.SELVEVIK.SolF1
 			// The form always closes itself once its single job is done, and the caller reads the
 			// Result property afterwards.
 			this.USB.CloseUsbHandle();
+			if(comPort != null)
+				comPort.CommEvent -= new TELLERIO.SELVEVIK.Rs232.Rs232.CommEventHandler(comPort_CommEvent);
 			this.Close();
 		}
 

@@ -9,12 +9,13 @@ namespace TELLERIO.SELVEVIK.SolF1
     {
         /// <summary>
         /// The stored "sprache" value must be a DWORD, because the result is unboxed directly as
-        /// int.
+        /// int. Without a stored value the code is 0 (German).
         /// </summary>
         public static int sprach_code()
         {
             Microsoft.Win32.RegistryKey key = Application.CommonAppDataRegistry;
-            Object sp = key.GetValue("sprache", "Deutsch");
+            Object sp = key.GetValue("sprache", 0);
+            key.Close();
             return ((int)sp);
         }
 

@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using Microsoft.Win32;
 using TELLERIO.SELVEVIK.Rs232;
 using TELLERIO.SELVEVIK.SolF1;
 using TELLERIO.SELVEVIK.SolF1.Controls.Blocks;
@@ -30,6 +31,7 @@ namespace SolF1.Tests
 		public void Dispose()
 		{
 			Application.CommonAppDataRegistry.SetValue("ComPort", "keine");
+			Application.CommonAppDataRegistry.SetValue("sprache", 0, RegistryValueKind.DWord);
 			Zentrale.Usb = false;
 			Zentrale.Passwort = "";
 		}
@@ -89,6 +91,8 @@ namespace SolF1.Tests
 		[Fact]
 		public void Senden_MitPasswort_ZentraleSpeichertUndRueckleseVergleichFindetGleich()
 		{
+			// keine Sprache eingetragen: Deutsch
+			Application.CommonAppDataRegistry.DeleteValue("sprache", false);
 			foreach (bool usb in new[] { false, true })
 			{
 				Geraet("F1", usb, "4711");
@@ -123,6 +127,37 @@ namespace SolF1.Tests
 				Assert.Equal("S040A11.00", p.SW);
 				Assert.Equal(vorher, Empfangen("4711"));
 			}
+		}
+
+		[Fact]
+		public void Abbrechen_BeimSendenUndEmpfangen_ZaehltNichtUndLaesstDasProjekt()
+		{
+			Geraet("F1", false, "");
+			Project p = Umgebung.Neu("F1", 1);
+			string vorher = p.ToString();
+			ProgressForm erstes = null;
+			// Abbrechen, sobald die Daten laufen
+			Func<Form, DialogResult?> abbrechen = d =>
+			{
+				ProgressForm pf = d as ProgressForm;
+				if (pf != null && Umgebung.Feld<Label>(pf, "label1").Visible) Umgebung.Klick(pf, "bnCancel_Click", pf, EventArgs.Empty);
+				erstes = erstes ?? pf;
+				return Antwort(d, "");
+			};
+			Assert.Empty(Umgebung.Dialoge(() => Assert.False(Uebertragen(p, new Rs232(), true)), abbrechen));
+			Assert.NotEqual(DialogResult.Yes, erstes.Result);
+
+			Rs232 port = new Rs232();
+			erstes = null;
+			Umgebung.Dialoge(() => Assert.True(Uebertragen(new Project(), port, false)), d => { erstes = erstes ?? d as ProgressForm; return Antwort(d, ""); });
+			// die Zentrale sendet, bis sie stehen bleibt
+			Zentrale.Projekt = "[BMZ]\r\nKulo1=Halb\r\n";
+			Assert.Empty(Umgebung.Dialoge(() => Assert.False(Uebertragen(p, port, false)), abbrechen));
+			Assert.Equal(vorher, p.ToString());
+			// das geschlossene erste Fenster nimmt vom nächsten Empfang nichts an
+			Zentrale.Projekt = "[BMZ]\r\nKulo1=Ganz\r\nKulo2=\r\n[ENDE]";
+			Umgebung.Dialoge(() => Assert.True(Uebertragen(new Project(), port, false)), d => Antwort(d, ""));
+			Assert.Equal("", erstes.Buffer);
 		}
 
 		// Der Dateidialog: Name eintragen, Speichern/Öffnen drücken.

@@ -154,8 +154,9 @@ public class UsbBMZ {
 	#region F2-DeviceCommunication
 
 	/// <summary>
-	/// Returns 0 when the device count is not exactly one, without opening a handle. Any other
-	/// non-zero return is an FT status, or 1 after an exception has been shown to the user.
+	/// Returns FT_DEVICE_NOT_FOUND when the device count is not exactly one, without opening a
+	/// handle. Any other non-zero return is an FT status, or 1 after an exception has been shown
+	/// to the user; 0 means the device is open.
 	/// </summary>
 	public int init_F2_comm(string DevTyp){
 		int		nbrDevices = 0;		
@@ -204,6 +205,8 @@ public class UsbBMZ {
 
 				}
 			}
+			else
+				return FileIOApiDeclarations.FT_DEVICE_NOT_FOUND;
 			return 0;
 		}
 		catch (Exception e) {
@@ -214,6 +217,7 @@ public class UsbBMZ {
 
 	public int close_F2_comm(){
 		FT_Status = FileIOApiDeclarations.FT_Close(FT_Handle);
+		FT_Handle = 0;
 
 		if (FT_Status != FileIOApiDeclarations.FT_OK)
 			return FT_Status;
@@ -298,6 +302,7 @@ public class UsbBMZ {
 
 		int ErrorCode = 0;
 		LocalTimeout = 0;
+		BytesRead    = 0;
 
 		int	result = 0;
 
