@@ -459,9 +459,9 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 				// (binary 1000 0011) gives tone number 3 and mit_endlos 1, so entry 2 of
 				// ton_A_tabelle_ton2_org is used.
 				mit_endlos = (ton_tabelle_nr & 128) / 128;
-				// A tone number above what the tone table allows falls back to tone 1, so a stale
-				// setting still yields a description.
-				if(ton1_2_nr > ton_objekt.ton12_A_max)ton1_2_nr = 1;
+				// A tone number of 0 or above what the tone table allows falls back to tone 1, so a
+				// stale setting still yields a description.
+				if(ton1_2_nr < 1 || ton1_2_nr > ton_objekt.ton12_A_max)ton1_2_nr = 1;
 				if(mit_endlos == 0)
 					text = ton_objekt.ton_A_tabelle[ton_objekt.ton_A_tabelle_ton1_org[ ton1_2_nr - 1]];
 				else	                                                         

@@ -334,9 +334,10 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
          // over.
          POM_ea = 0;
          pbInfo1.Visible = false;
-         // Old parameter controls are removed first, because IndexValue adds up every MelderParam
-         // still in the group.
-         gbMelder.Controls.Clear();
+         // Old parameter controls are removed and disposed first, because IndexValue adds up every
+         // MelderParam still in the group.
+         while (gbMelder.Controls.Count > 0)
+            gbMelder.Controls[0].Dispose();
          gbMelder.Height = 0;
          int sw_version;
          XmlNodeList nodes = m.TypObject.EditInfo.SelectNodes("./Param");
@@ -390,7 +391,8 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
                      mp1 = mp;
                      // IndexValue reads the controls already added to gbMelder above, not the ones
                      // just created here.
-                     m.Parameter[mp.Index] = IndexValue(mp.Index);
+                     if (mp.Index >= 0)
+                         m.Parameter[mp.Index] = IndexValue(mp.Index);
                      if (mp1 != null)
                          if (mp1.Index >= 0)
                              m.Parameter[mp1.Index] = IndexValue(mp1.Index);
@@ -580,6 +582,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
                   case 10:
                      ton_Hochiki_sounder();
                      laut_Hochiki_sounder();
+                     dataGrid1.Top = 8;
                      dataGrid1.Visible = true;
                      dataGrid2.Visible = true;
                      break;
@@ -824,8 +827,11 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
                      mc = 0x05;
                   Melder m = new Melder("", gruppenFilter, segmentFilter, (byte)i, (byte)0, mc);
                   // The type comes from the combo box ValueMember, which is Key or KeyF2 depending
-                  // on the panel type.
-                  m.TypCode = (int)cbxTyp.SelectedValue;
+                  // on the panel type. With no type chosen the default stays, on F2 as its F2 code.
+                  if (cbxTyp.SelectedValue != null)
+                     m.TypCode = (int)cbxTyp.SelectedValue;
+                  else if (b.BMZtyp == "F2")
+                     m.TypCode = m.TypObject.KeyF2;
                   m.Parameter[0] = 0x33;
                   project.AddBlock(m);
                    System.Windows.Forms.ListViewItem item=melderListe.AddItem(m) ;
