@@ -381,6 +381,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 			InSelection=true;
 			bool first=true;
 			int val=0;
+			int alle=0;
 			foreach(ListViewItem lvi in selection)
 			{
 				Gruppe grp=(Gruppe)lvi.Tag;
@@ -391,6 +392,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 					// Groups with AlarmAbh 0 count as 256 so that the zero option takes part in
 					// the OR below. Example: groups with 0 and 2 give val 258.
 					val=grp.AlarmAbh==0?256:grp.AlarmAbh;
+					alle=val;
 					first=false;
 				}
 				else 
@@ -398,6 +400,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 					// Differing texts across the selection leave the text box empty.
 					if(txtGrp.Text!=grp.Text) txtGrp.Text="";
 					val|=(grp.AlarmAbh==0?256:grp.AlarmAbh);
+					alle&=(grp.AlarmAbh==0?256:grp.AlarmAbh);
 				}
 			}
 			DoCheckEvents=false;
@@ -406,10 +409,10 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 				{
 					CheckBox cb=(CheckBox)c;
 					int cbv=int.Parse(cb.Tag.ToString());
-					// Only a box whose tag equals the merged value is fully checked. A box sharing
-					// some bits is shown indeterminate, and AlarmValue then skips it, so mixed
-					// options are not written back to the groups.
-					if(cbv==val) 
+					// A box whose bits every selected group has is fully checked. A box sharing
+					// bits with only some groups is shown indeterminate, and AlarmValue then skips
+					// it, so mixed options are not written back to the groups.
+					if((cbv & alle)==cbv) 
 					{
 						cb.CheckState=CheckState.Checked;
 						cb.Checked=true;
@@ -453,10 +456,12 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 					string[] columns={
 										 (string)Sprache.tx.GetValue(63), // Gruppe
 										 (string)Sprache.tx.GetValue(99), // Text
+										 (string)Sprache.tx.GetValue(46)  // Abhängigkeit
 									 };
 					string[] fields={
 										"Info",
-										"Text"
+										"Text",
+										"AlarmAbhText"
 									};
 					PrgBlock[] list=project.FilterBy(typeof(Gruppe));
 					grpListe.Bind(columns,fields,list,SimpleList.ImageIndex.Gruppe);

@@ -232,7 +232,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 					propInfo = o.GetType().GetProperty(h.Property);
 					if(propInfo != null	&& propInfo.CanRead)
 					{
-						string	text=	propInfo.GetValue(o,null).ToString();
+						string	text=	Convert.ToString(propInfo.GetValue(o,null));
 						if(text != null)
 						{	
 							try{
@@ -465,7 +465,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 							propInfo = type.GetProperty(propStr.Trim());
 							string value = null;
 							if(propInfo != null && propInfo.CanRead)
-								value = propInfo.GetValue(o,null).ToString();
+								value = Convert.ToString(propInfo.GetValue(o,null));
 							else	value	= o.ToString();
 							
 							if (value != null)
@@ -718,7 +718,10 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 							this.ListDoubleClicked(sender,e);
 				}
 			}
-			catch	{}
+			catch	(Exception ex)
+			{
+				MessageBox.Show(ex.Message);
+			}
 		}
 		private void lvItems_ColumnClick(object sender, System.Windows.Forms.ColumnClickEventArgs e)
 		{

@@ -68,6 +68,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 			// Clearing and re-running InitializeComponent rebuilds every child control, so radio
 			// buttons and values left from an earlier binding disappear. InitializeTexte must come
 			// after it because the designer code resets the captions.
+			for(int i=Controls.Count-1;i>=0;i--) Controls[i].Dispose();
 			Controls.Clear();  
 			InitializeComponent();
 			InitializeTexte();
@@ -90,6 +91,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 		/// </summary>
 		public void Initialize( Project p, AuslEreig.EATypCode EATyp, int Segment, int Adresse, int EANr, int mtyp) 
 		{
+			for(int i=Controls.Count-1;i>=0;i--) Controls[i].Dispose();
 			Controls.Clear();  
 			InitializeComponent();
 			InitializeTexte();
@@ -134,6 +136,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 		/// </summary>
 		public override void Initialize(Project p)
 		{
+			for(int i=Controls.Count-1;i>=0;i--) Controls[i].Dispose();
 			Controls.Clear();  
 			InitializeComponent();
 			InitializeTexte();
@@ -631,6 +634,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 				{
 					StrgParam[] spk = AuslEreig.Parameter(StrgParam.ParamTyp.Kennung);
 					int t=24;
+					for(int i=gbKng.Controls.Count-1;i>=0;i--) gbKng.Controls[i].Dispose();
 					gbKng.Controls.Clear();
 					foreach(StrgParam sp in spk) 
 					{
@@ -638,6 +642,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 					}
 					StrgParam[] spo = AuslEreig.Parameter(StrgParam.ParamTyp.Operator);
 					t=24;
+					for(int i=gbVerk.Controls.Count-1;i>=0;i--) gbVerk.Controls[i].Dispose();
 					gbVerk.Controls.Clear();
 					foreach(StrgParam sp in spo) 
 					{
@@ -646,6 +651,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 
 					StrgParam[] sp2 = AuslEreig.Parameter(StrgParam.ParamTyp.EATyp);
 					t=24;
+					for(int i=gbEATyp.Controls.Count-1;i>=0;i--) gbEATyp.Controls[i].Dispose();
 					gbEATyp.Controls.Clear();
 					foreach(StrgParam sp in sp2) 
 					{
@@ -654,6 +660,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 					EATyp_button_set();
 					StrgParam[] sp3 = AuslEreig.Parameter(StrgParam.ParamTyp.Ausgangstyp);
 					t=24;
+					for(int i=gbAusTyp.Controls.Count-1;i>=0;i--) gbAusTyp.Controls[i].Dispose();
 					gbAusTyp.Controls.Clear();
 					foreach(StrgParam sp in sp3) 
 					{
@@ -1141,7 +1148,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 				if((int)ae.EATypcode !=0)
 				kenn_auswerten(ae.Kennung,(int)ae.EATypcode, ae.Ausgangstyp);//EA-Typ abhängige Eingabefelder einblenden
 
-				//Verknüpfung nur bei Eingangstypen + Sondertaste möglich
+				//Verknüpfung nicht bei Eingangstypen + Sondertaste möglich
 				if(ae.EATypcode==AuslEreig.EATypCode.Eingangsmodul ||
 					ae.EATypcode==AuslEreig.EATypCode.Eingang ||
 					ae.EATypcode==AuslEreig.EATypCode.Eingangslinie ||

@@ -37,7 +37,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 		public ZPTag()
 		{
 			InitializeComponent();
-			color = 1;
+			CaptionColor = 1;
 		}
 		/// <summary>
 		/// Vergleicht einen anderen Tag mit diesem und setzt die Reporteigenschaft entsprechend.
