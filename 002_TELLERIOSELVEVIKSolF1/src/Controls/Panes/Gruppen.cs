@@ -338,10 +338,10 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Panes
 
 		private void tvSettings_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
 		{
-			// Oemplus, Insert and numpad Add all insert a zone.
-			if (e.KeyCode==System.Windows.Forms.Keys.Oemplus ||
+			// Oemplus, Insert and numpad Add all insert a zone, in project mode only.
+			if (pd==0 && (e.KeyCode==System.Windows.Forms.Keys.Oemplus ||
 				e.KeyCode==System.Windows.Forms.Keys.Insert  ||
-				e.KeyCode==System.Windows.Forms.Keys.Add)
+				e.KeyCode==System.Windows.Forms.Keys.Add))
 				this.InsertGroup();
 		}
 

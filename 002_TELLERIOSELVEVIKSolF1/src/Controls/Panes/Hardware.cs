@@ -333,25 +333,23 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Panes
 						if (bmzBlock.BMZtyp=="F2" || bmzBlock.BMZtyp=="LED")
 							break;//F2 hat nur 1 Baugruppe diag.
 					}
-				} 
-				// bmz is used here outside the null check above, so it relies on a BMZ_Diag block
-				// existing in the project.
-				ringAusg = bmz.Nodes.Add((string)Sprache.tx.GetValue(81));
-				ringAusg.Tag=new AusgangDiagAnz();
-				sensEing = bmz.Nodes.Add((string)Sprache.tx.GetValue(80));
-				sensEing.Tag=new EingangDiagAnz();
-				fat= bmz.Nodes.Add((string)Sprache.tx.GetValue(465));
-				fat.Tag=new FatDiagAnz();
-				if (bmzBlock.BMZtyp=="F1")
-				{
-					netwerk=bmz.Nodes.Add((string)Sprache.tx.GetValue(357));
-					netwerk.Tag= new NetzwerkDiagAnz();
+					ringAusg = bmz.Nodes.Add((string)Sprache.tx.GetValue(81));
+					ringAusg.Tag=new AusgangDiagAnz();
+					sensEing = bmz.Nodes.Add((string)Sprache.tx.GetValue(80));
+					sensEing.Tag=new EingangDiagAnz();
+					fat= bmz.Nodes.Add((string)Sprache.tx.GetValue(465));
+					fat.Tag=new FatDiagAnz();
+					if (bmzBlock.BMZtyp=="F1")
+					{
+						netwerk=bmz.Nodes.Add((string)Sprache.tx.GetValue(357));
+						netwerk.Tag= new NetzwerkDiagAnz();
+					}
+					steuerung = bmz.Nodes.Add((string)Sprache.tx.GetValue(47));
+					steuerung.Tag = new SteuerungDiagAnz();
+					TreeNode ereignis= new TreeNode((string)Sprache.tx.GetValue(163));
+					ereignis.Tag= new EreignisEdit(this.comPort);
+					bmz.Nodes.Add(ereignis);
 				}
-				steuerung = bmz.Nodes.Add((string)Sprache.tx.GetValue(47));
-				steuerung.Tag = new SteuerungDiagAnz();
-				TreeNode ereignis= new TreeNode((string)Sprache.tx.GetValue(163));
-				ereignis.Tag= new EreignisEdit(this.comPort);
-				bmz.Nodes.Add(ereignis);
 			}
 
 			tvDevice.ExpandAll();
@@ -448,9 +446,9 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Panes
 				be.Initialize(this.project);
 				nodeClickHandler(e.Node,be);
 			}
-			// The ring context menu is offered only when at least two rings are allowed, and only
-			// on ring nodes or on nodes starting with the caption text.
-			if(this.RingMaximum>=2)
+			// The ring context menu is offered only in project mode when at least two rings are
+			// allowed, and only on ring nodes or on nodes starting with the caption text.
+			if(this.RingMaximum>=2 && pd==0)
 				if (e.Node.Text.StartsWith(Sprache.tx.GetValue(166)as string) || e.Node.Text.StartsWith(Sprache.tx.GetValue(101)as string))
 			{
 				tvDevice.ContextMenu= this.ctxMenuRing;
@@ -538,6 +536,8 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Panes
 		/// </summary>
 		private void InsertRing()
 		{
+			// Without a panel node (no tree yet, or no panel block) there is nothing to add to.
+			if (tvDevice.Nodes.Count==0 || tvDevice.Nodes[0].Nodes.Count==0) return;
 			int nextRing = NextRing;
 			// RingMaximum is 9 for type F1, 1 for F2 and 0 otherwise, so on F2 and other types no
 			// ring can be added.
@@ -598,7 +598,8 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Panes
 		private void tvDevice_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
 		{
 			// Besides Add and Insert, key value 187 also inserts a ring. Besides Delete and
-			// Subtract, 189 also removes one.
+			// Subtract, 189 also removes one. Rings are added and removed in project mode only.
+			if (pd!=0) return;
 			if (e.KeyCode == Keys.Add || e.KeyCode == Keys.Insert || e.KeyValue==187) this.InsertRing();
 			if(e.KeyCode == Keys.Delete || e.KeyCode == Keys.Subtract || e.KeyValue==189) this.RemoveRing();
 		
