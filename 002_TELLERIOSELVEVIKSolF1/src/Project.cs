@@ -137,6 +137,8 @@ namespace TELLERIO.SELVEVIK.SolF1
 						// goes at the very end.
 						if ((tempList.Count == blockArray.Length) && (c!=0) && (!inserted)) tempList.Add(pb);
 					}
+					// With no detector, Gruppe or NetzwerkPara block yet, pb is appended at the end.
+					if (c == 0 && !inserted) tempList.Add(pb);
 					break;
 				}
 				case 2:		// falls es eine Gruppe ist, wird sie nach der Nummer einsortiert
@@ -393,12 +395,12 @@ namespace TELLERIO.SELVEVIK.SolF1
 						{
 							PropertyInfo pi = t.GetProperty(FilterProperty);
 							// An unknown property gives a null PropertyInfo, and a null value also
-							// throws. Either way the message is shown and pass stays true, so the
-							// block is still included.
+							// throws. Either way the message is shown and the block is left out.
 							pass = pi.GetValue(block, null).ToString().ToLower() == FilterValue;
 						}
 						catch(Exception ex)
 						{
+							pass = false;
 							System.Windows.Forms.MessageBox.Show(ex.Message);
 						}
 					}
@@ -500,7 +502,7 @@ namespace TELLERIO.SELVEVIK.SolF1
 						{
 							tmpBmz.BMZtyp = "F2";
 							StopIndex = original.IndexOf( "]" , StartIndex, (original.Length - StartIndex));
-							soft_vers = original.Substring(StartIndex + 1, StopIndex - StartIndex - 1);
+							soft_vers = original.Substring(StartIndex, StopIndex - StartIndex);
 						}
 						else
 						{
@@ -518,7 +520,7 @@ namespace TELLERIO.SELVEVIK.SolF1
 								{
 									tmpBmz.BMZtyp = "F1";
 									StopIndex = original.IndexOf( "]" , StartIndex, (original.Length - StartIndex));
-									soft_vers = original.Substring(StartIndex + 1, StopIndex - StartIndex - 1);
+									soft_vers = original.Substring(StartIndex, StopIndex - StartIndex);
 								}
 								else
 								{
@@ -536,7 +538,7 @@ namespace TELLERIO.SELVEVIK.SolF1
 										{
 											tmpBmz.BMZtyp = "LED";
 											StopIndex = original.IndexOf( "]" , StartIndex, (original.Length - StartIndex));
-											soft_vers = original.Substring(StartIndex + 1, StopIndex - StartIndex - 1);
+											soft_vers = original.Substring(StartIndex, StopIndex - StartIndex);
 										}
 										else //falsches Projekt, keine SW-Vers. vorhanden => von Hand Ger?t selektieren
 										{

@@ -549,9 +549,10 @@ namespace TELLERIO.SELVEVIK.SolF1.Menu
         /// <summary>
         /// Runs the plausibility checks that apply to the panel type, each of which shows a message
         /// per problem and adds its block count to the progress bar. anz counts the checks that
-        /// reported at least one problem, and the "no errors" message appears only when it stays
-        /// zero. Cancelling a message only ends the loop of the current check, and the remaining
-        /// checks still run. The dialog closes at the end in every case.
+        /// reported at least one problem, plus one for an exception that ends the checks, and the
+        /// "no errors" message appears only when it stays zero. Cancelling a message only ends the
+        /// loop of the current check, and the remaining checks still run. The dialog closes at the
+        /// end in every case.
         /// </summary>
         public void prog_check(Project p)
         {
@@ -592,6 +593,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Menu
             catch (Exception exept)
             {
                 MessageBox.Show(exept.Message);
+                anz++;
             }
             if (anz == 0)
                 MessageBox.Show(Sprache.tx.GetValue(523) + "");

@@ -79,6 +79,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Patterns
 		protected MenuItemCommander(MenuItem item, Command command) : base(command)
 		{
 			m_item = item;
+			m_item.Enabled = command.IsEnabled;
 			m_item.Click += new EventHandler(HandleUIEvent);
 		}
 
@@ -107,6 +108,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Patterns
 		protected ToolBarButtonCommander(ToolBarButton button, Command command) : base(command)
 		{
 			m_button = button;
+			m_button.Enabled = command.IsEnabled;
 			// The click event lives on the toolbar, not the button, so the button must already be
 			// on a toolbar when connected.
 			button.Parent.ButtonClick += new ToolBarButtonClickEventHandler(HandleUIEvent);
