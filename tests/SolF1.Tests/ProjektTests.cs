@@ -84,12 +84,14 @@ namespace SolF1.Tests
 		{
 			string text = Umgebung.Neu("F2", 2).ToString();
 			foreach (string[] t in new[] { new[] { "S040A11.00", "F1" }, new[] { "S031A00.44", "F2" }, new[] { "S155A00.10", "LED" } })
-			{
-				Project p = new Project();
-				Assert.True(p.FromFile(Datei(text + PrgBlock.CRLF + "[" + t[0] + "]")));
-				Assert.Equal(t[1], new BMZ().BMZtyp);
-				Assert.Equal(t[0], p.SW);
-			}
+				// mit und ohne "["
+				foreach (string kennung in new[] { "[" + t[0] + "]", t[0] + "]" })
+				{
+					Project p = new Project();
+					Assert.True(p.FromFile(Datei(text + PrgBlock.CRLF + kennung)));
+					Assert.Equal(t[1], new BMZ().BMZtyp);
+					Assert.Equal(t[0], p.SW);
+				}
 			// Ohne Kennung fragt UnbekanntesGeraet nach dem Gerät; das Projekt bekommt dessen Version.
 			Project q = Umgebung.Neu("F2", 2);
 			string pfad = Datei(text);
@@ -196,6 +198,53 @@ namespace SolF1.Tests
 				var titel = Umgebung.Dialoge(() => Umgebung.Menue(f, "miProgCheck"), d => DialogResult.OK);
 				string ort = Sprache.tx[491] + " " + Sprache.tx[167] + " " + falsch.Segment + "  " + Sprache.tx[60] + falsch.Adresse;
 				Assert.Equal(2, titel.Count(t => t == ort));
+
+				// Nur Melder und eine Gruppe: die Prüfung bricht ab (Fortschritt über dem Maximum)
+				// und meldet danach nicht "keine Fehler".
+				falsch.Gruppe = 1;
+				falsch.Parameter[2] = 0;
+				string text = string.Concat(p.BlockListe.Where(b => b is Melder || b is Gruppe).Select(b => b.ToString("")));
+				Assert.True(p.FromFile(Datei(text + "[ENDE]" + PrgBlock.CRLF + "[S040A11.00]")));
+				Assert.Single(Umgebung.Dialoge(() => Umgebung.Menue(f, "miProgCheck"), d => DialogResult.OK));
+			}
+		}
+
+		[Fact]
+		public void Einfuegen_und_Loeschen_nur_im_Projektmodus_und_nur_unter_einer_Zentrale()
+		{
+			using (MainForm f = new MainForm())
+			{
+				f.Show();
+				Hardware h = Umgebung.Feld<Hardware>(f, "hardware");
+				Gruppen g = Umgebung.Feld<Gruppen>(f, "gruppen");
+				TreeView geraete = Umgebung.Feld<TreeView>(h, "tvDevice");
+				Project p = Umgebung.Feld<Project>(f, "project");
+				Func<string> baeume = () => string.Join("|", Umgebung.Alle(geraete.Nodes).Concat(Umgebung.Alle(g.tvSettings.Nodes)).Select(n => n.Text)) + p.BlockListe.Length;
+				Action<Control, string, Keys> taste = (c, handler, k) => Umgebung.Klick(c, handler, null, new KeyEventArgs(k));
+
+				// Diagnose: Ringkarte und Gruppe weder löschen noch anfügen.
+				Umgebung.Menue(f, "miNeuF1");
+				Umgebung.Menue(f, "miDiagnose");
+				string vorher = baeume();
+				geraete.SelectedNode = Umgebung.Alle(geraete.Nodes).First(n => n.Text == Sprache.tx[166] + "1");
+				taste(h, "tvDevice_KeyDown", Keys.Delete);
+				taste(h, "tvDevice_KeyDown", Keys.Insert);
+				g.tvSettings.SelectedNode = Umgebung.Alle(g.tvSettings.Nodes).Last();
+				taste(g, "tvSettings_KeyDown", Keys.Insert);
+				Assert.Equal(vorher, baeume());
+
+				// Diagnose, Projektdatei eines LED-Tableaus: ohne Zentralenblock nur die Wurzel.
+				Assert.True(p.FromFile(Datei(Umgebung.Neu("LED", 3).ToString() + PrgBlock.CRLF + "[S155A00.10]")));
+				Umgebung.Klick(f, "Anzeigen");
+				Assert.Empty(geraete.Nodes[0].Nodes);
+
+				// Projektierung, Datei ohne Zentralenblock: Einfügen findet keine Zentrale.
+				Umgebung.Menue(f, "miProjektierung");
+				string text = Umgebung.Neu("F1", 1).ToString();
+				Assert.True(p.FromFile(Datei(text.Substring(text.IndexOf("[UART")) + PrgBlock.CRLF + "[S040A11.00]")));
+				Umgebung.Klick(f, "Anzeigen");
+				taste(h, "tvDevice_KeyDown", Keys.Insert);
+				Assert.Empty(geraete.Nodes[0].Nodes);
 			}
 		}
 
@@ -225,6 +274,11 @@ namespace SolF1.Tests
 			int[] adressen = p.FilterBy(typeof(Melder)).Select(b => ((Melder)b).Segment * 1000 + ((Melder)b).Adresse).ToArray();
 			Assert.Equal(adressen.OrderBy(a => a), adressen);
 			Assert.Contains(neu, p.FilterBy(typeof(Melder)));
+			// Der erste Melder eines Projekts ohne Melder, Gruppen und Netzwerk.
+			foreach (PrgBlock b in p.BlockListe.Where(b => b is Melder || b is Gruppe || b is NetzwerkPara).ToArray())
+				p.RemoveBlock(b);
+			p.AddBlock(neu);
+			Assert.Same(neu, Assert.Single(p.FilterBy(typeof(Melder))));
 		}
 
 		[Fact]
