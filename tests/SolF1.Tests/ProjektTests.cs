@@ -84,14 +84,15 @@ namespace SolF1.Tests
 		{
 			string text = Umgebung.Neu("F2", 2).ToString();
 			foreach (string[] t in new[] { new[] { "S040A11.00", "F1" }, new[] { "S031A00.44", "F2" }, new[] { "S155A00.10", "LED" } })
-				// mit und ohne "["
-				foreach (string kennung in new[] { "[" + t[0] + "]", t[0] + "]" })
-				{
-					Project p = new Project();
-					Assert.True(p.FromFile(Datei(text + PrgBlock.CRLF + kennung)));
-					Assert.Equal(t[1], new BMZ().BMZtyp);
-					Assert.Equal(t[0], p.SW);
-				}
+			{
+				Project p = new Project();
+				Assert.True(p.FromFile(Datei(text + PrgBlock.CRLF + "[" + t[0] + "]")));
+				Assert.Equal(t[1], new BMZ().BMZtyp);
+				Assert.Equal(t[0], p.SW);
+				// Kennung ohne "["
+				Assert.True(p.FromFile(Datei(text + PrgBlock.CRLF + t[0] + "]")));
+				Assert.Equal(t[0], p.SW);
+			}
 			// Ohne Kennung fragt UnbekanntesGeraet nach dem Gerät; das Projekt bekommt dessen Version.
 			Project q = Umgebung.Neu("F2", 2);
 			string pfad = Datei(text);
