@@ -147,5 +147,19 @@ namespace SolF1.Tests
 			Melder_Diag f2 = (Melder_Diag)new Parser().Parse("[R 01 A 001]\r\nP=27\r\nZ=32768\r\nZP=40\r\nFP=190\r\n[ENDE]", 1)[0];
 			Assert.Equal(new[] { "Hochiki", "65 %" }, new[] { f2.Meldertyp != null ? f2.Hersteller : "", f2.Verschmutzung });
 		}
+
+		[Fact]
+		public void C17_Baugruppe_zeigt_den_Schirmfehler_aus_dem_Schirmstatus()
+		{
+			Hardware h;
+			Rs232 port = new Rs232();
+			Project p = Diagnose("F1", 1, out h, port);
+			// Systemstatus Fehler 1, Schirmstatus Bit 4 (Kurzschluss-), wie empfangen
+			p.Original = "[BMZ]\r\nSW=S040A11.00\r\n[BG 01]\r\nD=2\r\nZ=0\r\nS=1\r\nZS=16\r\n[ENDE]";
+			Assert.True(p.Parse());
+			h.Traverse(p, port, p.PDM, "");
+			BaugruppeDiagAnz b = Anzeige<BaugruppeDiagAnz>(h, p, Sprache.tx[166] + "1");
+			Assert.Equal(new[] { false, false, false, true, false }, new[] { 1, 2, 3, 4, 5 }.Select(i => Umgebung.Feld<Label>(b, "lab_Status_Schirm_Anz" + i).Enabled));
+		}
 	}
 }

@@ -108,7 +108,7 @@ namespace TELLERIO.SELVEVIK.SolF1.PrgBlocks
 						    // A default software version is filled in only while SW is still
 						    // empty, and only for the F1 and F2 types; since SW is static, the
 						    // default is shared by all instances.
-						    if(bmz.SW == "")
+						    if(string.IsNullOrEmpty(bmz.SW))
 							    if(bmz.BMZtyp == "F1")
 						        	bmz.SW = "S040A11.00"; //SW-Version der letzten gPrF1
 						    	else if(bmz.BMZtyp == "F2")

@@ -46,8 +46,7 @@ namespace TELLERIO.SELVEVIK.SolF1.PrgBlocks
 		{
 			get 
 			{
-				// Only single bit values 0 to 64 have a text; combined or other values keep the
-				// previous text.
+				// Only single bit values 0 to 64 have a text; combined or other values give "".
 				switch(alarmabh)
 				{
 					case 0: alarmabhtext = "";
@@ -65,6 +64,8 @@ namespace TELLERIO.SELVEVIK.SolF1.PrgBlocks
 					case 32: alarmabhtext = (string)Sprache.tx.GetValue(215);//"Alarm";
 						break;
 					case 64: alarmabhtext = (string)Sprache.tx.GetValue(216);//"Stoerung";
+						break;
+					default: alarmabhtext = "";
 						break;
 				}
 				return alarmabhtext;

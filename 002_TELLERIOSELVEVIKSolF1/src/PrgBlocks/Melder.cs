@@ -416,8 +416,7 @@ namespace TELLERIO.SELVEVIK.SolF1.PrgBlocks
 		private int adresse = 0;
 		private int nr = 0;
 		/// <summary>
-		/// 136 equals ALG_E_F1. The constructor with an address keeps this F1 code even when the
-		/// panel is F2.
+		/// 136 equals ALG_E_F1.
 		/// </summary>
 		private int typcode = 136;
 		private int anst_gr = 0;
@@ -436,7 +435,7 @@ namespace TELLERIO.SELVEVIK.SolF1.PrgBlocks
 		}
 
 		/// <summary>Konstruktor mit Adresse</summary>
-		public Melder(int adr)
+		public Melder(int adr) : this()
 		{
 			adresse = adr;
 		}

@@ -416,7 +416,11 @@ namespace TELLERIO.SELVEVIK.SolF1.PrgBlocks
                                             break;
                                     }
                                 }
-                                else verschmutzung = "-";
+                                else
+                                {
+                                    verschmutzung = "-";
+                                    hersteller = "?";
+                                }
                             return m.Name;
                         }
                 }

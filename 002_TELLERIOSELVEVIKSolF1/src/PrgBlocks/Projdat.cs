@@ -220,7 +220,7 @@ namespace TELLERIO.SELVEVIK.SolF1.PrgBlocks
 			}
 
 			// Ab F2_6.01 darf der LED-Block verwendet werden. Erfordert auch eine BMZ-Firmware mit neuem End-Protokoll.
-			if (iMajF2 >= 6 || (iMajF2 == 6 && iMinF2 >= 1 || b.BMZtyp == "F2"))
+			if (iMajF2 > 6 || (iMajF2 == 6 && iMinF2 >= 1 || b.BMZtyp == "F2"))
 			{
 				// Only Nr, N and G1 come from the object. M1, G2 and M2 are always written as
 				// zeros, whatever was read or set.

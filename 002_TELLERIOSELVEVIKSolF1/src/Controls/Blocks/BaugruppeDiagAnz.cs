@@ -189,19 +189,19 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
                         lab_Status_Schirm_Anz4.Text = (string)Sprache.tx.GetValue(444) + "-";//Kurzschluss-
                         lab_Status_Schirm_Anz5.Text = (string)Sprache.tx.GetValue(444) + "+";//Kurzschluss+
 
-                        // The branch is entered on SCHIRM, but the label is chosen from SYS bits
-                        // 0, 1, 4 and 5, with the first match winning. If SCHIRM is nonzero and
-                        // none of those bits is set, all five labels stay disabled.
+                        // The label is chosen from SCHIRM bits 0, 1, 4 and 5, with the first
+                        // match winning. If SCHIRM is nonzero and none of those bits is set, all
+                        // five labels stay disabled.
                         if (myBlock.SCHIRM != 0)
                         {
 
-                            if ((myBlock.SYS & 1) != 0) //BIT 0 - SYS_BIT0
+                            if ((myBlock.SCHIRM & 1) != 0) //BIT 0 - SCHIRM_BIT0
                                 lab_Status_Schirm_Anz2.Enabled = true;
-                            else if ((myBlock.SYS & 2) != 0)//BIT 1 -  SYS_BIT1
+                            else if ((myBlock.SCHIRM & 2) != 0)//BIT 1 -  SCHIRM_BIT1
                                 lab_Status_Schirm_Anz3.Enabled = true;
-                            else if ((myBlock.SYS & 16) != 0)//BIT 4 - SYS_BIT4
+                            else if ((myBlock.SCHIRM & 16) != 0)//BIT 4 - SCHIRM_BIT4
                                 lab_Status_Schirm_Anz4.Enabled = true;
-                            else if ((myBlock.SYS & 32) != 0)//BIT 5 - SYS_BIT5
+                            else if ((myBlock.SCHIRM & 32) != 0)//BIT 5 - SCHIRM_BIT5
                                 lab_Status_Schirm_Anz5.Enabled = true;
                         }
                         else

@@ -99,6 +99,8 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 				{
 					components.Dispose();
 				}
+				if (comPort != null)
+					comPort.CommEvent -= new TELLERIO.SELVEVIK.Rs232.Rs232.CommEventHandler(comPort_CommEvent);
 			}
 			base.Dispose( disposing );
 		}
@@ -190,9 +192,15 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 				if(saveDialog.ShowDialog()==DialogResult.OK)
 				{
 					StreamWriter writer = File.CreateText(saveDialog.FileName);
-					writer.Write(buffer);
-					writer.Flush();
-					writer.Close();
+					try
+					{
+						writer.Write(buffer);
+						writer.Flush();
+					}
+					finally
+					{
+						writer.Close();
+					}
 				}
 			}
 		}

@@ -31,12 +31,13 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 		}
 
 		/// <summary>
-		/// Clears and rebuilds all controls so that repeated Initialize calls don't stack
+		/// Disposes and rebuilds all controls so that repeated Initialize calls don't stack
 		/// duplicates. The texts must be set after InitializeComponent, or the designer defaults
 		/// overwrite them.
 		/// </summary>
 		public override void Initialize(Project p)
 		{
+			for (int i = Controls.Count - 1; i >= 0; i--) Controls[i].Dispose();
 			Controls.Clear();
 			InitializeComponent();
 			InitializeTexte();

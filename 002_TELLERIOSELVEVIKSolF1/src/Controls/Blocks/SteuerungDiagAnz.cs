@@ -30,7 +30,8 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
     public override void Initialize(Project p)
     {
       // The designer layout is rebuilt, so each call binds a new list instead of the one from an
-      // earlier call.
+      // earlier call, which is disposed.
+      for (int i = Controls.Count - 1; i >= 0; i--) Controls[i].Dispose();
       Controls.Clear();
       InitializeComponent();
 
