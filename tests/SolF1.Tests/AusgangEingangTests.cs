@@ -96,6 +96,36 @@ namespace SolF1.Tests
 		}
 
 		[Fact]
+		public void Steuerungstab_nur_fuer_Eingaenge_und_Ausgaenge_ohne_feste_Funktion()
+		{
+			Project p = Umgebung.Neu();
+			TreeView baum = Umgebung.Geraetebaum(p);
+			// Eingangslinie 10 gewählt, während der Steuerungstab offen ist: zurück im Eingangstab
+			// hat sie keine Schaltfunktion.
+			EingangEdit e = Umgebung.Editor<EingangEdit>(baum, Sprache.tx[80], p, fenster);
+			TabControl te = Umgebung.Feld<TabControl>(e, "tcEingang");
+			Umgebung.Waehle(e, "eingangListe", 0);
+			te.SelectedIndex = 1;
+			Umgebung.Waehle(e, "eingangListe", 9);
+			te.SelectedIndex = 0;
+			Assert.False(Umgebung.Feld<ComboBox>(e, "cbxSchalt").Enabled);
+
+			// Ausgang 1 mit Auslösefunktion 128 in einer anderen Sprache: kein Steuerungstab.
+			string de = Sprache.tx[95];
+			Sprache.tx[95] = "Output";
+			try
+			{
+				AusgangEdit a = Umgebung.Editor<AusgangEdit>(baum, Sprache.tx[81], p, fenster);
+				Umgebung.Waehle(a, "ausgangListe", 0);
+				Umgebung.Feld<ComboBox>(a, "cbxAusl").SelectedIndex = 8;
+				TabControl ta = Umgebung.Feld<TabControl>(a, "tcAusgang");
+				ta.SelectedIndex = 1;
+				Assert.Equal(0, ta.SelectedIndex);
+			}
+			finally { Sprache.tx[95] = de; }
+		}
+
+		[Fact]
 		public void Steuerung_Text_hin_und_zurueck()
 		{
 			new BMZ().BMZtyp = "F1";

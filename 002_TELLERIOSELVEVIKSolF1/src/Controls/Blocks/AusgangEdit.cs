@@ -674,7 +674,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 					Ausgang	a	= (Ausgang)selection[0].Tag;
 
 					// Überprüfen ob Einstellung Typenabhängig ist
-					if((a.Ausloesefunktion & 0x7F) != 0 || (a.Typ == "Ausgang" && a.Nummer <= 16 && (a.Ausloesefunktion & 0x80) != 0))
+					if((a.Ausloesefunktion & 0x7F) != 0 || (a.Typ == (string)Sprache.tx.GetValue(95) && a.Nummer <= 16 && (a.Ausloesefunktion & 0x80) != 0))
 						tcAusgang.SelectedTab = tpAusgang;
 					else
 						strgAusg.Initialize(project, a.EATypCode, 0, 0, a.Nummer, 255);

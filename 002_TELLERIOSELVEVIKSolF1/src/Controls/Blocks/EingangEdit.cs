@@ -382,6 +382,9 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 
 				if(this.tcEingang.SelectedTab==this.tpSteuer)
 				{
+					// As in the tab handler, an input with a nonzero switch function is sent back to
+					// the input tab.
+					if(eg.Schaltfunktion!=0) this.tcEingang.SelectedTab=tpEingang;
 					// prüfen, ob FSD im Projekt vorhanden
 					if(bmz.BMZtyp=="F1" && eg.Nummer==9 || bmz.BMZtyp=="F2" && eg.Nummer==14)if(test_FSD(bmz.BMZtyp))this.tcEingang.SelectedTab=tpEingang;
 
@@ -390,34 +393,34 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 					else
 						strgEing.Initialize(project,AuslEreig.EATypCode.Eingang,0,0,eg.Nummer,255);
 				}
-				else
+
+				// Set on either tab, so the input tab shows them right when it is shown again.
+				//EingangsLinien obere Ebene
+				if (eg.Nummer>fBlocks)
 				{
-					//EingangsLinien obere Ebene
-					if (eg.Nummer>fBlocks)
-					{
-						//Text
-						cB_Drahtbruch.Text=(string) Sprache.tx.GetValue(289);
-						// Input lines have no switch function and no push-button/switch mode, so
-						// those controls are disabled rather than hidden.
-						cbxSchalt.Enabled=false;
-						rb_taster.Enabled=false;
-						rb_schalter.Enabled=false;
-					}
-					else   //Eingangsblöcke normal
-					{
-						cB_Drahtbruch.Text=(string) Sprache.tx.GetValue(442);
-						cbxSchalt.Enabled=true;
-						rb_taster.Enabled=true;
-						rb_schalter.Enabled=true;
-					}
+					//Text
+					cB_Drahtbruch.Text=(string) Sprache.tx.GetValue(289);
+					// Input lines have no switch function and no push-button/switch mode, so
+					// those controls are disabled rather than hidden.
+					cbxSchalt.Enabled=false;
+					rb_taster.Enabled=false;
+					rb_schalter.Enabled=false;
+				}
+				else   //Eingangsblöcke normal
+				{
+					cB_Drahtbruch.Text=(string) Sprache.tx.GetValue(442);
+					cbxSchalt.Enabled=true;
+					rb_taster.Enabled=true;
+					rb_schalter.Enabled=true;
 				}
 			}
-			else
+			else if(selection.Count==0)
 			{
-				// With zero or several selected items, the editors keep whatever they showed
-				// before. Handlers still apply edits to the whole selection.
+				// With no selected item, the editors keep whatever they showed before. Several
+				// items go on to the loop below, which checks the lock for each of them, as the
+				// handlers apply edits to the whole selection.
 				InSelection=false;
-				return; // do not allow multi selection
+				return;
 			}
 			bool isNew=true;
 			PrgBlock[] blks = project.FilterBy(typeof(Parameter));
@@ -431,7 +434,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 				Eingang eing = (Eingang)lvi.Tag;
 
 				// When Typen[0] is 1 or 2, F1 inputs 1..5 and F2 inputs 5..9 are locked and the
-				// label is shown instead. With several items, the last one in the loop decides.
+				// label is shown instead. With several items, one locked input locks the tab.
 				if ((para.Typen[0].Value == 1 || para.Typen[0].Value == 2)
 					&& (	(bmz.BMZtyp=="F1" && eing.Nummer<= 5) 									//F1
 						||	(bmz.BMZtyp=="F2" && eing.Nummer>= 5 && eing.Nummer<=9)))				//F2
@@ -439,7 +442,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 					this.tcEingang.Enabled = false;
 					this.lbl_fbf.Visible = true;
 				}
-				else
+				else if(isNew)
 				{
 					this.tcEingang.Enabled = true;
 					this.lbl_fbf.Visible = false;
