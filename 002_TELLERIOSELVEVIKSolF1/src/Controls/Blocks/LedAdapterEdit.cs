@@ -442,18 +442,20 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 
 		private void rbLEDgrup_Click(object sender, System.EventArgs e)
 		{
-			// Setting LedIntern before any LED has been selected would throw, as it is still null.
+			// Before any LED has been selected LedIntern is still null, and there is no LED to set.
 			rbLEDgrup.Checked = true;
 			ledtyp = TELLERIO.SELVEVIK.SolF1.PrgBlocks.AuslEreig.EATypCode.LEDgrup;
 
-			LedIntern.Art	= 0;
+			if (LedIntern != null)
+				LedIntern.Art	= 0;
 		}
 
 		private void rbLEDfrei_Click(object sender, System.EventArgs e)
 		{
 			rbLEDfrei.Checked = true;
 			ledtyp = TELLERIO.SELVEVIK.SolF1.PrgBlocks.AuslEreig.EATypCode.LED;
-			LedIntern.Art	= 1;
+			if (LedIntern != null)
+				LedIntern.Art	= 1;
 		}
 
 		private void tcLEDadapt_SelectedIndexChanged(object sender, System.EventArgs e)
@@ -470,7 +472,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 
 		private void pictureBox1_MouseLeave(object sender, System.EventArgs e)
 		{
-			lbInfo.Visible = true;
+			lbInfo.Visible = false;
 		}
 	}
 }

@@ -228,7 +228,9 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 
 			if( param != null) 
 			{
-				// Only one ParamEdit is shown at a time; the previous one is removed first.
+				// Only one ParamEdit is shown at a time; the previous one is disposed first.
+				if (paramPanel.Controls.Count > 0)
+					paramPanel.Controls[0].Dispose();
 				paramPanel.Controls.Clear();
 
 				ParamEdit pe = new ParamEdit();

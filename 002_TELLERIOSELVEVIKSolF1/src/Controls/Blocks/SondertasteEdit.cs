@@ -263,12 +263,18 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 		private void tastenListe_SelectionAltered(ListView.SelectedListViewItemCollection selection)
 		{
 			// The controls tab is reloaded only for a single selection; with several keys selected
-			// it keeps its previous content.
+			// it keeps its previous content. As on a tab change, a key with a switching function
+			// goes back to the key tab.
 			if(tcTasten.SelectedTab == tpSteuer && (selection.Count == 1))
 			{
 				Sondertaste t = (Sondertaste)selection[0].Tag;		// Auswahl auf Steuerungsflg. angeben
-				strgTaste.Initialize(project, AuslEreig.EATypCode.Sondertaste, 0,0, t.Nr, 0xFF);
-				tastenListe.Focus();
+				if(t.Schaltfunktion==0)
+				{
+					strgTaste.Initialize(project, AuslEreig.EATypCode.Sondertaste, 0,0, t.Nr, 0xFF);
+					tastenListe.Focus();
+				}
+				else
+					tcTasten.SelectedTab = tpTaste;
 			}
 
 			bool first = true;

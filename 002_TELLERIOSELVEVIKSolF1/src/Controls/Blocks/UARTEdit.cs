@@ -97,6 +97,12 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 				gbBaudrate.Enabled = false;
 				lbRS485.Visible = true;
 			}
+			else
+			{
+				gbProtocol.Enabled = true;
+				gbBaudrate.Enabled = true;
+				lbRS485.Visible = false;
+			}
 
 			// Binding runs while InSelection is still true, so selection events raised here change
 			// no UART.
