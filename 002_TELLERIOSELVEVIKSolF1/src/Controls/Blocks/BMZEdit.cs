@@ -217,7 +217,9 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 
 		private void paramList_SelectionAltered( System.Windows.Forms.ListView.SelectedListViewItemCollection selection)
 		{
-			// Only one ParamEdit is shown at a time; the previous one is removed first.
+			// Only one ParamEdit is shown at a time; the previous one is disposed first.
+			if (paramPanel.Controls.Count > 0)
+				paramPanel.Controls[0].Dispose();
 			paramPanel.Controls.Clear();
 
 			ParamEdit pe = new ParamEdit();
