@@ -153,21 +153,6 @@ namespace SolF1.Tests
 		}
 
 		[Fact]
-		public void Liste_zeigt_Melder_eines_unbekannten_Typs()
-		{
-			new BMZ().BMZtyp = "F1";
-			Project p = new Project();
-			p.PDM = 1;
-			// Diagnose eines Melders, dessen Typ die Tabelle nicht kennt: keine Verschmutzung
-			p.Original = "[BMZ]\r\n[BG 01]\r\nD=2\r\nZ=0\r\nM1=1\r\nM2=0\r\n[R 01 A 001]\r\nP=10\r\nZ=32768\r\n[ENDE]";
-			Assert.True(p.Parse());
-			TELLERIO.SELVEVIK.SolF1.Controls.Panes.Hardware h = new TELLERIO.SELVEVIK.SolF1.Controls.Panes.Hardware();
-			h.Traverse(p, new TELLERIO.SELVEVIK.Rs232.Rs232(), p.PDM, "");
-			MelderDiagAnz m = Umgebung.Editor<MelderDiagAnz>(Umgebung.Feld<TreeView>(h, "tvDevice"), Sprache.tx[59] + "1", p, fenster);
-			Assert.Equal(1, Umgebung.Feld<SimpleList>(m, "melderListe").Count);
-		}
-
-		[Fact]
 		public void NumEdit_schluckt_Buchstaben_und_Ziffern_ueber_die_Laenge()
 		{
 			NumEdit n = new NumEdit();

@@ -149,17 +149,19 @@ namespace SolF1.Tests
 		}
 
 		[Fact]
-		public void C17_Baugruppe_zeigt_den_Schirmfehler_aus_dem_Schirmstatus()
+		public void C17_Baugruppe_und_Melder_wie_empfangen()
 		{
 			Hardware h;
 			Rs232 port = new Rs232();
 			Project p = Diagnose("F1", 1, out h, port);
-			// Systemstatus Fehler 1, Schirmstatus Bit 4 (Kurzschluss-), wie empfangen
-			p.Original = "[BMZ]\r\nSW=S040A11.00\r\n[BG 01]\r\nD=2\r\nZ=0\r\nS=1\r\nZS=16\r\n[ENDE]";
+			// Systemstatus Fehler 1, Schirmstatus Bit 4 (Kurzschluss-); ein Melder, dessen Typ die Tabelle nicht kennt
+			p.Original = "[BMZ]\r\nSW=S040A11.00\r\n[BG 01]\r\nD=2\r\nZ=0\r\nS=1\r\nZS=16\r\nM1=1\r\nM2=0\r\n[R 01 A 001]\r\nP=10\r\nZ=32768\r\n[ENDE]";
 			Assert.True(p.Parse());
 			h.Traverse(p, port, p.PDM, "");
 			BaugruppeDiagAnz b = Anzeige<BaugruppeDiagAnz>(h, p, Sprache.tx[166] + "1");
 			Assert.Equal(new[] { false, false, false, true, false }, new[] { 1, 2, 3, 4, 5 }.Select(i => Umgebung.Feld<Label>(b, "lab_Status_Schirm_Anz" + i).Enabled));
+			MelderDiagAnz m = Anzeige<MelderDiagAnz>(h, p, Sprache.tx[59] + "1");
+			Assert.Equal(1, Umgebung.Feld<SimpleList>(m, "melderListe").Count);
 		}
 	}
 }
