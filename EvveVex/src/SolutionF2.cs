@@ -78,13 +78,13 @@ namespace EvveVex
 
 		public static string M16C_SerNummer;
 
-		public static int M16C_FalshStatus_Inhalt;
+		public static int M16C_FlashStatus_Inhalt;
 
 		public static bool M16C_FlashBlank;
 		public static int M16C_FlashWritten;
 		public static byte[] M16C_FlashStatus = new byte[81];
 
-		public static int R8C_FalshStatus_Inhalt;
+		public static int R8C_FlashStatus_Inhalt;
 
 		public static bool R8C_FlashBlank;
 		public static int R8C_FlashWritten;
@@ -126,7 +126,7 @@ namespace EvveVex
 				for (int Lauf1 = 0x2; Lauf1 < sr.Length; Lauf1 += 0x2)
 				{
 					string h = "&H" + sr.Substring(Lauf1, 0x2);
-					UsbSend[UsbSend_Inhalt] = Convert.ToByte(ByteType.FromString(h));
+					UsbSend[UsbSend_Inhalt] = Conversions.ToByte(h);
 					UsbSend_Inhalt += 0x1;
 				}
 			}
@@ -166,9 +166,8 @@ namespace EvveVex
 		/// example, SwReq 0x1A with length 2 sums to 0x1C, so the checksum is 0xE3. Any length a
 		/// caller put in UsbSend[1] is overwritten here.
 		/// </summary>
-		public static object Add_Check()
+		public static void Add_Check()
 		{
-			object Add_Check_Result = null;
 			int Chk = 0;
 			// The length counts the command and length bytes but not the checksum that is appended
 			// below.
@@ -183,7 +182,6 @@ namespace EvveVex
 			}
 			UsbSend[UsbSend_Inhalt] = (byte)(0xFF - Chk);
 			UsbSend_Inhalt += 0x1;
-			return Add_Check_Result;
 		}
 
 		/// <summary>
@@ -227,10 +225,9 @@ namespace EvveVex
 						return 0;
 					}
 					// Fewer than two bytes is treated as a timeout or an inactive bootloader.
-					// M16C_Erase is reused here only as the message code for that case.
 					if (rd_count < 0x2)
 					{//zu wenig Zeichen empfangen
-						rtnval = M16C_Erase;
+						rtnval = 0x1F;
 						Display_ComError(rtnval);
 						return 0;//wahrscheinlich Zeitüberschreitung
 					}
@@ -299,11 +296,10 @@ namespace EvveVex
 		/// Codes up to 0x1E are passed to the FTDI error display and then return normally. All
 		/// higher codes throw with a bilingual message.
 		/// </summary>
-		public static object Display_ComError(int Val)
+		public static void Display_ComError(int Val)
 		{
-			object Display_ComError_Result = default;
 			string Val_Text;
-			if (Val <= M16C_FlStReq)
+			if (Val <= 0x1E)
 			{
 				USB_FTD2XX.FTDI_Error(Val);
 			}
@@ -311,7 +307,7 @@ namespace EvveVex
 			{
 				switch (Val)
 				{
-					case M16C_Erase:
+					case 0x1F:
 						Val_Text = "ZEITÜBERSCHREITUNG oder FLASHUPDATE ROUTINE IST NICHT AKTIV\r\n"
 							+ "TIMEOUT or FLASHUPDATE ROUTINE IS NOT ACTIVE.";
 						break;
@@ -320,7 +316,7 @@ namespace EvveVex
 						break;
 					case 33:
 						Val_Text = "Unerwartete Antwort / Unexpected Response : Cmd = 0x";
-						Val_Text += Convert.ToString(Conversion.Hex(UsbRec[0]));
+						Val_Text += Conversion.Hex(UsbRec[0]);
 						break;
 					default:
 						Val_Text = "Undefinierter Fehler / Undefined Error";
@@ -328,15 +324,13 @@ namespace EvveVex
 				}
 				throw new Exception("Bootloader Error : \r\n" + Val_Text);
 			}
-			return Display_ComError_Result;
 		}
 
 		/// <summary>
 		/// Decodes the error bytes bit by bit, from bit 7 down, by subtracting each weight in turn.
-		/// The constants M16C_Ok_Pause (64) and M16C_S0Rec (16) are used only as those numeric
-		/// weights. This method always throws.
+		/// This method always throws.
 		/// </summary>
-		public static object Display_F2Error()
+		public static void Display_F2Error()
 		{
 			byte Bit_Field;
 			bool Adr_linked = false;
@@ -353,17 +347,17 @@ namespace EvveVex
 				if (Bit_Field > 63)
 				{ //Bit6 
 					Err_Str += "??\r\n";
-					Bit_Field = (byte)(Bit_Field - M16C_Ok_Pause);
+					Bit_Field = (byte)(Bit_Field - 64);
 				}
 				if (Bit_Field > 31)
 				{ //Bit5 
 					Err_Str += "??\r\n";
 					Bit_Field = (byte)(Bit_Field - 32);
 				}
-				if (Bit_Field > M16C_PcErr)
+				if (Bit_Field > 15)
 				{ //Bit4
 					Err_Str += "??\r\n";
-					Bit_Field = (byte)(Bit_Field - M16C_S0Rec);
+					Bit_Field = (byte)(Bit_Field - 16);
 				}
 				if (Bit_Field > 7)
 				{ //Bit3
@@ -398,17 +392,17 @@ namespace EvveVex
 				if (Bit_Field > 63)
 				{ //Bit6 
 					Err_Str += "??\r\n";
-					Bit_Field = (byte)(Bit_Field - M16C_Ok_Pause);
+					Bit_Field = (byte)(Bit_Field - 64);
 				}
 				if (Bit_Field > 31)
 				{ //Bit5 
 					Err_Str += "??\r\n";
 					Bit_Field = (byte)(Bit_Field - 32);
 				}
-				if (Bit_Field > M16C_PcErr)
+				if (Bit_Field > 15)
 				{ //Bit4
 					Err_Str += "??\r\n";
-					Bit_Field = (byte)(Bit_Field - M16C_S0Rec);
+					Bit_Field = (byte)(Bit_Field - 16);
 				}
 				if (Bit_Field > 7)
 				{ //Bit3
@@ -435,9 +429,9 @@ namespace EvveVex
 			if (Adr_linked)
 			{
 				Err_Str += "Adresse : 0x";
-				Err_Str += Convert.ToString(Conversion.Hex(UsbSend[0x2]));
-				Err_Str += Convert.ToString(Conversion.Hex(UsbSend[0x3]));
-				Err_Str += Convert.ToString(Conversion.Hex(UsbSend[0x4]));
+				Err_Str += Conversion.Hex(UsbSend[0x2]);
+				Err_Str += Conversion.Hex(UsbSend[0x3]);
+				Err_Str += Conversion.Hex(UsbSend[0x4]);
 			}
 			throw new Exception(Err_Str);
 		}
@@ -446,9 +440,9 @@ namespace EvveVex
 		/// Reads the stored firmware identity from the reply. Bytes 2..15 hold the version text and
 		/// bytes 16..27 hold the date text; each text stops at the first zero byte, and bytes above
 		/// 127 become "#". Bytes 28..29 hold the build number, high byte first, and bytes 30..33
-		/// hold the checksum. The command constants below serve only as those index values.
+		/// hold the checksum.
 		/// </summary>
-		public static object Read_M16C_Version()
+		public static void Read_M16C_Version()
 		{
 			int Lauf;
 			bool Null;
@@ -463,7 +457,7 @@ namespace EvveVex
 			}
 			M16C_SwVersion_alt = "";
 			Null = false;
-			for (Lauf = 0x2; Lauf <= M16C_PcErr; Lauf++)
+			for (Lauf = 0x2; Lauf <= 0xF; Lauf++)
 			{
 				//Software-Version
 				if (Null == false)
@@ -474,7 +468,7 @@ namespace EvveVex
 					}
 					else if (UsbRec[Lauf] != 0)
 					{
-						M16C_SwVersion_alt += StringType.FromChar(Convert.ToChar(UsbRec[Lauf]));
+						M16C_SwVersion_alt += Convert.ToChar(UsbRec[Lauf]);
 					}
 					else
 					{
@@ -484,7 +478,7 @@ namespace EvveVex
 			}
 			M16C_SwDatum_alt = "";
 			Null = false;
-			for (Lauf = M16C_S0Rec; Lauf <= M16C_SnReq; Lauf++)
+			for (Lauf = 0x10; Lauf <= 0x1B; Lauf++)
 			{
 				//SoftwareDatum
 				if (Null == false)
@@ -495,7 +489,7 @@ namespace EvveVex
 					}
 					else if (UsbRec[Lauf] != 0)
 					{
-						M16C_SwDatum_alt += StringType.FromChar(Convert.ToChar(UsbRec[Lauf]));
+						M16C_SwDatum_alt += Convert.ToChar(UsbRec[Lauf]);
 					}
 					else
 					{
@@ -504,22 +498,19 @@ namespace EvveVex
 				}
 			}
 			// The build number is high byte first: 0x01, 0x2C gives 300.
-			M16C_SwBuild_alt = StringType.FromInteger(UsbRec[M16C_SnWrite] * 0x100 + UsbRec[0x1D]);
+			M16C_SwBuild_alt = Convert.ToString(UsbRec[0x1C] * 0x100 + UsbRec[0x1D]);
 			M16C_SwChecksumme_alt = "";
 			// Conversion.Hex does not pad, so a byte 0x0A contributes "A", not "0A".
-			for (Lauf = M16C_FlStReq; Lauf <= 0x21; Lauf++)
+			for (Lauf = 0x1E; Lauf <= 0x21; Lauf++)
 			{
-				M16C_SwChecksumme_alt += Convert.ToString(Conversion.Hex(UsbRec[Lauf]));
+				M16C_SwChecksumme_alt += Conversion.Hex(UsbRec[Lauf]);
 			}
-			//-------------------------------------
-			M16C_SwChecksumme_alt += Constants.vbNullString;
-			return 1;
 		}
 
 		/// <summary>
 		/// This uses the same reply layout and the same index values as Read_M16C_Version.
 		/// </summary>
-		public static object Read_R8C_Version()
+		public static void Read_R8C_Version()
 		{
 			int Lauf;
 			bool Null;
@@ -534,7 +525,7 @@ namespace EvveVex
 			}
 			R8C_SwVersion_alt = "";
 			Null = false;
-			for (Lauf = 0x2; Lauf <= M16C_PcErr; Lauf++)
+			for (Lauf = 0x2; Lauf <= 0xF; Lauf++)
 			{
 				//Software-Version
 				if (Null == false)
@@ -545,7 +536,7 @@ namespace EvveVex
 					}
 					else if (UsbRec[Lauf] != 0)
 					{
-						R8C_SwVersion_alt += StringType.FromChar(Convert.ToChar(UsbRec[Lauf]));
+						R8C_SwVersion_alt += Convert.ToChar(UsbRec[Lauf]);
 					}
 					else
 					{
@@ -555,7 +546,7 @@ namespace EvveVex
 			}
 			R8C_SwDatum_alt = "";
 			Null = false;
-			for (Lauf = M16C_S0Rec; Lauf <= M16C_SnReq; Lauf++)
+			for (Lauf = 0x10; Lauf <= 0x1B; Lauf++)
 			{
 				//SoftwareDatum
 				if (Null == false)
@@ -566,7 +557,7 @@ namespace EvveVex
 					}
 					else if (UsbRec[Lauf] != 0)
 					{
-						R8C_SwDatum_alt += StringType.FromChar(Convert.ToChar(UsbRec[Lauf]));
+						R8C_SwDatum_alt += Convert.ToChar(UsbRec[Lauf]);
 					}
 					else
 					{
@@ -574,15 +565,12 @@ namespace EvveVex
 					}
 				}
 			}
-			R8C_SwBuild_alt = StringType.FromInteger(UsbRec[M16C_SnWrite] * 0x100 + UsbRec[0x1D]);
+			R8C_SwBuild_alt = Convert.ToString(UsbRec[0x1C] * 0x100 + UsbRec[0x1D]);
 			R8C_SwChecksumme_alt = "";
-			for (Lauf = M16C_FlStReq; Lauf <= 0x21; Lauf++)
+			for (Lauf = 0x1E; Lauf <= 0x21; Lauf++)
 			{
-				R8C_SwChecksumme_alt += Convert.ToString(Conversion.Hex(UsbRec[Lauf]));
+				R8C_SwChecksumme_alt += Conversion.Hex(UsbRec[Lauf]);
 			}
-			//-------------------------------------
-			R8C_SwChecksumme_alt += Constants.vbNullString;
-			return 1;
 		}
 
 		/// <summary>
@@ -617,10 +605,9 @@ namespace EvveVex
 				}
 				else
 				{
-					M16C_SerNummer += StringType.FromChar(Convert.ToChar(UsbRec[Lauf]));
+					M16C_SerNummer += Convert.ToChar(UsbRec[Lauf]);
 				}
 			}
-			M16C_SerNummer += Constants.vbNullString;
 			//wenn Seriennummer nur FF enthält, hat es noch keine, Fall1
 			//wenn Seriennummer noch nicht in Ordnung, Fall2
 			//ansonsten kann man flashen
@@ -665,7 +652,7 @@ namespace EvveVex
 					M16C_FlashStatus[Lauf] = UsbRec[Lauf + 2];
 				}
 
-				M16C_FalshStatus_Inhalt = (int)UsbRec_Inhalt - 0x6;
+				M16C_FlashStatus_Inhalt = UsbRec_Inhalt - 0x6;
 				M16C_FlashWritten = UsbRec[UsbRec_Inhalt - 0x4];
 				M16C_FlashWritten *= 0x100;
 				M16C_FlashWritten += UsbRec[UsbRec_Inhalt - 3];
@@ -684,7 +671,7 @@ namespace EvveVex
 		/// <summary>
 		/// Erasing can take much longer than other commands, hence its own timeout. The device
 		/// answers with a flash-status frame. Any other answer returns false and sets
-		/// M16C_FalshStatus_Inhalt to 0.
+		/// M16C_FlashStatus_Inhalt to 0.
 		/// </summary>
 		public static bool Erase_M16C()
 		{
@@ -711,7 +698,7 @@ namespace EvveVex
 					M16C_FlashStatus[Lauf] = UsbRec[Lauf + 2];
 				}
 
-				M16C_FalshStatus_Inhalt = UsbRec_Inhalt - 6;
+				M16C_FlashStatus_Inhalt = UsbRec_Inhalt - 6;
 
 				M16C_FlashWritten = UsbRec[UsbRec_Inhalt - 0x4];
 				M16C_FlashWritten *= 0x100;
@@ -722,7 +709,7 @@ namespace EvveVex
 				M16C_FlashWritten += UsbRec[UsbRec_Inhalt - 0x1];
 				return true;
 			}
-			M16C_FalshStatus_Inhalt = 0x0;
+			M16C_FlashStatus_Inhalt = 0x0;
 			return false;
 		}
 
@@ -780,7 +767,7 @@ namespace EvveVex
 						M16C_FlashStatus[Lauf1] = UsbRec[Lauf1 + 2];
 					}
 
-					M16C_FalshStatus_Inhalt = UsbRec_Inhalt - 6;
+					M16C_FlashStatus_Inhalt = UsbRec_Inhalt - 6;
 
 					M16C_FlashWritten = UsbRec[UsbRec_Inhalt - 0x4];
 					M16C_FlashWritten *= 0x100;
@@ -824,7 +811,7 @@ namespace EvveVex
 					R8C_FlashStatus[Lauf] = UsbRec[Lauf + 2];
 				}
 
-				R8C_FalshStatus_Inhalt = UsbRec_Inhalt - 0x4;
+				R8C_FlashStatus_Inhalt = UsbRec_Inhalt - 0x4;
 				R8C_FlashWritten = UsbRec[UsbRec_Inhalt - 0x2];
 				R8C_FlashWritten *= 0x100;
 				R8C_FlashWritten += UsbRec[UsbRec_Inhalt - 0x1];
@@ -838,7 +825,7 @@ namespace EvveVex
 
 		/// <summary>
 		/// The R8C erase uses its own timeout. Any reply other than a flash-status frame returns
-		/// false and sets R8C_FalshStatus_Inhalt to 0.
+		/// false and sets R8C_FlashStatus_Inhalt to 0.
 		/// </summary>
 		public static bool Erase_R8C()
 		{
@@ -865,13 +852,13 @@ namespace EvveVex
 					R8C_FlashStatus[Lauf] = UsbRec[Lauf + 2];
 				}
 
-				R8C_FalshStatus_Inhalt = UsbRec_Inhalt - 0x4;
+				R8C_FlashStatus_Inhalt = UsbRec_Inhalt - 0x4;
 				R8C_FlashWritten = UsbRec[UsbRec_Inhalt - 0x2];
 				R8C_FlashWritten *= 0x100;
 				R8C_FlashWritten += UsbRec[UsbRec_Inhalt - 0x1];
 				return true;
 			}
-			R8C_FalshStatus_Inhalt = 0x0;
+			R8C_FlashStatus_Inhalt = 0x0;
 			return false;
 		}
 
@@ -923,7 +910,7 @@ namespace EvveVex
 						R8C_FlashStatus[Lauf1] = UsbRec[Lauf1 + 2];
 					}
 
-					R8C_FalshStatus_Inhalt = UsbRec_Inhalt - 0x4;
+					R8C_FlashStatus_Inhalt = UsbRec_Inhalt - 0x4;
 					R8C_FlashWritten = UsbRec[UsbRec_Inhalt - 0x2];
 					R8C_FlashWritten *= 0x100;
 					R8C_FlashWritten += UsbRec[UsbRec_Inhalt - 0x1];

@@ -2117,9 +2117,9 @@ namespace EvveVex.TELLERIO.SELVEVIK.SolF1
 		     int i;
 			 string s="";
 			 SolutionF2.M16C_FlashBlank = true;
-			 // Reads exactly M16C_FalshStatus_Inhalt entries, so that count must not exceed the
+			 // Reads exactly M16C_FlashStatus_Inhalt entries, so that count must not exceed the
 			 // length of the status array.
-			 for (i = 0; i <= (SolutionF2.M16C_FalshStatus_Inhalt - 1); i++) {
+			 for (i = 0; i <= (SolutionF2.M16C_FlashStatus_Inhalt - 1); i++) {
 			     switch (SolutionF2.M16C_FlashStatus[i]) {
 			         case 0:
 			             s += "-";
@@ -2149,7 +2149,7 @@ namespace EvveVex.TELLERIO.SELVEVIK.SolF1
 		     int i;
 			 string s="";
 			 SolutionF2.R8C_FlashBlank = true;
-			 for (i = 0; i <= (SolutionF2.R8C_FalshStatus_Inhalt - 1); i++) {
+			 for (i = 0; i <= (SolutionF2.R8C_FlashStatus_Inhalt - 1); i++) {
 			     switch (SolutionF2.R8C_FlashStatus[i]) {
 			         case 0:
 			             s += "-";
