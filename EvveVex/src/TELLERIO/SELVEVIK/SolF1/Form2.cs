@@ -120,50 +120,32 @@ namespace EvveVex.TELLERIO.SELVEVIK.SolF1
 			}
 
 			internal virtual System.Windows.Forms.GroupBox GroupBox2 {
-				//AccessedThroughProperty("GroupBox2")
 				get {
 					return _GroupBox2;
 				}
 				[System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 				set {
-					if ((_GroupBox2 != null)) {
-					}
-
 					_GroupBox2 = value;
-					if ((_GroupBox2 != null)) {
-					}
 				}
 			}
 
 			internal virtual System.Windows.Forms.StatusBar StatusBar1 {
-				//AccessedThroughProperty("StatusBar1")
 				get {
 					return _StatusBar1;
 				}
 				[System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 				set {
-					if ((_StatusBar1 != null)) {
-					}
-
 					_StatusBar1 = value;
-					if ((_StatusBar1 != null)) {
-					}
 				}
 			}
 
 			internal virtual System.Windows.Forms.Label Label12 {
-				//AccessedThroughProperty("Label12")
 				get {
 					return _Label12;
 				}
 				[System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 				set {
-					if ((_Label12 != null)) {
-					}
-
 					_Label12 = value;
-					if ((_Label12 != null)) {
-					}
 				}
 			}
 
@@ -172,7 +154,6 @@ namespace EvveVex.TELLERIO.SELVEVIK.SolF1
 			/// Without this, the old box would keep the handler and the new one would get none.
 			/// </summary>
 			internal virtual System.Windows.Forms.TextBox TextBox1 {
-				//AccessedThroughProperty("TextBox1")
 				get {
 					return _TextBox1;
 				}
@@ -190,66 +171,42 @@ namespace EvveVex.TELLERIO.SELVEVIK.SolF1
 			}
 
 			internal virtual System.Windows.Forms.TextBox TextBox9 {
-				//AccessedThroughProperty("TextBox9")
 				get {
 					return _TextBox9;
 				}
 				[System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 				set {
-					if ((_TextBox9 != null)) {
-					}
-
 					_TextBox9 = value;
-					if ((_TextBox9 != null)) {
-					}
 				}
 			}
 
 			internal virtual System.Windows.Forms.Label Label8 {
-				//AccessedThroughProperty("Label8")
 				get {
 					return _Label8;
 				}
 				[System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 				set {
-					if ((_Label8 != null)) {
-					}
-
 					_Label8 = value;
-					if ((_Label8 != null)) {
-					}
 				}
 			}
 
 			internal virtual System.Windows.Forms.TextBox TextBox8 {
-				//AccessedThroughProperty("TextBox8")
 				get {
 					return _TextBox8;
 				}
 				[System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 				set {
-					if ((_TextBox8 != null)) {
-					}
-
 					_TextBox8 = value;
-					if ((_TextBox8 != null)) {
-					}
 				}
 			}
 
 			internal virtual System.Windows.Forms.Label Label7 {
-				//AccessedThroughProperty("Label7")
 				get {
 					return _Label7;
 				}
 				[System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 				set {
-					if ((_Label7 != null)) {
-					}
-
 					_Label7 = value;
-					if ((_Label7 != null)) {
-					}
 				}
 			}
 
@@ -257,7 +214,6 @@ namespace EvveVex.TELLERIO.SELVEVIK.SolF1
 			/// Same handler re-wiring as the TextBox1 property, for the status-request button.
 			/// </summary>
 			internal virtual System.Windows.Forms.Button Button5 {
-				//AccessedThroughProperty("Button5")
 				get {
 					return _Button5;
 				}
@@ -275,455 +231,286 @@ namespace EvveVex.TELLERIO.SELVEVIK.SolF1
 			}
 
 			internal virtual System.Windows.Forms.GroupBox GroupBox4 {
-				//AccessedThroughProperty("GroupBox4")
 				get {
 					return _GroupBox4;
 				}
 				[System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 				set {
-					if ((_GroupBox4 != null)) {
-					}
-
 					_GroupBox4 = value;
-					if ((_GroupBox4 != null)) {
-					}
 				}
 			}
 
 			internal virtual System.Windows.Forms.TextBox TextBox17 {
-				//AccessedThroughProperty("TextBox17")
 				get {
 					return _TextBox17;
 				}
 				[System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 				set {
-					if ((_TextBox17 != null)) {
-					}
-
 					_TextBox17 = value;
-					if ((_TextBox17 != null)) {
-					}
 				}
 			}
 
 			internal virtual System.Windows.Forms.Label Label17 {
-				//AccessedThroughProperty("Label17")
 				get {
 					return _Label17;
 				}
 				[System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 				set {
-					if ((_Label17 != null)) {
-					}
-
 					_Label17 = value;
-					if ((_Label17 != null)) {
-					}
 				}
 			}
 
 			internal virtual System.Windows.Forms.TextBox TextBox19 {
-				//AccessedThroughProperty("TextBox19")
 				get {
 					return _TextBox19;
 				}
 				[System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 				set {
-					if ((_TextBox19 != null)) {
-					}
-
 					_TextBox19 = value;
-					if ((_TextBox19 != null)) {
-					}
 				}
 			}
 
 			internal virtual System.Windows.Forms.Label Label19 {
-				//AccessedThroughProperty("Label19")
 				get {
 					return _Label19;
 				}
 				[System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 				set {
-					if ((_Label19 != null)) {
-					}
-
 					_Label19 = value;
-					if ((_Label19 != null)) {
-					}
 				}
 			}
 
 			internal virtual System.Windows.Forms.TextBox TextBox20 {
-				//AccessedThroughProperty("TextBox20")
 				get {
 					return _TextBox20;
 				}
 				[System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 				set {
-					if ((_TextBox20 != null)) {
-					}
-
 					_TextBox20 = value;
-					if ((_TextBox20 != null)) {
-					}
 				}
 			}
 
 			internal virtual System.Windows.Forms.Label Label20 {
-				//AccessedThroughProperty("Label20")
 				get {
 					return _Label20;
 				}
 				[System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 				set {
-					if ((_Label20 != null)) {
-					}
-
 					_Label20 = value;
-					if ((_Label20 != null)) {
-					}
 				}
 			}
 
 			internal virtual System.Windows.Forms.TextBox TextBox16 {
-				//AccessedThroughProperty("TextBox16")
 				get {
 					return _TextBox16;
 				}
 				[System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 				set {
-					if ((_TextBox16 != null)) {
-					}
-
 					_TextBox16 = value;
-					if ((_TextBox16 != null)) {
-					}
 				}
 			}
 
 			internal virtual System.Windows.Forms.Label Label16 {
-				//AccessedThroughProperty("Label16")
 				get {
 					return _Label16;
 				}
 				[System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 				set {
-					if ((_Label16 != null)) {
-					}
-
 					_Label16 = value;
-					if ((_Label16 != null)) {
-					}
 				}
 			}
 
 			internal virtual System.Windows.Forms.TextBox TextBox14 {
-				//AccessedThroughProperty("TextBox14")
 				get {
 					return _TextBox14;
 				}
 				[System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 				set {
-					if ((_TextBox14 != null)) {
-					}
-
 					_TextBox14 = value;
-					if ((_TextBox14 != null)) {
-					}
 				}
 			}
 
 			internal virtual System.Windows.Forms.Label Label14 {
-				//AccessedThroughProperty("Label14")
 				get {
 					return _Label14;
 				}
 				[System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 				set {
-					if ((_Label14 != null)) {
-					}
-
 					_Label14 = value;
-					if ((_Label14 != null)) {
-					}
 				}
 			}
 
 			internal virtual System.Windows.Forms.TextBox TextBox13 {
-				//AccessedThroughProperty("TextBox13")
 				get {
 					return _TextBox13;
 				}
 				[System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 				set {
-					if ((_TextBox13 != null)) {
-					}
-
 					_TextBox13 = value;
-					if ((_TextBox13 != null)) {
-					}
 				}
 			}
 
 			internal virtual System.Windows.Forms.Label Label13 {
-				//AccessedThroughProperty("Label13")
 				get {
 					return _Label13;
 				}
 				[System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 				set {
-					if ((_Label13 != null)) {
-					}
-
 					_Label13 = value;
-					if ((_Label13 != null)) {
-					}
 				}
 			}
 
 			internal virtual System.Windows.Forms.Label Label21 {
-				//AccessedThroughProperty("Label21")
 				get {
 					return _Label21;
 				}
 				[System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 				set {
-					if ((_Label21 != null)) {
-					}
-
 					_Label21 = value;
-					if ((_Label21 != null)) {
-					}
 				}
 			}
 
 			internal virtual System.Windows.Forms.GroupBox GroupBox1 {
-				//AccessedThroughProperty("GroupBox1")
 				get {
 					return _GroupBox1;
 				}
 				[System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 				set {
-					if ((_GroupBox1 != null)) {
-					}
-
 					_GroupBox1 = value;
-					if ((_GroupBox1 != null)) {
-					}
 				}
 			}
 
 			internal virtual System.Windows.Forms.TextBox TextBox21 {
-				//AccessedThroughProperty("TextBox21")
 				get {
 					return _TextBox21;
 				}
 				[System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 				set {
-					if ((_TextBox21 != null)) {
-					}
-
 					_TextBox21 = value;
-					if ((_TextBox21 != null)) {
-					}
 				}
 			}
 
 			internal virtual System.Windows.Forms.Label Label22 {
-				//AccessedThroughProperty("Label22")
 				get {
 					return _Label22;
 				}
 				[System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 				set {
-					if ((_Label22 != null)) {
-					}
-
 					_Label22 = value;
-					if ((_Label22 != null)) {
-					}
 				}
 			}
 
 			internal virtual System.Windows.Forms.TextBox TextBox23 {
-				//AccessedThroughProperty("TextBox23")
 				get {
 					return _TextBox23;
 				}
 				[System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 				set {
-					if ((_TextBox23 != null)) {
-					}
-
 					_TextBox23 = value;
-					if ((_TextBox23 != null)) {
-					}
 				}
 			}
 
 			internal virtual System.Windows.Forms.Label Label24 {
-				//AccessedThroughProperty("Label24")
 				get {
 					return _Label24;
 				}
 				[System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 				set {
-					if ((_Label24 != null)) {
-					}
-
 					_Label24 = value;
-					if ((_Label24 != null)) {
-					}
 				}
 			}
 
 			internal virtual System.Windows.Forms.TextBox TextBox24 {
-				//AccessedThroughProperty("TextBox24")
 				get {
 					return _TextBox24;
 				}
 				[System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 				set {
-					if ((_TextBox24 != null)) {
-					}
-
 					_TextBox24 = value;
-					if ((_TextBox24 != null)) {
-					}
 				}
 			}
 
 			internal virtual System.Windows.Forms.Label Label25 {
-				//AccessedThroughProperty("Label25")
 				get {
 					return _Label25;
 				}
 				[System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 				set {
-					if ((_Label25 != null)) {
-					}
-
 					_Label25 = value;
-					if ((_Label25 != null)) {
-					}
 				}
 			}
 
 			internal virtual System.Windows.Forms.TextBox TextBox25 {
-				//AccessedThroughProperty("TextBox25")
 				get {
 					return _TextBox25;
 				}
 				[System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 				set {
-					if ((_TextBox25 != null)) {
-					}
-
 					_TextBox25 = value;
-					if ((_TextBox25 != null)) {
-					}
 				}
 			}
 
 			internal virtual System.Windows.Forms.Label Label26 {
-				//AccessedThroughProperty("Label26")
 				get {
 					return _Label26;
 				}
 				[System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 				set {
-					if ((_Label26 != null)) {
-					}
-
 					_Label26 = value;
-					if ((_Label26 != null)) {
-					}
 				}
 			}
 
 			internal virtual System.Windows.Forms.TextBox TextBox27 {
-				//AccessedThroughProperty("TextBox27")
 				get {
 					return _TextBox27;
 				}
 				[System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 				set {
-					if ((_TextBox27 != null)) {
-					}
-
 					_TextBox27 = value;
-					if ((_TextBox27 != null)) {
-					}
 				}
 			}
 
 			internal virtual System.Windows.Forms.Label Label28 {
-				//AccessedThroughProperty("Label28")
 				get {
 					return _Label28;
 				}
 				[System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 				set {
-					if ((_Label28 != null)) {
-					}
-
 					_Label28 = value;
-					if ((_Label28 != null)) {
-					}
 				}
 			}
 
 			internal virtual System.Windows.Forms.TextBox TextBox28 {
-				//AccessedThroughProperty("TextBox28")
 				get {
 					return _TextBox28;
 				}
 				[System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 				set {
-					if ((_TextBox28 != null)) {
-					}
-
 					_TextBox28 = value;
-					if ((_TextBox28 != null)) {
-					}
 				}
 			}
 
 			internal virtual System.Windows.Forms.Label Label29 {
-				//AccessedThroughProperty("Label29")
 				get {
 					return _Label29;
 				}
 				[System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 				set {
-					if ((_Label29 != null)) {
-					}
-
 					_Label29 = value;
-					if ((_Label29 != null)) {
-					}
 				}
 			}
 
 			internal virtual System.Windows.Forms.Label Label30 {
-				//AccessedThroughProperty("Label30")
 				get {
 					return _Label30;
 				}
 				[System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 				set {
-					if ((_Label30 != null)) {
-					}
-
 					_Label30 = value;
-					if ((_Label30 != null)) {
-					}
 				}
 			}
 
 			internal virtual System.Windows.Forms.Button Button2 {
-				//AccessedThroughProperty("Button2")
 				get {
 					return _Button2;
 				}
@@ -741,7 +528,6 @@ namespace EvveVex.TELLERIO.SELVEVIK.SolF1
 			}
 
 			internal virtual System.Windows.Forms.Button Button3 {
-				//AccessedThroughProperty("Button3")
 				get {
 					return _Button3;
 				}
@@ -759,23 +545,16 @@ namespace EvveVex.TELLERIO.SELVEVIK.SolF1
 			}
 
 			internal virtual System.Windows.Forms.GroupBox GroupBox5 {
-				//AccessedThroughProperty("GroupBox5")
 				get {
 					return _GroupBox5;
 				}
 				[System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 				set {
-					if ((_GroupBox5 != null)) {
-					}
-
 					_GroupBox5 = value;
-					if ((_GroupBox5 != null)) {
-					}
 				}
 			}
 
 			internal virtual System.Windows.Forms.CheckBox CheckBox2 {
-				//AccessedThroughProperty("CheckBox2")
 				get {
 					return _CheckBox2;
 				}
@@ -793,7 +572,6 @@ namespace EvveVex.TELLERIO.SELVEVIK.SolF1
 			}
 
 			internal virtual System.Windows.Forms.CheckBox CheckBox1 {
-				//AccessedThroughProperty("CheckBox1")
 				get {
 					return _CheckBox1;
 				}
@@ -811,23 +589,16 @@ namespace EvveVex.TELLERIO.SELVEVIK.SolF1
 			}
 
 			internal virtual System.Windows.Forms.GroupBox GroupBox7 {
-				//AccessedThroughProperty("GroupBox7")
 				get {
 					return _GroupBox7;
 				}
 				[System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 				set {
-					if ((_GroupBox7 != null)) {
-					}
-
 					_GroupBox7 = value;
-					if ((_GroupBox7 != null)) {
-					}
 				}
 			}
 
 			internal virtual System.Windows.Forms.CheckBox CheckBox3 {
-				//AccessedThroughProperty("CheckBox3")
 				get {
 					return _CheckBox3;
 				}
@@ -845,7 +616,6 @@ namespace EvveVex.TELLERIO.SELVEVIK.SolF1
 			}
 
 			internal virtual System.Windows.Forms.CheckBox CheckBox4 {
-				//AccessedThroughProperty("CheckBox4")
 				get {
 					return _CheckBox4;
 				}
@@ -863,66 +633,42 @@ namespace EvveVex.TELLERIO.SELVEVIK.SolF1
 			}
 
 			internal virtual System.Windows.Forms.Label Label2 {
-				//AccessedThroughProperty("Label2")
 				get {
 					return _Label2;
 				}
 				[System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 				set {
-					if ((_Label2 != null)) {
-					}
-
 					_Label2 = value;
-					if ((_Label2 != null)) {
-					}
 				}
 			}
 
 			internal virtual System.Windows.Forms.Label Label4 {
-				//AccessedThroughProperty("Label4")
 				get {
 					return _Label4;
 				}
 				[System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 				set {
-					if ((_Label4 != null)) {
-					}
-
 					_Label4 = value;
-					if ((_Label4 != null)) {
-					}
 				}
 			}
 
 			internal virtual System.Windows.Forms.Label Label3 {
-				//AccessedThroughProperty("Label3")
 				get {
 					return _Label3;
 				}
 				[System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 				set {
-					if ((_Label3 != null)) {
-					}
-
 					_Label3 = value;
-					if ((_Label3 != null)) {
-					}
 				}
 			}
 
 			internal virtual System.Windows.Forms.GroupBox ErProg {
-				//AccessedThroughProperty("ErProg")
 				get {
 					return _ErProg;
 				}
 				[System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 				set {
-					if ((_ErProg != null)) {
-					}
-
 					_ErProg = value;
-					if ((_ErProg != null)) {
-					}
 				}
 			}
 
@@ -931,7 +677,6 @@ namespace EvveVex.TELLERIO.SELVEVIK.SolF1
 			/// this wiring would leave the flash buttons disabled.
 			/// </summary>
 			internal virtual System.Windows.Forms.OpenFileDialog OpenFileDialog1 {
-				//AccessedThroughProperty("OpenFileDialog1")
 				get {
 					return _OpenFileDialog1;
 				}
@@ -949,183 +694,116 @@ namespace EvveVex.TELLERIO.SELVEVIK.SolF1
 			}
 
 			internal virtual System.Windows.Forms.Label Label42 {
-				//AccessedThroughProperty("Label42")
 				get {
 					return _Label42;
 				}
 				[System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 				set {
-					if ((_Label42 != null)) {
-					}
-
 					_Label42 = value;
-					if ((_Label42 != null)) {
-					}
 				}
 			}
 
 			internal virtual System.Windows.Forms.Label Label41 {
-				//AccessedThroughProperty("Label41")
 				get {
 					return _Label41;
 				}
 				[System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 				set {
-					if ((_Label41 != null)) {
-					}
-
 					_Label41 = value;
-					if ((_Label41 != null)) {
-					}
 				}
 			}
 
 			internal virtual System.Windows.Forms.Label Label40 {
-				//AccessedThroughProperty("Label40")
 				get {
 					return _Label40;
 				}
 				[System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 				set {
-					if ((_Label40 != null)) {
-					}
-
 					_Label40 = value;
-					if ((_Label40 != null)) {
-					}
 				}
 			}
 
 			internal virtual System.Windows.Forms.Label Label39 {
-				//AccessedThroughProperty("Label39")
 				get {
 					return _Label39;
 				}
 				[System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 				set {
-					if ((_Label39 != null)) {
-					}
-
 					_Label39 = value;
-					if ((_Label39 != null)) {
-					}
 				}
 			}
 
 			internal virtual System.Windows.Forms.Label Label36 {
-				//AccessedThroughProperty("Label36")
 				get {
 					return _Label36;
 				}
 				[System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 				set {
-					if ((_Label36 != null)) {
-					}
-
 					_Label36 = value;
-					if ((_Label36 != null)) {
-					}
 				}
 			}
 
 			internal virtual System.Windows.Forms.Label Label38 {
-				//AccessedThroughProperty("Label38")
 				get {
 					return _Label38;
 				}
 				[System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 				set {
-					if ((_Label38 != null)) {
-					}
-
 					_Label38 = value;
-					if ((_Label38 != null)) {
-					}
 				}
 			}
 
 			internal virtual System.Windows.Forms.Label Label35 {
-				//AccessedThroughProperty("Label35")
 				get {
 					return _Label35;
 				}
 				[System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 				set {
-					if ((_Label35 != null)) {
-					}
-
 					_Label35 = value;
-					if ((_Label35 != null)) {
-					}
 				}
 			}
 
 			internal virtual System.Windows.Forms.TextBox TextBox31 {
-				//AccessedThroughProperty("TextBox31")
 				get {
 					return _TextBox31;
 				}
 				[System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 				set {
-					if ((_TextBox31 != null)) {
-					}
-
 					_TextBox31 = value;
-					if ((_TextBox31 != null)) {
-					}
 				}
 			}
 
 			internal virtual System.Windows.Forms.TextBox TextBox32 {
-				//AccessedThroughProperty("TextBox32")
 				get {
 					return _TextBox32;
 				}
 				[System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 				set {
-					if ((_TextBox32 != null)) {
-					}
-
 					_TextBox32 = value;
-					if ((_TextBox32 != null)) {
-					}
 				}
 			}
 
 			internal virtual System.Windows.Forms.Label Label37 {
-				//AccessedThroughProperty("Label37")
 				get {
 					return _Label37;
 				}
 				[System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 				set {
-					if ((_Label37 != null)) {
-					}
-
 					_Label37 = value;
-					if ((_Label37 != null)) {
-					}
 				}
 			}
 
 			internal virtual System.Windows.Forms.GroupBox FlashStatus {
-				//AccessedThroughProperty("FlashStatus")
 				get {
 					return _FlashStatus;
 				}
 				[System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 				set {
-					if ((_FlashStatus != null)) {
-					}
-
 					_FlashStatus = value;
-					if ((_FlashStatus != null)) {
-					}
 				}
 			}
 
 			internal virtual System.Windows.Forms.Button Button1 {
-				//AccessedThroughProperty("Button1")
 				get {
 					return _Button1;
 				}
@@ -1143,23 +821,16 @@ namespace EvveVex.TELLERIO.SELVEVIK.SolF1
 			}
 
 			internal virtual System.Windows.Forms.Label Label5 {
-				//AccessedThroughProperty("Label5")
 				get {
 					return _Label5;
 				}
 				[System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 				set {
-					if ((_Label5 != null)) {
-					}
-
 					_Label5 = value;
-					if ((_Label5 != null)) {
-					}
 				}
 			}
 
 			internal virtual System.Windows.Forms.Button Button4 {
-				//AccessedThroughProperty("Button4")
 				get {
 					return _Button4;
 				}
@@ -1177,18 +848,12 @@ namespace EvveVex.TELLERIO.SELVEVIK.SolF1
 			}
 
 			internal virtual System.Windows.Forms.Label Label1 {
-				//AccessedThroughProperty("Label1")
 				get {
 					return _Label1;
 				}
 				[System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 				set {
-					if ((_Label1 != null)) {
-					}
-
 					_Label1 = value;
-					if ((_Label1 != null)) {
-					}
 				}
 			}
 
