@@ -10,7 +10,8 @@ using Xunit;
 namespace EvveVex.Tests
 {
 	/// <summary>
-	/// Jobs F1-F4 of the firmware update through Form2's handlers, with the USB_FTD2XX stand-in as device.
+	/// The firmware update (connect, choose a file, status request, erase and program) through Form2's
+	/// handlers, with the USB_FTD2XX stand-in as device.
 	/// Form2 is never shown: Form2_Load would open the file dialog.
 	/// </summary>
 	public class Form2Tests
@@ -39,11 +40,11 @@ namespace EvveVex.Tests
 		static void DateiWaehlen(Form2 f, string datei = null)
 		{
 			f.OpenFileDialog1.FileName = datei ?? Datei;
-			Handler(f, "OpenFileDialog1_FileOk1", new CancelEventArgs());
+			Handler(f, "OpenFileDialog1_FileOk", new CancelEventArgs());
 		}
 
 		[Fact]
-		public void F1_Verbinden_erkennt_den_Geraetetyp()
+		public void Verbinden_erkennt_den_Geraetetyp()
 		{
 			USB_FTD2XX.Geraet = "LED";
 			using (var f = new Form2())
@@ -62,7 +63,7 @@ namespace EvveVex.Tests
 		}
 
 		[Fact]
-		public void F2_Datei_zeigt_die_neuen_Versionen()
+		public void Datei_zeigt_die_neuen_Versionen()
 		{
 			USB_FTD2XX.Geraet = "F2";
 			using (var f = new Form2())
@@ -92,13 +93,13 @@ namespace EvveVex.Tests
 		}
 
 		[Fact]
-		public void F3_Statusabfrage_zeigt_Geraetestand()
+		public void Statusabfrage_zeigt_Geraetestand()
 		{
 			USB_FTD2XX.Geraet = "F2";
 			using (var f = new Form2())
 			{
 				Verbinden(f);
-				Handler(f, "Button5_Click1", EventArgs.Empty);
+				Handler(f, "Button5_Click", EventArgs.Empty);
 				Assert.Equal("S031A00.40", f.TextBox13.Text);
 				Assert.Equal("14.05.2008", f.TextBox14.Text);
 				Assert.Equal("5ce917", f.TextBox16.Text);
@@ -114,14 +115,14 @@ namespace EvveVex.Tests
 		}
 
 		[Fact]
-		public void F4_Loeschen_und_Programmieren()
+		public void Loeschen_und_Programmieren()
 		{
 			USB_FTD2XX.Geraet = "F2";
 			using (var f = new Form2())
 			{
 				Verbinden(f);
 				DateiWaehlen(f);
-				Handler(f, "Button5_Click1", EventArgs.Empty);
+				Handler(f, "Button5_Click", EventArgs.Empty);
 				Assert.True(f.CheckBox1.Checked && f.CheckBox2.Checked && f.CheckBox3.Checked && f.CheckBox4.Checked);
 				Handler(f, "Button3_Click", EventArgs.Empty);
 				Assert.Equal("Update erfolgreich / Update successful", f.Label35.Text);
@@ -131,7 +132,7 @@ namespace EvveVex.Tests
 				Assert.Equal("S031RC00.35", f.TextBox28.Text);
 				Assert.Equal("=", f.Label21.Text);
 				Assert.Equal("=", f.Label30.Text);
-				Handler(f, "Button5_Click1", EventArgs.Empty);
+				Handler(f, "Button5_Click", EventArgs.Empty);
 				Assert.Equal("-P-----P" + new string('-', 63), f.TextBox31.Text);
 				Assert.Equal("48", f.Label39.Text);
 				// a later loop-controller update from a file that ends inside the [R8C] section

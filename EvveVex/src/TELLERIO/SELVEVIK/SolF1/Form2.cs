@@ -220,12 +220,12 @@ namespace EvveVex.TELLERIO.SELVEVIK.SolF1
 				[System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 				set {
 					if ((_Button5 != null)) {
-						_Button5.Click -= new System.EventHandler (Button5_Click1);
+						_Button5.Click -= new System.EventHandler (Button5_Click);
 					}
 
 					_Button5 = value;
 					if ((_Button5 != null)) {
-						_Button5.Click += new System.EventHandler (Button5_Click1);
+						_Button5.Click += new System.EventHandler (Button5_Click);
 					}
 				}
 			}
@@ -517,12 +517,12 @@ namespace EvveVex.TELLERIO.SELVEVIK.SolF1
 				[System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 				set {
 					if ((_Button2 != null)) {
-						_Button2.Click -= new System.EventHandler (Button2_Click1);
+						_Button2.Click -= new System.EventHandler (Button2_Click);
 					}
 
 					_Button2 = value;
 					if ((_Button2 != null)) {
-						_Button2.Click += new System.EventHandler (Button2_Click1);
+						_Button2.Click += new System.EventHandler (Button2_Click);
 					}
 				}
 			}
@@ -561,12 +561,12 @@ namespace EvveVex.TELLERIO.SELVEVIK.SolF1
 				[System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 				set {
 					if ((_CheckBox2 != null)) {
-						_CheckBox2.CheckedChanged -= new System.EventHandler (CheckBox2_CheckedChanged1);
+						_CheckBox2.CheckedChanged -= new System.EventHandler (CheckBox2_CheckedChanged);
 					}
 
 					_CheckBox2 = value;
 					if ((_CheckBox2 != null)) {
-						_CheckBox2.CheckedChanged += new System.EventHandler (CheckBox2_CheckedChanged1);
+						_CheckBox2.CheckedChanged += new System.EventHandler (CheckBox2_CheckedChanged);
 					}
 				}
 			}
@@ -578,12 +578,12 @@ namespace EvveVex.TELLERIO.SELVEVIK.SolF1
 				[System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 				set {
 					if ((_CheckBox1 != null)) {
-						_CheckBox1.CheckedChanged -= new System.EventHandler (CheckBox1_CheckedChanged1);
+						_CheckBox1.CheckedChanged -= new System.EventHandler (CheckBox1_CheckedChanged);
 					}
 
 					_CheckBox1 = value;
 					if ((_CheckBox1 != null)) {
-						_CheckBox1.CheckedChanged += new System.EventHandler (CheckBox1_CheckedChanged1);
+						_CheckBox1.CheckedChanged += new System.EventHandler (CheckBox1_CheckedChanged);
 					}
 				}
 			}
@@ -605,12 +605,12 @@ namespace EvveVex.TELLERIO.SELVEVIK.SolF1
 				[System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 				set {
 					if ((_CheckBox3 != null)) {
-						_CheckBox3.CheckedChanged -= new System.EventHandler (CheckBox3_CheckedChanged1);
+						_CheckBox3.CheckedChanged -= new System.EventHandler (CheckBox3_CheckedChanged);
 					}
 
 					_CheckBox3 = value;
 					if ((_CheckBox3 != null)) {
-						_CheckBox3.CheckedChanged += new System.EventHandler (CheckBox3_CheckedChanged1);
+						_CheckBox3.CheckedChanged += new System.EventHandler (CheckBox3_CheckedChanged);
 					}
 				}
 			}
@@ -622,12 +622,12 @@ namespace EvveVex.TELLERIO.SELVEVIK.SolF1
 				[System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 				set {
 					if ((_CheckBox4 != null)) {
-						_CheckBox4.CheckedChanged -= new System.EventHandler (CheckBox4_CheckedChanged1);
+						_CheckBox4.CheckedChanged -= new System.EventHandler (CheckBox4_CheckedChanged);
 					}
 
 					_CheckBox4 = value;
 					if ((_CheckBox4 != null)) {
-						_CheckBox4.CheckedChanged += new System.EventHandler (CheckBox4_CheckedChanged1);
+						_CheckBox4.CheckedChanged += new System.EventHandler (CheckBox4_CheckedChanged);
 					}
 				}
 			}
@@ -683,12 +683,12 @@ namespace EvveVex.TELLERIO.SELVEVIK.SolF1
 				[System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 				set {
 					if ((_OpenFileDialog1 != null)) {
-						_OpenFileDialog1.FileOk -= new System.ComponentModel.CancelEventHandler (OpenFileDialog1_FileOk1);
+						_OpenFileDialog1.FileOk -= new System.ComponentModel.CancelEventHandler (OpenFileDialog1_FileOk);
 					}
 
 					_OpenFileDialog1 = value;
 					if ((_OpenFileDialog1 != null)) {
-						_OpenFileDialog1.FileOk += new System.ComponentModel.CancelEventHandler (OpenFileDialog1_FileOk1);
+						_OpenFileDialog1.FileOk += new System.ComponentModel.CancelEventHandler (OpenFileDialog1_FileOk);
 					}
 				}
 			}
@@ -810,12 +810,12 @@ namespace EvveVex.TELLERIO.SELVEVIK.SolF1
 				[System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 				set {
 					if ((_Button1 != null)) {
-						_Button1.Click -= new System.EventHandler (Button1_Click1);
+						_Button1.Click -= new System.EventHandler (Button1_Click);
 					}
 
 					_Button1 = value;
 					if ((_Button1 != null)) {
-						_Button1.Click += new System.EventHandler (Button1_Click1);
+						_Button1.Click += new System.EventHandler (Button1_Click);
 					}
 				}
 			}
@@ -1853,7 +1853,7 @@ namespace EvveVex.TELLERIO.SELVEVIK.SolF1
 			         // The "&H" prefix makes the VisualBasic conversion read the pair as
 			         // hexadecimal rather than decimal.
 			         string temp = "&H" + sr.Substring (si, 2);
-			         ba[bi] = System.Convert.ToByte (Microsoft.VisualBasic.CompilerServices.Conversions.ToByte (temp));
+			         ba[bi] = Microsoft.VisualBasic.CompilerServices.Conversions.ToByte (temp);
 			         bi++;
 			     }
 			 }
@@ -1888,8 +1888,8 @@ namespace EvveVex.TELLERIO.SELVEVIK.SolF1
 			     SolutionF2.M16C_SwDatum_neu = SwVersion;
 			     // Build is a big-endian 16-bit value. For example bytes 0x01, 0x2C give 256 + 44
 			     // = 300, stored as the string "300".
-			     i = System.Convert.ToInt32 (ctarget[30] * 256);
-			     i = i + System.Convert.ToInt32 (ctarget[31]);
+			     i = ctarget[30] * 256;
+			     i = i + ctarget[31];
 			     SolutionF2.M16C_SwBuild_neu = System.Convert.ToString (i);
 			     SwVersion = "";
 			     // Checksum is four bytes joined as hex. Conversion.Hex adds no leading zero, so
@@ -1920,8 +1920,8 @@ namespace EvveVex.TELLERIO.SELVEVIK.SolF1
 			         SwVersion += System.Convert.ToChar (ctarget[i]);
 			     }
 			     SolutionF2.R8C_SwDatum_neu = SwVersion;
-			     i = System.Convert.ToInt32 (ctarget[30] * 256);
-			     i = i + System.Convert.ToInt32 (ctarget[31]);
+			     i = ctarget[30] * 256;
+			     i = i + ctarget[31];
 			     SolutionF2.R8C_SwBuild_neu = System.Convert.ToString (i);
 			     SwVersion = "";
 			     for (i = 32; i <= 35; i++) {
@@ -1944,7 +1944,7 @@ namespace EvveVex.TELLERIO.SELVEVIK.SolF1
 			 // The Cancel button clears this flag. It is checked before every line, so a cancel
 			 // stops the download between records.
 			 SolutionF2.StartFlashUpdate = true;
-			 while (((Microsoft.VisualBasic.CompilerServices.Operators.CompareString (block, null, false) != 0) && SolutionF2.StartFlashUpdate)) {
+			 while (!string.IsNullOrEmpty (block) && SolutionF2.StartFlashUpdate) {
 			     // Lets the Cancel click be processed while this loop runs on the UI thread.
 			     System.Windows.Forms.Application.DoEvents ();
 			     // The next "[" section header ends the M16C data and is the only way to report
@@ -1985,7 +1985,7 @@ namespace EvveVex.TELLERIO.SELVEVIK.SolF1
 			 string block;
 			 R8C_UpdateErfolg = false;
 			 block = r_xmot.ReadLine ();
-			 while (Microsoft.VisualBasic.CompilerServices.Operators.CompareString (block, null, false) != 0) {
+			 while (!string.IsNullOrEmpty (block)) {
 				 if (block.StartsWith ("[")) {
 			         block = null;
 			         R8C_UpdateErfolg = true;
@@ -2021,12 +2021,12 @@ namespace EvveVex.TELLERIO.SELVEVIK.SolF1
 			 rd.DiscardBufferedData ();
 			 do {
 			     block = r_xmot.ReadLine ();
-			     if ((Microsoft.VisualBasic.CompilerServices.Operators.CompareString (block, null, false) != 0)) {
+			     if (!string.IsNullOrEmpty (block)) {
 			         if (block.StartsWith ("[M16C]")) {
 			             return true;
 			         }
 			     }
-			 } while (!(Microsoft.VisualBasic.CompilerServices.Operators.CompareString (block, null, false) == 0));
+			 } while (!string.IsNullOrEmpty (block));
 			 return false;
 			}
 
@@ -2040,12 +2040,12 @@ namespace EvveVex.TELLERIO.SELVEVIK.SolF1
 			 rd.DiscardBufferedData ();
 			 do {
 			     block = r_xmot.ReadLine ();
-			     if ((Microsoft.VisualBasic.CompilerServices.Operators.CompareString (block, null, false) != 0)) {
+			     if (!string.IsNullOrEmpty (block)) {
 			         if (block.StartsWith ("[R8C]")) {
 			             return true;
 			         }
 			     }
-			 } while (!(Microsoft.VisualBasic.CompilerServices.Operators.CompareString (block, null, false) == 0));
+			 } while (!string.IsNullOrEmpty (block));
 			 return false;
 			}
 
@@ -2141,7 +2141,7 @@ namespace EvveVex.TELLERIO.SELVEVIK.SolF1
 			/// The reader is closed in finally, so the file is not held open. Button3_Click reopens
 			/// it.
 			/// </summary>
-			private void OpenFileDialog1_FileOk1 (object sender, System.ComponentModel.CancelEventArgs e) {
+			private void OpenFileDialog1_FileOk (object sender, System.ComponentModel.CancelEventArgs e) {
 			    try	{
 				    FwFile = OpenFileDialog1.FileName;
 				    TextBox1.Text = FwFile;
@@ -2191,7 +2191,7 @@ namespace EvveVex.TELLERIO.SELVEVIK.SolF1
 			/// and program for each controller. Erase is only preselected when the version differs
 			/// and the flash is not blank. Program is preselected whenever the version differs.
 			/// </summary>
-			private void Button5_Click1 (object sender, System.EventArgs e) {
+			private void Button5_Click (object sender, System.EventArgs e) {
 			    int StatusFlag;
 			 try {
 			     USB_FTD2XX.init_F2_comm ();
@@ -2318,7 +2318,7 @@ namespace EvveVex.TELLERIO.SELVEVIK.SolF1
 			/// Programming over non-blank flash forces erase on. Setting CheckBox1 runs its handler
 			/// too, so the flag and the box stay in step.
 			/// </summary>
-			private void CheckBox2_CheckedChanged1 (object sender, System.EventArgs e) {
+			private void CheckBox2_CheckedChanged (object sender, System.EventArgs e) {
 			 SolutionF2.M16C_RqProg = CheckBox2.Checked;
 			 if ((SolutionF2.M16C_RqProg & !SolutionF2.M16C_FlashBlank)) {
 			     SolutionF2.M16C_RqErase = true;
@@ -2330,12 +2330,12 @@ namespace EvveVex.TELLERIO.SELVEVIK.SolF1
 			/// <summary>
 			/// Erase can be switched off by hand, even when program is on.
 			/// </summary>
-			private void CheckBox1_CheckedChanged1 (object sender, System.EventArgs e) {
+			private void CheckBox1_CheckedChanged (object sender, System.EventArgs e) {
 			 SolutionF2.M16C_RqErase = CheckBox1.Checked;
 			 ChangedControl ();
 			}
 
-			private void CheckBox3_CheckedChanged1 (object sender, System.EventArgs e) {
+			private void CheckBox3_CheckedChanged (object sender, System.EventArgs e) {
 			 SolutionF2.R8C_RqProg = CheckBox3.Checked;
 			 if ((SolutionF2.R8C_RqProg & !SolutionF2.R8C_FlashBlank)) {
 			     SolutionF2.R8C_RqErase = true;
@@ -2344,7 +2344,7 @@ namespace EvveVex.TELLERIO.SELVEVIK.SolF1
 			 ChangedControl ();
 			}
 
-			private void CheckBox4_CheckedChanged1 (object sender, System.EventArgs e) {
+			private void CheckBox4_CheckedChanged (object sender, System.EventArgs e) {
 			 SolutionF2.R8C_RqErase = CheckBox4.Checked;
 			 ChangedControl ();
 			}
@@ -2500,7 +2500,7 @@ namespace EvveVex.TELLERIO.SELVEVIK.SolF1
 			/// Cancel only clears StartFlashUpdate. The M16C download stops at its next line. The
 			/// erase steps and the R8C download do not check this flag.
 			/// </summary>
-			private void Button2_Click1 (object sender, System.EventArgs e) {
+			private void Button2_Click (object sender, System.EventArgs e) {
 			 // Abbruch
 			 System.Windows.Forms.DialogResult ret;
 			 ret = System.Windows.Forms.MessageBox.Show ("Flashfunktion wirklich abbrechen ? / really cancel flashfunktion ?", "Sind Sie sicher ? / Are you shure ?", System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Warning, System.Windows.Forms.MessageBoxDefaultButton.Button2);
@@ -2512,7 +2512,7 @@ namespace EvveVex.TELLERIO.SELVEVIK.SolF1
 		 /// <summary>
 		 /// Closing the main form ends Application.Run and the program.
 		 /// </summary>
-		 private void Button1_Click1 (object sender, System.EventArgs e) {
+		 private void Button1_Click (object sender, System.EventArgs e) {
 		  Close ();
 			}
     }
