@@ -20,9 +20,9 @@ namespace TELLERIO.SELVEVIK.SolF1 {
 		public AddObjectForm()
 		{
 			InitializeComponent();
-			lblVon.Text = (String)Sprache.tx.GetValue(149);
-			lblBis.Text = (String)Sprache.tx.GetValue(150);
-			bnCancel.Text = (String)Sprache.tx.GetValue(40);
+			lblVon.Text = Sprache.tx[149];
+			lblBis.Text = Sprache.tx[150];
+			bnCancel.Text = Sprache.tx[40];
 
 		}
 		/// <summary>
@@ -35,9 +35,9 @@ namespace TELLERIO.SELVEVIK.SolF1 {
 			neVon.Value=anzahl;
 			neBis.Visible=false;
 			lblBis.Visible=false;
-			lblVon.Text=(String)Sprache.tx.GetValue(29);
+			lblVon.Text=Sprache.tx[29];
 			bnCancel.Top-=30;
-			bnCancel.Text = (String)Sprache.tx.GetValue(40);
+			bnCancel.Text = Sprache.tx[40];
 			bnOK.Top-=30;
 			Height-=30;
 

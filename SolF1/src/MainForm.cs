@@ -51,17 +51,17 @@ namespace TELLERIO.SELVEVIK.SolF1
 		public MainForm()
 		{
 			InitializeComponent();
-			miNeuF1.Text = (string)Sprache.tx.GetValue(0) + " F1";
-			miNeuF2.Text = (string)Sprache.tx.GetValue(0) + " F2";
-			miNeuLED.Text = (string)Sprache.tx.GetValue(0) + " " + (string)Sprache.tx.GetValue(412);
-			miOeffnen.Text = (string)Sprache.tx.GetValue(2) + "...";
-			miSpeichern.Text = (string)Sprache.tx.GetValue(4);
-			miPrgDatei.Text = (string)Sprache.tx.GetValue(84);
-			miZentrale.Text = (string)Sprache.tx.GetValue(101);
-			miProgCheck.Text = (string)Sprache.tx.GetValue(513);
-			tbbNeu.Text = (string)Sprache.tx.GetValue(0);
-			tbbOeffnen.Text = (string)Sprache.tx.GetValue(2);
-			tbbSpeichern.Text = (string)Sprache.tx.GetValue(4);
+			miNeuF1.Text = Sprache.tx[0] + " F1";
+			miNeuF2.Text = Sprache.tx[0] + " F2";
+			miNeuLED.Text = Sprache.tx[0] + " " + Sprache.tx[412];
+			miOeffnen.Text = Sprache.tx[2] + "...";
+			miSpeichern.Text = Sprache.tx[4];
+			miPrgDatei.Text = Sprache.tx[84];
+			miZentrale.Text = Sprache.tx[101];
+			miProgCheck.Text = Sprache.tx[513];
+			tbbNeu.Text = Sprache.tx[0];
+			tbbOeffnen.Text = Sprache.tx[2];
+			tbbSpeichern.Text = Sprache.tx[4];
 
 			hardware.NodeClick += new Hardware.NodeClickEventHandler(NodeClick);
 			gruppen.NodeClick += new Gruppen.NodeClickEventHandler(NodeClick);
@@ -212,7 +212,7 @@ namespace TELLERIO.SELVEVIK.SolF1
 			if (key.GetValue("sprache") == null)
 				key.SetValue("sprache", 0, RegistryValueKind.DWord);
 			Sprache.Init_Sprache();
-			Application.ThreadException += delegate(object s, System.Threading.ThreadExceptionEventArgs e) { MessageBox.Show(e.Exception.Message, (string)Sprache.tx.GetValue(27)); };
+			Application.ThreadException += delegate(object s, System.Threading.ThreadExceptionEventArgs e) { MessageBox.Show(e.Exception.Message, Sprache.tx[27]); };
 			Application.Run(new MainForm());
 		}
 

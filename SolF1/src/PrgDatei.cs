@@ -16,8 +16,8 @@ namespace TELLERIO.SELVEVIK.SolF1 {
 		public PrgDatei(String content)
 		{
 			this.InitializeComponent();
-			bnClose.Text = (String)Sprache.tx.GetValue(83);
-			this.Text = (String)Sprache.tx.GetValue(84);		
+			bnClose.Text = Sprache.tx[83];
+			this.Text = Sprache.tx[84];		
 			tbPrgFile.Text = content;
 			tbPrgFile.SelectionLength = 0;
 		}

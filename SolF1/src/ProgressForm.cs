@@ -74,34 +74,34 @@ namespace TELLERIO.SELVEVIK.SolF1
 		{
             comPort = serPort;
             InitializeComponent();
-			bnCancel.Text = (string)Sprache.tx.GetValue(40);
+			bnCancel.Text = Sprache.tx[40];
 			result = DialogResult.None;
 			se_mod = m;
 			pd_mod = p;
 
             if(m== SE_Modus.Receive)
-                    this.Text = (string)Sprache.tx.GetValue(85);
+                    this.Text = Sprache.tx[85];
             else if(m== SE_Modus.EventRead)
-                    this.Text = (string)Sprache.tx.GetValue(86);
+                    this.Text = Sprache.tx[86];
             else if(m== SE_Modus.Send)
             {
-                this.Text = (string)Sprache.tx.GetValue(87);
+                this.Text = Sprache.tx[87];
                     buff1 = Buffer;
             }
             else if(m== SE_Modus.Verify)
-                this.Text = (string)Sprache.tx.GetValue(190);
+                this.Text = Sprache.tx[190];
             else if(m== SE_Modus.OnlineOn || m== SE_Modus.OnlineOff)
-                this.Text = (string)Sprache.tx.GetValue(494);
+                this.Text = Sprache.tx[494];
             else if(m== SE_Modus.WatchOn || m== SE_Modus.WatchOff)
             {
-                this.Text = (string)Sprache.tx.GetValue(544);
+                this.Text = Sprache.tx[544];
                 WatchMelder = Buffer;
             }
             else if(m== SE_Modus.ResAlz)
-                this.Text = (string)Sprache.tx.GetValue(87);
+                this.Text = Sprache.tx[87];
 
             paneCaption1.AllowActive = true;
-			paneCaption1.Caption = (string)Sprache.tx.GetValue(181);
+			paneCaption1.Caption = Sprache.tx[181];
 		}
 
 		public ProgressForm(ProgressForm.SE_Modus m, string Buffer, int p, string _USB_CompleteDeviceName)
@@ -121,27 +121,27 @@ namespace TELLERIO.SELVEVIK.SolF1
 						bmztyp = "unbekannt";
 
 			InitializeComponent();
-			bnCancel.Text = (string)Sprache.tx.GetValue(40);
+			bnCancel.Text = Sprache.tx[40];
 			result = DialogResult.None;
 			se_mod = m;
 			pd_mod = p;
 
 			if(m== SE_Modus.Receive)
-				this.Text = (string)Sprache.tx.GetValue(85);
+				this.Text = Sprache.tx[85];
 			else if(m== SE_Modus.EventRead)
-				this.Text = (string)Sprache.tx.GetValue(86);
+				this.Text = Sprache.tx[86];
 			else if(m== SE_Modus.Send)
 			{
-				this.Text = (string)Sprache.tx.GetValue(87);
+				this.Text = Sprache.tx[87];
 				buff1 = Buffer;
 			}
 			else if(m== SE_Modus.Verify)
-				this.Text = (string)Sprache.tx.GetValue(190);
+				this.Text = Sprache.tx[190];
 			else if(m== SE_Modus.ResAlz)
-				this.Text = (string)Sprache.tx.GetValue(87);
+				this.Text = Sprache.tx[87];
 
 			paneCaption1.AllowActive = true;
-			paneCaption1.Caption = (string)Sprache.tx.GetValue(181);
+			paneCaption1.Caption = Sprache.tx[181];
 		}
 
 		/// <summary>
@@ -263,7 +263,7 @@ namespace TELLERIO.SELVEVIK.SolF1
 
 		private void com_fehler()
 		{
-			MessageBox.Show((string)Sprache.tx.GetValue(209), (string)Sprache.tx.GetValue(179));
+			MessageBox.Show(Sprache.tx[209], Sprache.tx[179]);
 		}
 
 		private void comPort_CommEvent(TELLERIO.SELVEVIK.Rs232.Rs232 source, TELLERIO.SELVEVIK.Rs232.Rs232.EventMasks Mask)
@@ -293,7 +293,7 @@ namespace TELLERIO.SELVEVIK.SolF1
 					// it is not shown. Any other read error shows the generic message and the
 					// retry loop carries on.
 					if(e.Message != "Read Timeout.")
-						MessageBox.Show((string)Sprache.tx.GetValue(179));
+						MessageBox.Show(Sprache.tx[179]);
 				}
 				Response	= comPort.InputStream;
 				// The loop ends early on an empty first byte, on ACK, on a password request, or
@@ -459,15 +459,15 @@ namespace TELLERIO.SELVEVIK.SolF1
 		public bool ReceiveCom(ProgressForm.Command c)
 		{
             if(c== Command.ReadAll || c== Command.ReadDiagAll)
-                this.Text = (string)Sprache.tx.GetValue(85);
+                this.Text = Sprache.tx[85];
             else if(c== Command.ReadEvents)
-                this.Text = (string)Sprache.tx.GetValue(86);
+                this.Text = Sprache.tx[86];
 			
 
 			paneCaption1.Active = true;
 			paneCaption1.ActiveGradientHighColor = Color.Wheat;
 			paneCaption1.ActiveGradientLowColor = Color.Orange;
-			paneCaption1.Caption = (string)Sprache.tx.GetValue(181);
+			paneCaption1.Caption = Sprache.tx[181];
 
 			buff1				= "";
 
@@ -478,8 +478,8 @@ namespace TELLERIO.SELVEVIK.SolF1
 				Application.DoEvents();
 				paneCaption1.ActiveGradientHighColor = Color.Lime;
 				paneCaption1.ActiveGradientLowColor = Color.MediumSeaGreen;
-				this.Text		= (string)Sprache.tx.GetValue(85);
-				paneCaption1.Caption = (string)Sprache.tx.GetValue(180);
+				this.Text		= Sprache.tx[85];
+				paneCaption1.Caption = Sprache.tx[180];
                 
 				if(c == ProgressForm.Command.ReadAll)
 					pbInfo.Maximum= ProgressForm.MAX_PROG;
@@ -514,7 +514,7 @@ namespace TELLERIO.SELVEVIK.SolF1
 				}
 				catch (System.Exception e)
 				{
-					MessageBox.Show(e.Message, (string)Sprache.tx.GetValue(27), MessageBoxButtons.OK);
+					MessageBox.Show(e.Message, Sprache.tx[27], MessageBoxButtons.OK);
 				}
 				// Only a read that reached the end marker counts; a cancel or an error leaves it short.
 				return (buff1.IndexOf("[ENDE]") >= 0);
@@ -527,14 +527,14 @@ namespace TELLERIO.SELVEVIK.SolF1
 		public bool SendAllCom()
 		{
             bool b			= false;
-			this.Text		= (string)Sprache.tx.GetValue(87);
-			paneCaption1.Caption = (string)Sprache.tx.GetValue(181);
+			this.Text		= Sprache.tx[87];
+			paneCaption1.Caption = Sprache.tx[181];
 			paneCaption1.ActiveGradientHighColor = Color.Wheat;
 			paneCaption1.ActiveGradientLowColor = Color.Orange;
 			string buffer   = buff1;
             if(InitPort(ProgressForm.Command.BMZ_Init))
             {
-				this.Text = (string)Sprache.tx.GetValue(87);
+				this.Text = Sprache.tx[87];
 				pbInfo.Minimum	= 0;
 				pbInfo.Maximum	= 6;
 				pbInfo.Value	= 0;
@@ -547,8 +547,8 @@ namespace TELLERIO.SELVEVIK.SolF1
                 if(InitPort(ProgressForm.Command.SendAll))
                 {
                     comPort.DisableEvents();
-                    paneCaption1.Caption = (string)Sprache.tx.GetValue(180);
-					this.Text = (string)Sprache.tx.GetValue(87);
+                    paneCaption1.Caption = Sprache.tx[180];
+					this.Text = Sprache.tx[87];
 					paneCaption1.ActiveGradientHighColor = Color.Lime;
 					paneCaption1.ActiveGradientLowColor = Color.MediumSeaGreen;
                     // buff1 is restored from the local copy because InitPort can fill buff1
@@ -676,14 +676,14 @@ namespace TELLERIO.SELVEVIK.SolF1
 			bool b				= false;
 
             if(c== Command.ReadAll || c== Command.ReadDiagAll)
-                this.Text = (string)Sprache.tx.GetValue(85);
+                this.Text = Sprache.tx[85];
             else if(c== Command.ReadEvents)
-                this.Text = (string)Sprache.tx.GetValue(86);
+                this.Text = Sprache.tx[86];
 			
 			paneCaption1.Active = true;
 			paneCaption1.ActiveGradientHighColor = Color.Wheat;
 			paneCaption1.ActiveGradientLowColor = Color.Orange;
-			paneCaption1.Caption = (string)Sprache.tx.GetValue(181);
+			paneCaption1.Caption = Sprache.tx[181];
 
 			buff1               = "";
             string buffer       = "";
@@ -694,10 +694,10 @@ namespace TELLERIO.SELVEVIK.SolF1
 				try
 				{
                     if(c== Command.ReadAll || c== Command.ReadDiagAll)
-						this.Text = (string)Sprache.tx.GetValue(85);
+						this.Text = Sprache.tx[85];
 					else
 						if(c== Command.ReadEvents)
-						this.Text = (string)Sprache.tx.GetValue(86);
+						this.Text = Sprache.tx[86];
 					
 					int Error		= 0;
 					
@@ -711,7 +711,7 @@ namespace TELLERIO.SELVEVIK.SolF1
 					
 					pbInfo.Value	= 0;
 					Application.DoEvents();
-					paneCaption1.Caption = (string)Sprache.tx.GetValue(428);
+					paneCaption1.Caption = Sprache.tx[428];
 						
 					if(c == ProgressForm.Command.ReadAll)
 						pbInfo.Maximum= ProgressForm.MAX_PROG;
@@ -755,7 +755,7 @@ namespace TELLERIO.SELVEVIK.SolF1
 							{
 								paneCaption1.ActiveGradientHighColor = Color.Lime;
 								paneCaption1.ActiveGradientLowColor = Color.MediumSeaGreen;
-								paneCaption1.Caption = (string)Sprache.tx.GetValue(180);
+								paneCaption1.Caption = Sprache.tx[180];
 							}
 							// A packet that starts with ACK, is 11 bytes long and has 'S' second
 							// is a software-version reply, not programming data. It is skipped so
@@ -1154,8 +1154,8 @@ namespace TELLERIO.SELVEVIK.SolF1
 			bool b				= true;
 			bool ll				= false;
 
-			this.Text			= (string)Sprache.tx.GetValue(87);
-			paneCaption1.Caption = (string)Sprache.tx.GetValue(181);
+			this.Text			= Sprache.tx[87];
+			paneCaption1.Caption = Sprache.tx[181];
 			paneCaption1.ActiveGradientHighColor = Color.Wheat;
 			paneCaption1.ActiveGradientLowColor = Color.Orange;
 			string buffer		= buff1;
@@ -1177,8 +1177,8 @@ namespace TELLERIO.SELVEVIK.SolF1
 
 				if(this.InitUSB(ProgressForm.Command.SendAll))
 				{			
-					this.Text = (string)Sprache.tx.GetValue(87);
-					paneCaption1.Caption = (string)Sprache.tx.GetValue(180);
+					this.Text = Sprache.tx[87];
+					paneCaption1.Caption = Sprache.tx[180];
 					paneCaption1.ActiveGradientHighColor = Color.Lime;
 					paneCaption1.ActiveGradientLowColor = Color.MediumSeaGreen;
 					bnCancel.Visible = false;
@@ -1363,7 +1363,7 @@ namespace TELLERIO.SELVEVIK.SolF1
 			// ended.
 			this.result		  = DialogResult.Yes;
 			paneCaption1.Active = true;
-			paneCaption1.Caption = (string)Sprache.tx.GetValue(181);
+			paneCaption1.Caption = Sprache.tx[181];
             bool b;
 
 			if(this.se_mod == SE_Modus.Receive || this.se_mod == SE_Modus.EventRead)
@@ -1390,7 +1390,7 @@ namespace TELLERIO.SELVEVIK.SolF1
 					paneCaption1.Active = false;
 					if(b)
 					{
-						paneCaption1.Caption = (string)Sprache.tx.GetValue(88);
+						paneCaption1.Caption = Sprache.tx[88];
 						pbInfo.Value	= pbInfo.Maximum;
 						paneCaption1.InactiveGradientHighColor = Color.LightSalmon;
 						paneCaption1.InactiveGradientLowColor = Color.Orange;
@@ -1417,7 +1417,7 @@ namespace TELLERIO.SELVEVIK.SolF1
 				{
 					pbInfo.Value = pbInfo.Minimum;
 					if(f.Message == "Read Timeout.")
-						MessageBox.Show((string)Sprache.tx.GetValue(178));
+						MessageBox.Show(Sprache.tx[178]);
 					else
 						MessageBox.Show(f.Message);
 					bnCancel.Focus();
@@ -1429,7 +1429,7 @@ namespace TELLERIO.SELVEVIK.SolF1
 		        if(b)
                 {
 					paneCaption1.Active = false;
-					paneCaption1.Caption = (string)Sprache.tx.GetValue(208);
+					paneCaption1.Caption = Sprache.tx[208];
                     pbInfo.Minimum  = 0;
                     pbInfo.Maximum  = 90;
                     pbInfo.Value    = 0;
@@ -1478,13 +1478,13 @@ namespace TELLERIO.SELVEVIK.SolF1
                             pbInfo.Maximum  = 0;
                             pbInfo.Maximum  = this.prgblocks.Length;
                             this.label1.Visible	= false;
-                            this.Text       = (string)Sprache.tx.GetValue(190);
+                            this.Text       = Sprache.tx[190];
                             if(b)
                             {
                                 BlockVergleich bcom	= new BlockVergleich();
                                 bcom.Show();
                                 if(!bcom.bloecke_vergleichen(buff1, prgblocks))
-                                    MessageBox.Show((string)Sprache.tx.GetValue(183), (string)Sprache.tx.GetValue(182), MessageBoxButtons.OK, MessageBoxIcon.Information);
+                                    MessageBox.Show(Sprache.tx[183], Sprache.tx[182], MessageBoxButtons.OK, MessageBoxIcon.Information);
                                 bcom.Close();
                             }
                             result = DialogResult.Yes;
@@ -1540,7 +1540,7 @@ namespace TELLERIO.SELVEVIK.SolF1
                                         BlockVergleich busb		= new BlockVergleich();
                                         busb.Show();
                                         if(!busb.bloecke_vergleichen(buff1, prgblocks))
-                                            MessageBox.Show((string)Sprache.tx.GetValue(183), (string)Sprache.tx.GetValue(182), MessageBoxButtons.OK, MessageBoxIcon.Information);
+                                            MessageBox.Show(Sprache.tx[183], Sprache.tx[182], MessageBoxButtons.OK, MessageBoxIcon.Information);
                                         busb.Close();
                                     }
                                     result = DialogResult.Yes;
@@ -1556,7 +1556,7 @@ namespace TELLERIO.SELVEVIK.SolF1
 				paneCaption1.Active = true;
 				paneCaption1.ActiveGradientHighColor = Color.Wheat;
 				paneCaption1.ActiveGradientLowColor = Color.Orange;
-				paneCaption1.Caption = (string)Sprache.tx.GetValue(545);
+				paneCaption1.Caption = Sprache.tx[545];
 
 				pbInfo.Value = 0;
 				this.pbInfo.Maximum = 10;
@@ -1571,7 +1571,7 @@ namespace TELLERIO.SELVEVIK.SolF1
 				paneCaption1.Active = true;
 				paneCaption1.ActiveGradientHighColor = Color.Wheat;
 				paneCaption1.ActiveGradientLowColor = Color.Orange;
-				paneCaption1.Caption = (string)Sprache.tx.GetValue(546);
+				paneCaption1.Caption = Sprache.tx[546];
 
 				pbInfo.Value = 0;
 				this.pbInfo.Maximum = 10;
@@ -1586,7 +1586,7 @@ namespace TELLERIO.SELVEVIK.SolF1
 				paneCaption1.Active = true;
 				paneCaption1.ActiveGradientHighColor = Color.Wheat;
 				paneCaption1.ActiveGradientLowColor = Color.Orange;
-				paneCaption1.Caption = (string)Sprache.tx.GetValue(561);
+				paneCaption1.Caption = Sprache.tx[561];
 
 				pbInfo.Value = 0;
 				this.pbInfo.Maximum = 10;
@@ -1626,8 +1626,8 @@ namespace TELLERIO.SELVEVIK.SolF1
 		{
             try
             {
-                this.Text		= (string)Sprache.tx.GetValue(493);
-                paneCaption1.Caption = (string)Sprache.tx.GetValue(181);
+                this.Text		= Sprache.tx[493];
+                paneCaption1.Caption = Sprache.tx[181];
                 paneCaption1.ActiveGradientHighColor = Color.Wheat;
                 paneCaption1.ActiveGradientLowColor = Color.Orange;
 
@@ -1675,7 +1675,7 @@ namespace TELLERIO.SELVEVIK.SolF1
 			{
 				pbInfo.Value = pbInfo.Minimum;
 				if(e.Message == "Read Timeout.")
-					MessageBox.Show((string)Sprache.tx.GetValue(178));
+					MessageBox.Show(Sprache.tx[178]);
 				else
 					MessageBox.Show(e.Message);
 				return false;
@@ -1686,8 +1686,8 @@ namespace TELLERIO.SELVEVIK.SolF1
 		{
             try
             {
-                this.Text       = (string)Sprache.tx.GetValue(493);
-                paneCaption1.Caption = (string)Sprache.tx.GetValue(181);
+                this.Text       = Sprache.tx[493];
+                paneCaption1.Caption = Sprache.tx[181];
                 paneCaption1.ActiveGradientHighColor = Color.Wheat;
                 paneCaption1.ActiveGradientLowColor = Color.Orange;
                 int i           = 0;
@@ -1720,7 +1720,7 @@ namespace TELLERIO.SELVEVIK.SolF1
                     }
                     else
                         if(this.USB.usb_read[0] == (int)Command.NAK)	
-                        MessageBox.Show((string)Sprache.tx.GetValue(565), (string)Sprache.tx.GetValue(27));
+                        MessageBox.Show(Sprache.tx[565], Sprache.tx[27]);
 				
                 this.USB.usb_read_clear();
                 return Response;
@@ -1730,7 +1730,7 @@ namespace TELLERIO.SELVEVIK.SolF1
 			{
 				pbInfo.Value = pbInfo.Minimum;
 				if(e.Message == "Read Timeout.")
-					MessageBox.Show((string)Sprache.tx.GetValue(178));
+					MessageBox.Show(Sprache.tx[178]);
 				else
 					MessageBox.Show(e.Message);
 				return false;
@@ -1759,7 +1759,7 @@ namespace TELLERIO.SELVEVIK.SolF1
 									{
 										ret		= false;
 										msg		= false;
-										MessageBox.Show((string)Sprache.tx.GetValue(563), (string)Sprache.tx.GetValue(27), MessageBoxButtons.OK);
+										MessageBox.Show(Sprache.tx[563], Sprache.tx[27], MessageBoxButtons.OK);
 									}
 									else
 										ret		= false;

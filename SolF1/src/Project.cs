@@ -443,8 +443,8 @@ namespace TELLERIO.SELVEVIK.SolF1
 					if (current != original)
 					{
 						DialogResult result;
-						result = MessageBox.Show((string)Sprache.tx.GetValue(440),	//Datei wurde ge?ndert. ?nderungen vergleichen?
-						(string)Sprache.tx.GetValue(182),			//F2-Eobench/F1- Eobench		
+						result = MessageBox.Show(Sprache.tx[440],	//Datei wurde ge?ndert. ?nderungen vergleichen?
+						Sprache.tx[182],			//F2-Eobench/F1- Eobench		
 						MessageBoxButtons.YesNo,MessageBoxIcon.Exclamation);
 						
 						if (result == DialogResult.Yes) 
@@ -639,7 +639,7 @@ namespace TELLERIO.SELVEVIK.SolF1
 							Sprache.Init_Sprache();
 						}
 
-						Titel = (string)Sprache.tx.GetValue(89);
+						Titel = Sprache.tx[89];
 						return this.Parse();
 					}
 					else
@@ -687,7 +687,7 @@ namespace TELLERIO.SELVEVIK.SolF1
 							pform.Buffer = "";
 						}
 
-						Titel = (string)Sprache.tx.GetValue(89);
+						Titel = Sprache.tx[89];
 						return this.Parse();
 					}
 					else
@@ -775,7 +775,7 @@ namespace TELLERIO.SELVEVIK.SolF1
 			bool erfolg = false;
 			try
 			{
-				Titel = (string)Sprache.tx.GetValue(90);
+				Titel = Sprache.tx[90];
 				projectFile = null;
 				original = "";
 				blockArray = null;

@@ -58,7 +58,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Konfig
                     // bit and name must both be present and hold integers. Otherwise the exception
                     // leaves Create. The name number is stored next to the text it selects in
                     // Sprache.tx.
-                    list.Add(new AF_SF(typ,int.Parse(funkAttr["bit"].Value),(String)Sprache.tx.GetValue(int.Parse(funkAttr["name"].Value)),int.Parse(funkAttr["name"].Value)));
+                    list.Add(new AF_SF(typ,int.Parse(funkAttr["bit"].Value),Sprache.tx[int.Parse(funkAttr["name"].Value)],int.Parse(funkAttr["name"].Value)));
                 } //foreach
             } //if
             return (list);

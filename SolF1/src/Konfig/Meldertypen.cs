@@ -65,7 +65,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Konfig
                                     int.Parse((meldAttr["keyF2"]).Value),
                                     int.Parse((meldAttr["key"]).Value),
                                     meldAttr["type"].Value,
-                                    (String)Sprache.tx.GetValue(int.Parse((meldAttr["name"]).Value)),
+                                    Sprache.tx[int.Parse((meldAttr["name"]).Value)],
                                     meldAttr["edit"].Value,
                                     int.Parse((meldAttr["input"]).Value),
                                     int.Parse((meldAttr["output"]).Value),

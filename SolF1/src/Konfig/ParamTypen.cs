@@ -44,7 +44,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Konfig
                     // Sprache.tx and as the stored text number.
                     list.Add(new ParamTyp(
                         int.Parse((paraAttr["nr"]).Value),
-                        (String)Sprache.tx.GetValue(int.Parse((paraAttr["name"]).Value)),
+                        Sprache.tx[int.Parse((paraAttr["name"]).Value)],
                         int.Parse((paraAttr["name"]).Value),
                         edit
                     ));

@@ -53,7 +53,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Konfig
                     // bit and name must be integer attributes on every Funktion, or the exception
                     // ends the whole section. The name number is kept along with its looked-up
                     // text.
-                    list.Add(new SFST(int.Parse(funkAttr["bit"].Value),(String)Sprache.tx.GetValue(int.Parse(funkAttr["name"].Value)),int.Parse(funkAttr["name"].Value)));
+                    list.Add(new SFST(int.Parse(funkAttr["bit"].Value),Sprache.tx[int.Parse(funkAttr["name"].Value)],int.Parse(funkAttr["name"].Value)));
                 } //foreach
             } //if
             return (list);

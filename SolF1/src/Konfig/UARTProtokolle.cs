@@ -40,7 +40,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Konfig
                     // Sprache.tx and is also kept as a number.
                     list.Add(new UARTProtokoll(
                         int.Parse((protoAttr["key"]).Value),
-                        (String)Sprache.tx.GetValue(int.Parse((protoAttr["name"]).Value)),
+                        Sprache.tx[int.Parse((protoAttr["name"]).Value)],
                         int.Parse((protoAttr["name"]).Value)
                     ));
                 } //foreach

@@ -27,8 +27,8 @@ namespace TELLERIO.SELVEVIK.SolF1.Menu
 		public BlockVergleich()
 		{
 			InitializeComponent();
-			this.Text = (string)Sprache.tx.GetValue(190);
-			bnClose.Text = (string)Sprache.tx.GetValue(83);
+			this.Text = Sprache.tx[190];
+			bnClose.Text = Sprache.tx[83];
 		}
 
 		/// <summary>

@@ -25,7 +25,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Menu
 		public ComPara(TELLERIO.SELVEVIK.Rs232.Rs232 port)
 		{
 			InitializeComponent();
-			bnCancel.Text = (string)Sprache.tx.GetValue(40);
+			bnCancel.Text = Sprache.tx[40];
 			this.port = port;
 
 			RegistryKey key = Application.CommonAppDataRegistry;
@@ -65,7 +65,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Menu
 		/// </summary>
 		public void FehlerBMZ()
 		{
-			MessageBox.Show((string)Sprache.tx.GetValue(209), (string)Sprache.tx.GetValue(27),
+			MessageBox.Show(Sprache.tx[209], Sprache.tx[27],
 				MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 		}
 

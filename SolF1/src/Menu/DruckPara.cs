@@ -28,9 +28,9 @@ namespace TELLERIO.SELVEVIK.SolF1.Menu
 		public DruckPara(Project project, string text, int kopien)
 		{
 			InitializeComponent();
-			this.Text = (string)Sprache.tx.GetValue(6);
-			bnDrucken.Text = (string)Sprache.tx.GetValue(6);
-			bnClose.Text = (string)Sprache.tx.GetValue(83);
+			this.Text = Sprache.tx[6];
+			bnDrucken.Text = Sprache.tx[6];
+			bnClose.Text = Sprache.tx[83];
 			this.project = project;
 			zeilen = text.Replace("\r\n", "\n").Split('\n');
 			printDocument1.PrinterSettings.Copies = (short)kopien;
@@ -168,7 +168,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Menu
 					}
 					catch (InvalidPrinterException ex)
 					{
-						MessageBox.Show(ex.Message, (string)Sprache.tx.GetValue(27), MessageBoxButtons.OK, MessageBoxIcon.Error);
+						MessageBox.Show(ex.Message, Sprache.tx[27], MessageBoxButtons.OK, MessageBoxIcon.Error);
 					}
 				}
 			}

@@ -25,11 +25,11 @@ namespace TELLERIO.SELVEVIK.SolF1.Menu
 		public PasswortAbfrage()
 		{
 			InitializeComponent();
-			this.Text = (string)Sprache.tx.GetValue(493);
-			bnCancel.Text = (string)Sprache.tx.GetValue(40);
-			lblPW.Text = (string)Sprache.tx.GetValue(406);
-			rbErrichter.Text = (string)Sprache.tx.GetValue(364);
-			rbBetreiber.Text = (string)Sprache.tx.GetValue(363);
+			this.Text = Sprache.tx[493];
+			bnCancel.Text = Sprache.tx[40];
+			lblPW.Text = Sprache.tx[406];
+			rbErrichter.Text = Sprache.tx[364];
+			rbBetreiber.Text = Sprache.tx[363];
 		}
 
 		/// <summary>

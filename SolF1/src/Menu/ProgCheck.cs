@@ -13,8 +13,8 @@ namespace TELLERIO.SELVEVIK.SolF1.Menu
 			// Erforderlich für die Windows Form-Designerunterstützung
 			//
 			InitializeComponent();
-			bnCancel.Text = (string) Sprache.tx.GetValue(40);
-			Text          = (string) Sprache.tx.GetValue(513);
+			bnCancel.Text = Sprache.tx[40];
+			Text          = Sprache.tx[513];
 		}
 
 		/// <summary>
@@ -42,12 +42,12 @@ namespace TELLERIO.SELVEVIK.SolF1.Menu
             foreach (PrgBlock x in melBlocks) 
 			{
 				Melder mel = (Melder)x;
-                text = Sprache.tx.GetValue(167) + " " + mel.Segment.ToString() + "  " + Sprache.tx.GetValue(60) + mel.Adresse.ToString();
+                text = Sprache.tx[167] + " " + mel.Segment.ToString() + "  " + Sprache.tx[60] + mel.Adresse.ToString();
 			
                 if (mel.Gruppe == 0 || mel.Nummer == 0)
                 {
                     Error = true;
-                    if (MessageBox.Show(Sprache.tx.GetValue(514) + "", Sprache.tx.GetValue(491) + " " + text, MessageBoxButtons.OKCancel, MessageBoxIcon.Information) == DialogResult.Cancel)
+                    if (MessageBox.Show(Sprache.tx[514], Sprache.tx[491] + " " + text, MessageBoxButtons.OKCancel, MessageBoxIcon.Information) == DialogResult.Cancel)
                         break;
                 }
 
@@ -57,13 +57,13 @@ namespace TELLERIO.SELVEVIK.SolF1.Menu
 					if (mel.Parameter[2] > 10)
 					{
 						Error = true;
-						if (MessageBox.Show(Sprache.tx.GetValue(220) + " > 10", Sprache.tx.GetValue(491) + " " + text, MessageBoxButtons.OKCancel, MessageBoxIcon.Information) == DialogResult.Cancel)
+						if (MessageBox.Show(Sprache.tx[220] + " > 10", Sprache.tx[491] + " " + text, MessageBoxButtons.OKCancel, MessageBoxIcon.Information) == DialogResult.Cancel)
 							break;
 					}
 					if (mel.Parameter[3] > 100)
 					{
 						Error = true;
-						if (MessageBox.Show(Sprache.tx.GetValue(221) + " > 100", Sprache.tx.GetValue(491) + " " + text, MessageBoxButtons.OKCancel, MessageBoxIcon.Information) == DialogResult.Cancel)
+						if (MessageBox.Show(Sprache.tx[221] + " > 100", Sprache.tx[491] + " " + text, MessageBoxButtons.OKCancel, MessageBoxIcon.Information) == DialogResult.Cancel)
 							break;
 					}
                 }
@@ -91,7 +91,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Menu
                         if (mel.Parameter[5] == 0)
                         {
                             Error = true;
-                            if (MessageBox.Show( Sprache.tx.GetValue(515) + "", Sprache.tx.GetValue(491) + " " + text, MessageBoxButtons.OKCancel, MessageBoxIcon.Information) == DialogResult.Cancel)
+                            if (MessageBox.Show( Sprache.tx[515], Sprache.tx[491] + " " + text, MessageBoxButtons.OKCancel, MessageBoxIcon.Information) == DialogResult.Cancel)
                                 break;
                         }
                     }
@@ -100,7 +100,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Menu
                         if ((mel.Parameter[4] & 0x77) == 0 || mel.Parameter[5] == 0)
                         {
                             Error = true;
-                            if (MessageBox.Show((string)Sprache.tx.GetValue(515), Sprache.tx.GetValue(491) + " " + text, MessageBoxButtons.OKCancel, MessageBoxIcon.Information) == DialogResult.Cancel)
+                            if (MessageBox.Show(Sprache.tx[515], Sprache.tx[491] + " " + text, MessageBoxButtons.OKCancel, MessageBoxIcon.Information) == DialogResult.Cancel)
                                 break;
                         }
                     }
@@ -143,7 +143,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Menu
                         if (!einzFound)
                         {
                             Error = true;
-                            if (MessageBox.Show(Sprache.tx.GetValue(516) + "", Sprache.tx.GetValue(491) + " " + text, MessageBoxButtons.OKCancel, MessageBoxIcon.Information) == DialogResult.Cancel)
+                            if (MessageBox.Show(Sprache.tx[516], Sprache.tx[491] + " " + text, MessageBoxButtons.OKCancel, MessageBoxIcon.Information) == DialogResult.Cancel)
                                 break;
                         }
                     }
@@ -173,7 +173,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Menu
 						if (!einzFound)
 						{
 							Error = true;
-							if (MessageBox.Show(Sprache.tx.GetValue(517) + "", Sprache.tx.GetValue(491) + " " + text, MessageBoxButtons.OKCancel, MessageBoxIcon.Information)  == DialogResult.Cancel)
+							if (MessageBox.Show(Sprache.tx[517], Sprache.tx[491] + " " + text, MessageBoxButtons.OKCancel, MessageBoxIcon.Information)  == DialogResult.Cancel)
 								break;
 						}
                // The continue skips the sensitivity check below for every Melder that reaches this
@@ -205,7 +205,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Menu
                         if ((mel.Parameter[0] & 0x0F) == 0 || (mel.Parameter[0] & 0xF0) == 0)
                         {
                             Error = true;
-                            if (MessageBox.Show(Sprache.tx.GetValue(385) + "", Sprache.tx.GetValue(491) + " " + text, MessageBoxButtons.OKCancel, MessageBoxIcon.Information) == DialogResult.Cancel)
+                            if (MessageBox.Show(Sprache.tx[385], Sprache.tx[491] + " " + text, MessageBoxButtons.OKCancel, MessageBoxIcon.Information) == DialogResult.Cancel)
                                 break;
                         }
                     }
@@ -229,9 +229,9 @@ namespace TELLERIO.SELVEVIK.SolF1.Menu
                 foreach(ParamTyp partyp in par.Typen)
                     if (partyp.Nummer == 4 && partyp.Value > 30)
                     {
-                        text = Sprache.tx.GetValue(102) + " " + partyp.Nummer.ToString();
+                        text = Sprache.tx[102] + " " + partyp.Nummer.ToString();
                         Error = true;
-                        if (MessageBox.Show(Sprache.tx.GetValue(283) + " > 30", Sprache.tx.GetValue(491) + " " + text, MessageBoxButtons.OKCancel, MessageBoxIcon.Information) == DialogResult.Cancel)
+                        if (MessageBox.Show(Sprache.tx[283] + " > 30", Sprache.tx[491] + " " + text, MessageBoxButtons.OKCancel, MessageBoxIcon.Information) == DialogResult.Cancel)
                             break;
                     }
             }
@@ -252,7 +252,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Menu
             foreach (PrgBlock x in groupeBlocks)
             {
                 Gruppe gr = (Gruppe)x;
-                text = Sprache.tx.GetValue(63) + " " + gr.Nummer.ToString();
+                text = Sprache.tx[63] + " " + gr.Nummer.ToString();
                 int cntMel = 0;
                 melFound = false;
                 locFound = false;
@@ -277,19 +277,19 @@ namespace TELLERIO.SELVEVIK.SolF1.Menu
                 if (melFound && locFound != false)
                 {
                     Error = true;
-                    if (MessageBox.Show(Sprache.tx.GetValue(518) + "", Sprache.tx.GetValue(491) + " " + text, MessageBoxButtons.OKCancel, MessageBoxIcon.Information) == DialogResult.Cancel)
+                    if (MessageBox.Show(Sprache.tx[518], Sprache.tx[491] + " " + text, MessageBoxButtons.OKCancel, MessageBoxIcon.Information) == DialogResult.Cancel)
                         break;
                 }
                 else if (melFound && cntMel > 10 || locFound && cntMel > 32)
                 {
                     Error = true;
-                    if (MessageBox.Show(Sprache.tx.GetValue(519) + "", Sprache.tx.GetValue(491) + " " + text, MessageBoxButtons.OKCancel, MessageBoxIcon.Information) == DialogResult.Cancel)
+                    if (MessageBox.Show(Sprache.tx[519], Sprache.tx[491] + " " + text, MessageBoxButtons.OKCancel, MessageBoxIcon.Information) == DialogResult.Cancel)
                         break;
                 }
                 else if (cntMel == 0) // EMPTY GROUP ...
                 {
                     Error = true;
-                    if (MessageBox.Show(Sprache.tx.GetValue(520) + "", Sprache.tx.GetValue(491) + " " + text, MessageBoxButtons.OKCancel, MessageBoxIcon.Information) == DialogResult.Cancel)
+                    if (MessageBox.Show(Sprache.tx[520], Sprache.tx[491] + " " + text, MessageBoxButtons.OKCancel, MessageBoxIcon.Information) == DialogResult.Cancel)
                         break;
                 }
             }
@@ -312,9 +312,9 @@ namespace TELLERIO.SELVEVIK.SolF1.Menu
             {
                 Ausgang au = (Ausgang)x;
                 string s = "";
-                if (au.Typ == "Ausgang")        s = (string)Sprache.tx.GetValue(95);
-                else if (au.Typ == "Relais")    s = (string)Sprache.tx.GetValue(168);
-                else if (au.Typ == "Steuerlinie") s = (string)Sprache.tx.GetValue(169);
+                if (au.Typ == "Ausgang")        s = Sprache.tx[95];
+                else if (au.Typ == "Relais")    s = Sprache.tx[168];
+                else if (au.Typ == "Steuerlinie") s = Sprache.tx[169];
                 text = s  + " " + au.Nummer.ToString();
                 ausFound = false;
                 if (au.Ausloesefunktion != 0x00)
@@ -349,7 +349,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Menu
                 if (ausFound)
                 {
                     Error = true;
-                    if (MessageBox.Show(Sprache.tx.GetValue(521) + "", Sprache.tx.GetValue(491) + " " + text, MessageBoxButtons.OKCancel, MessageBoxIcon.Information) == DialogResult.Cancel)
+                    if (MessageBox.Show(Sprache.tx[521], Sprache.tx[491] + " " + text, MessageBoxButtons.OKCancel, MessageBoxIcon.Information) == DialogResult.Cancel)
                         break;
                 }
             }
@@ -369,7 +369,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Menu
             foreach (PrgBlock x in eingangBlocks)
             {
                 Eingang ein = (Eingang)x;
-                text = Sprache.tx.GetValue(109) + " " + ein.Nummer.ToString();
+                text = Sprache.tx[109] + " " + ein.Nummer.ToString();
                 einFound = false;
                 if (ein.Schaltfunktion != 0x00)
                 {
@@ -388,7 +388,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Menu
                 if (einFound)
                 {
                     Error = true;
-                    if (MessageBox.Show(Sprache.tx.GetValue(522) + "", Sprache.tx.GetValue(491) + " " + text, MessageBoxButtons.OKCancel, MessageBoxIcon.Information) == DialogResult.Cancel)
+                    if (MessageBox.Show(Sprache.tx[522], Sprache.tx[491] + " " + text, MessageBoxButtons.OKCancel, MessageBoxIcon.Information) == DialogResult.Cancel)
                         break;
                 }
             }
@@ -406,7 +406,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Menu
             foreach (PrgBlock x in stasteBlocks)
             {
                 Sondertaste taste = (Sondertaste)x;
-                text = Sprache.tx.GetValue(324) + " " + taste.Nr.ToString();
+                text = Sprache.tx[324] + " " + taste.Nr.ToString();
                 einFound = false;
                 if (taste.Schaltfunktion != 0x00)
                 {
@@ -425,7 +425,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Menu
                 if (einFound)
                 {
                     Error = true;
-                    if (MessageBox.Show(Sprache.tx.GetValue(522) + "", Sprache.tx.GetValue(491) + " " + text, MessageBoxButtons.OKCancel, MessageBoxIcon.Information) == DialogResult.Cancel)
+                    if (MessageBox.Show(Sprache.tx[522], Sprache.tx[491] + " " + text, MessageBoxButtons.OKCancel, MessageBoxIcon.Information) == DialogResult.Cancel)
                         break;
                 }
             }
@@ -443,13 +443,13 @@ namespace TELLERIO.SELVEVIK.SolF1.Menu
             foreach (PrgBlock x in verzgBlocks)
             {
                 Verzg verz = (Verzg)x;
-                text = (string)Sprache.tx.GetValue(69);
+                text = Sprache.tx[69];
                 // Erkundungszeit and Reaktionszeit must both be zero or both be nonzero.
                 if ((verz.Erkundungszeit != 0 && verz.Reaktionszeit == 0) || 
                     (verz.Erkundungszeit == 0 && verz.Reaktionszeit != 0))
                 {
                     Error = true;
-                    if (MessageBox.Show(Sprache.tx.GetValue(524) + "", Sprache.tx.GetValue(491) + " " + text, MessageBoxButtons.OKCancel, MessageBoxIcon.Information) == DialogResult.Cancel)
+                    if (MessageBox.Show(Sprache.tx[524], Sprache.tx[491] + " " + text, MessageBoxButtons.OKCancel, MessageBoxIcon.Information) == DialogResult.Cancel)
                         break;
                 }
             }
@@ -481,9 +481,9 @@ namespace TELLERIO.SELVEVIK.SolF1.Menu
                         if (i == 0)
                         {
                             led = partyp.Nummer - 4;
-                            text = Sprache.tx.GetValue(508) + " " + led.ToString();
+                            text = Sprache.tx[508] + " " + led.ToString();
                             Error = true;
-                            if (MessageBox.Show(Sprache.tx.GetValue(537) + "", Sprache.tx.GetValue(491) + " " + text, MessageBoxButtons.OKCancel, MessageBoxIcon.Information) == DialogResult.Cancel)
+                            if (MessageBox.Show(Sprache.tx[537], Sprache.tx[491] + " " + text, MessageBoxButtons.OKCancel, MessageBoxIcon.Information) == DialogResult.Cancel)
                                 break;
                         }
                     }
@@ -496,9 +496,9 @@ namespace TELLERIO.SELVEVIK.SolF1.Menu
             // Parameter block, LED 1 is reported.
             if (count == 0)
             {
-                text = Sprache.tx.GetValue(508) + " " + "1";
+                text = Sprache.tx[508] + " " + "1";
                 Error = true;
-                if (MessageBox.Show(Sprache.tx.GetValue(537) + "", Sprache.tx.GetValue(491) + " " + text, MessageBoxButtons.OKCancel, MessageBoxIcon.Information) == DialogResult.Cancel)
+                if (MessageBox.Show(Sprache.tx[537], Sprache.tx[491] + " " + text, MessageBoxButtons.OKCancel, MessageBoxIcon.Information) == DialogResult.Cancel)
                     return Error;
             }
             return Error;
@@ -532,9 +532,9 @@ namespace TELLERIO.SELVEVIK.SolF1.Menu
                         if (!auslFound)
                         {
                             Error = true;
-                            text = Sprache.tx.GetValue(508) + " " + led.ToString();
+                            text = Sprache.tx[508] + " " + led.ToString();
                             Error = true;
-                            if (MessageBox.Show(Sprache.tx.GetValue(517) + "", Sprache.tx.GetValue(491) + " " + text, MessageBoxButtons.OKCancel, MessageBoxIcon.Information) == DialogResult.Cancel)
+                            if (MessageBox.Show(Sprache.tx[517], Sprache.tx[491] + " " + text, MessageBoxButtons.OKCancel, MessageBoxIcon.Information) == DialogResult.Cancel)
                                 break;
                         }
                     }
@@ -596,7 +596,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Menu
                 anz++;
             }
             if (anz == 0)
-                MessageBox.Show(Sprache.tx.GetValue(523) + "");
+                MessageBox.Show(Sprache.tx[523]);
             Close();
         }
 

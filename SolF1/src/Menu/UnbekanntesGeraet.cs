@@ -24,10 +24,10 @@ namespace TELLERIO.SELVEVIK.SolF1.Menu
 		public UnbekanntesGeraet()
 		{
 			InitializeComponent();
-			bnCancel.Text = (string)Sprache.tx.GetValue(40);
-			rbF1.Text = (string)Sprache.tx.GetValue(101) + " F1";
-			rbF2.Text = (string)Sprache.tx.GetValue(101) + " F2";
-			rbLED.Text = (string)Sprache.tx.GetValue(412);
+			bnCancel.Text = Sprache.tx[40];
+			rbF1.Text = Sprache.tx[101] + " F1";
+			rbF2.Text = Sprache.tx[101] + " F2";
+			rbLED.Text = Sprache.tx[412];
 			geraet = new BMZ().BMZtyp;
 			rbF2.Checked = geraet == "F2";
 			rbLED.Checked = geraet == "LED";

@@ -35,25 +35,25 @@ namespace TELLERIO.SELVEVIK.SolF1.PrgBlocks
 			foreach (XmlNode node in xml.SelectNodes ("./EATypen/EATyp")) 
 			{
 				XmlAttributeCollection attributes = node.Attributes;
-				alist.Add (new StrgParam (StrgParam.ParamTyp.EATyp, (string) Sprache.tx.GetValue (Int32.Parse (attributes ["name"].Value)),
+				alist.Add (new StrgParam (StrgParam.ParamTyp.EATyp, Sprache.tx[Int32.Parse (attributes ["name"].Value)],
 					Int32.Parse (attributes ["name"].Value), Int32.Parse (attributes ["value"].Value)));
 			}
 			foreach (XmlNode node in xml.SelectNodes ("./Kennungen/Kennung")) 
 			{
 				XmlAttributeCollection attributes = node.Attributes;
-				alist.Add (new StrgParam (StrgParam.ParamTyp.Kennung, (string) Sprache.tx.GetValue (Int32.Parse (attributes ["name"].Value)),
+				alist.Add (new StrgParam (StrgParam.ParamTyp.Kennung, Sprache.tx[Int32.Parse (attributes ["name"].Value)],
 					Int32.Parse (attributes ["name"].Value), Int32.Parse (attributes ["value"].Value)));
 			}
 			foreach (XmlNode node in xml.SelectNodes ("./Ausgangstypen/Ausgangstyp")) 
 			{
 				XmlAttributeCollection attributes = node.Attributes;
-				alist.Add (new StrgParam (StrgParam.ParamTyp.Ausgangstyp, (string) Sprache.tx.GetValue (Int32.Parse (attributes ["name"].Value)),
+				alist.Add (new StrgParam (StrgParam.ParamTyp.Ausgangstyp, Sprache.tx[Int32.Parse (attributes ["name"].Value)],
 					Int32.Parse (attributes ["name"].Value), Int32.Parse (attributes ["value"].Value)));
 			}
 			foreach (XmlNode node in xml.SelectNodes ("./Operatoren/Operator")) 
 			{
 				XmlAttributeCollection attributes = node.Attributes;
-				alist.Add (new StrgParam (StrgParam.ParamTyp.Operator, (string) Sprache.tx.GetValue (Int32.Parse (attributes ["name"].Value)),
+				alist.Add (new StrgParam (StrgParam.ParamTyp.Operator, Sprache.tx[Int32.Parse (attributes ["name"].Value)],
 					Int32.Parse (attributes ["name"].Value), Int32.Parse (attributes ["value"].Value)));
 			}
 
@@ -105,7 +105,7 @@ namespace TELLERIO.SELVEVIK.SolF1.PrgBlocks
 				}
 
 				s += eanr.ToString (FormatStrings.F2); 
-				s += "  ->  " + (string) Sprache.tx.GetValue (351) + " " + bmz.ToString (FormatStrings.F3);
+				s += "  ->  " + Sprache.tx[351] + " " + bmz.ToString (FormatStrings.F3);
 				s += " " + Kennung_Info;
 				// These kennung values show group/detector pairs. A kennung value not handled here
 				// adds nothing after Kennung_Info.
@@ -158,7 +158,7 @@ namespace TELLERIO.SELVEVIK.SolF1.PrgBlocks
 					}
 					if (kennung == 133)
 					{
-						s += " " + (string) Sprache.tx.GetValue (63) + " " + Gruppe1.ToString (FormatStrings.F2)
+						s += " " + Sprache.tx[63] + " " + Gruppe1.ToString (FormatStrings.F2)
 							+ " - " + Gruppe2.ToString (FormatStrings.F2);
 					}
 				}
@@ -166,7 +166,7 @@ namespace TELLERIO.SELVEVIK.SolF1.PrgBlocks
 			}
 		}
 
-		public 	override string Typ { get { return (string) Sprache.tx.GetValue (47); } }
+		public 	override string Typ { get { return Sprache.tx[47]; } }
 
 		protected 		override string Token { get { return "[AL "; } }
 
@@ -226,7 +226,7 @@ namespace TELLERIO.SELVEVIK.SolF1.PrgBlocks
 					if (p.Typ == StrgParam.ParamTyp.EATyp)
 						if (eatyp == p.Value) 
 						{
-							p.Bezeichnung = (string) Sprache.tx.GetValue (p.Textindex);
+							p.Bezeichnung = Sprache.tx[p.Textindex];
 							return p.Bezeichnung;
 						}
 				}
@@ -243,7 +243,7 @@ namespace TELLERIO.SELVEVIK.SolF1.PrgBlocks
 					if (p.Typ == StrgParam.ParamTyp.Kennung)
 						if (kennung == p.Value) 
 						{
-							p.Bezeichnung = (string) Sprache.tx.GetValue (p.Textindex);
+							p.Bezeichnung = Sprache.tx[p.Textindex];
 							return p.Bezeichnung;
 						}
 				}
@@ -260,7 +260,7 @@ namespace TELLERIO.SELVEVIK.SolF1.PrgBlocks
 					if (p.Typ == StrgParam.ParamTyp.Ausgangstyp)
 						if (ausgangstyp == p.Value) 
 						{
-							p.Bezeichnung = (string) Sprache.tx.GetValue (p.Textindex);
+							p.Bezeichnung = Sprache.tx[p.Textindex];
 							return p.Bezeichnung;
 						}
 				}
@@ -277,7 +277,7 @@ namespace TELLERIO.SELVEVIK.SolF1.PrgBlocks
 					if (p.Typ == StrgParam.ParamTyp.Operator)
 						if (andor == p.Value) 
 						{
-							p.Bezeichnung = (string) Sprache.tx.GetValue (p.Textindex);
+							p.Bezeichnung = Sprache.tx[p.Textindex];
 							return p.Bezeichnung;
 						}
 				}

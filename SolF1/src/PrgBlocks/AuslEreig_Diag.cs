@@ -32,25 +32,25 @@ namespace TELLERIO.SELVEVIK.SolF1.PrgBlocks
 			foreach (XmlNode node in xml.SelectNodes ("./EATypen/EATyp")) 
 			{
 				XmlAttributeCollection attributes = node.Attributes;
-				alist.Add (new StrgParam (StrgParam.ParamTyp.EATyp, (string) Sprache.tx.GetValue (Int32.Parse (attributes ["name"].Value)),
+				alist.Add (new StrgParam (StrgParam.ParamTyp.EATyp, Sprache.tx[Int32.Parse (attributes ["name"].Value)],
 					Int32.Parse (attributes ["name"].Value), Int32.Parse (attributes ["value"].Value)));
 			}
 			foreach (XmlNode node in xml.SelectNodes ("./Kennungen/Kennung")) 
 			{
 				XmlAttributeCollection attributes = node.Attributes;
-				alist.Add (new StrgParam (StrgParam.ParamTyp.Kennung, (string) Sprache.tx.GetValue (Int32.Parse (attributes ["name"].Value)),
+				alist.Add (new StrgParam (StrgParam.ParamTyp.Kennung, Sprache.tx[Int32.Parse (attributes ["name"].Value)],
 					Int32.Parse (attributes ["name"].Value), Int32.Parse (attributes ["value"].Value)));
 			}
 			foreach (XmlNode node in xml.SelectNodes ("./Ausgangstypen/Ausgangstyp")) 
 			{
 				XmlAttributeCollection attributes = node.Attributes;
-				alist.Add (new StrgParam (StrgParam.ParamTyp.Ausgangstyp, (string) Sprache.tx.GetValue (Int32.Parse (attributes ["name"].Value)),
+				alist.Add (new StrgParam (StrgParam.ParamTyp.Ausgangstyp, Sprache.tx[Int32.Parse (attributes ["name"].Value)],
 					Int32.Parse (attributes ["name"].Value), Int32.Parse (attributes ["value"].Value)));
 			}
 			foreach (XmlNode node in xml.SelectNodes ("./Operatoren/Operator")) 
 			{
 				XmlAttributeCollection attributes = node.Attributes;
-				alist.Add (new StrgParam (StrgParam.ParamTyp.Operator, (string) Sprache.tx.GetValue (Int32.Parse (attributes ["name"].Value)),
+				alist.Add (new StrgParam (StrgParam.ParamTyp.Operator, Sprache.tx[Int32.Parse (attributes ["name"].Value)],
 					Int32.Parse (attributes ["name"].Value), Int32.Parse (attributes ["value"].Value)));
 			}
 
@@ -79,7 +79,7 @@ namespace TELLERIO.SELVEVIK.SolF1.PrgBlocks
 		{
 			get
 			{
-				string	s = (string) Sprache.tx.GetValue (351) + " " + bmz.ToString (FormatStrings.F3) + "  " + EATyp_Info + " ";
+				string	s = Sprache.tx[351] + " " + bmz.ToString (FormatStrings.F3) + "  " + EATyp_Info + " ";
 
 				if ((EATypcode == AuslEreig.EATypCode.Ausgangsmodul) || (EATypcode == AuslEreig.EATypCode.Eingangsmodul))
 				{
@@ -131,7 +131,7 @@ namespace TELLERIO.SELVEVIK.SolF1.PrgBlocks
 			}
 		}
 
-		public 	override string Typ { get { return (string) Sprache.tx.GetValue (47); } }
+		public 	override string Typ { get { return Sprache.tx[47]; } }
 
 		protected 		override string Token { get { return "[AL "; } }
 
@@ -181,7 +181,7 @@ namespace TELLERIO.SELVEVIK.SolF1.PrgBlocks
 					if (p.Typ == StrgParam.ParamTyp.EATyp)
 						if (eatyp == p.Value) 
 						{
-							p.Bezeichnung = (string) Sprache.tx.GetValue (p.Textindex);
+							p.Bezeichnung = Sprache.tx[p.Textindex];
 							return p.Bezeichnung;
 						}
 				}
@@ -198,7 +198,7 @@ namespace TELLERIO.SELVEVIK.SolF1.PrgBlocks
 					if (p.Typ == StrgParam.ParamTyp.Kennung)
 						if (kennung == p.Value) 
 						{
-							p.Bezeichnung = (string) Sprache.tx.GetValue (p.Textindex);
+							p.Bezeichnung = Sprache.tx[p.Textindex];
 							return p.Bezeichnung;
 						}
 				}
@@ -215,7 +215,7 @@ namespace TELLERIO.SELVEVIK.SolF1.PrgBlocks
 					if (p.Typ == StrgParam.ParamTyp.Ausgangstyp)
 						if (ausgangstyp == p.Value) 
 						{
-							p.Bezeichnung = (string) Sprache.tx.GetValue (p.Textindex);
+							p.Bezeichnung = Sprache.tx[p.Textindex];
 							return p.Bezeichnung;
 						}
 				}
@@ -232,7 +232,7 @@ namespace TELLERIO.SELVEVIK.SolF1.PrgBlocks
 					if (p.Typ == StrgParam.ParamTyp.Operator)
 						if (andor == p.Value) 
 						{
-							p.Bezeichnung = (string) Sprache.tx.GetValue (p.Textindex);
+							p.Bezeichnung = Sprache.tx[p.Textindex];
 							return p.Bezeichnung;
 						}
 				}
@@ -321,7 +321,7 @@ namespace TELLERIO.SELVEVIK.SolF1.PrgBlocks
 		{
 			get 
 			{ 
-				if ((zst & 0x01) != 0) status = (string) Sprache.tx.GetValue (448); else status = (string) Sprache.tx.GetValue (446); 
+				if ((zst & 0x01) != 0) status = Sprache.tx[448]; else status = Sprache.tx[446]; 
 				return status; 
 			}
 		}

@@ -30,7 +30,7 @@ namespace TELLERIO.SELVEVIK.SolF1.PrgBlocks
 
 		public override string Typ
 		{
-            get { return (string)Sprache.tx.GetValue(101); }
+            get { return Sprache.tx[101]; }
 		}
 
 		protected override string Token

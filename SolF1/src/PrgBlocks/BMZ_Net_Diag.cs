@@ -28,7 +28,7 @@ namespace TELLERIO.SELVEVIK.SolF1.PrgBlocks
 
 		public override string Typ
 		{
-            get { return (string)Sprache.tx.GetValue(357); }
+            get { return Sprache.tx[357]; }
 		}
 
 		protected override string Token

@@ -69,7 +69,7 @@ namespace TELLERIO.SELVEVIK.SolF1.PrgBlocks
 			get { return nackz; }
 		}
 
-		public	override string		Typ { get { return (string) Sprache.tx.GetValue (166); } }
+		public	override string		Typ { get { return Sprache.tx[166]; } }
 		protected override string	Token { get { return "[BG"; } }
 
 		private		int		nr;

@@ -34,7 +34,7 @@ namespace TELLERIO.SELVEVIK.SolF1.PrgBlocks
 
 		public override string Typ
 		{
-			get { return (string)Sprache.tx.GetValue(359); }
+			get { return Sprache.tx[359]; }
 		}
 
 		public int Nummer 

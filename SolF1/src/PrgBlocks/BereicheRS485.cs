@@ -35,7 +35,7 @@ namespace TELLERIO.SELVEVIK.SolF1.PrgBlocks
 
 		public override string Typ
 		{
-			get { return (string)Sprache.tx.GetValue(358); }
+			get { return Sprache.tx[358]; }
 		}
 
 		public int Nummer 

@@ -90,7 +90,7 @@ namespace TELLERIO.SELVEVIK.SolF1.PrgBlocks
 
 		public override string Typ
 		{
-			get { return (string)Sprache.tx.GetValue(109); }
+			get { return Sprache.tx[109]; }
 		}
 		public string Text
 		{
@@ -130,11 +130,11 @@ namespace TELLERIO.SELVEVIK.SolF1.PrgBlocks
 						return this.Typ + nr.ToString(FormatStrings.F3);
 					else
 						if (nr == 9)
-						return Sprache.tx.GetValue(323) + " "+ (nr - 8).ToString(FormatStrings.F3) + " - " + 
-							Sprache.tx.GetValue(379);
+						return Sprache.tx[323] + " "+ (nr - 8).ToString(FormatStrings.F3) + " - " + 
+							Sprache.tx[379];
 						else
-						return Sprache.tx.GetValue(323) + " "+ (nr - 8).ToString(FormatStrings.F3) + " - " + 
-							Sprache.tx.GetValue(433); //Funktionstaste 
+						return Sprache.tx[323] + " "+ (nr - 8).ToString(FormatStrings.F3) + " - " + 
+							Sprache.tx[433]; //Funktionstaste 
 
 				else
 					if (nr <= 4)
@@ -142,15 +142,15 @@ namespace TELLERIO.SELVEVIK.SolF1.PrgBlocks
 					else
 						if (nr <= 12)
 						return this.Typ + " "+ nr.ToString(FormatStrings.F3) + " - " + 
-							Sprache.tx.GetValue(432); //Kontakteingang
+							Sprache.tx[432]; //Kontakteingang
 						else
 						if (nr == 13)
-						return Sprache.tx.GetValue(323) + " "+ (nr - 12).ToString(FormatStrings.F3) + " - " + 
-							Sprache.tx.GetValue(433); //Funktionstaste
+						return Sprache.tx[323] + " "+ (nr - 12).ToString(FormatStrings.F3) + " - " + 
+							Sprache.tx[433]; //Funktionstaste
 						else
-						return Sprache.tx.GetValue(323) + " "+(nr - 12).ToString(FormatStrings.F3) + " - " + 
-							Sprache.tx.GetValue(379)+ " - "+ 
-							Sprache.tx.GetValue(432); //Zusatzfunktion - Kontakteing.
+						return Sprache.tx[323] + " "+(nr - 12).ToString(FormatStrings.F3) + " - " + 
+							Sprache.tx[379]+ " - "+ 
+							Sprache.tx[432]; //Zusatzfunktion - Kontakteing.
 			}
 		}
 

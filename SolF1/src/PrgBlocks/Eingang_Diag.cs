@@ -44,7 +44,7 @@ namespace TELLERIO.SELVEVIK.SolF1.PrgBlocks
 
 		public override string Typ
 		{
-			get { return (string)Sprache.tx.GetValue(109); }
+			get { return Sprache.tx[109]; }
 		}
 
 		public int Zst
@@ -59,11 +59,11 @@ namespace TELLERIO.SELVEVIK.SolF1.PrgBlocks
 				// Zero in the low byte means the idle state; otherwise the alarm bit (8) wins over
 				// bit 64. With any other bits set, the previous status text is kept.
 				if((zst & 255) == 0)
-					status = (string)Sprache.tx.GetValue(446);   //"Ruhe";
+					status = Sprache.tx[446];   //"Ruhe";
 				else if((zst & 8) != 0)
-					status = (string)Sprache.tx.GetValue(123);  // "Alarm";
+					status = Sprache.tx[123];  // "Alarm";
 				else if((zst & 64) != 0)
-					status = (string)Sprache.tx.GetValue(448); // "St";
+					status = Sprache.tx[448]; // "St";
 
 				return(status);
 			}
@@ -110,11 +110,11 @@ namespace TELLERIO.SELVEVIK.SolF1.PrgBlocks
 						return this.Typ + nr.ToString(FormatStrings.F3);
 					else
 						if (nr == 9)
-						return Sprache.tx.GetValue(323) + " "+ (nr - 8).ToString(FormatStrings.F3) + " - " + 
-							Sprache.tx.GetValue(379);
+						return Sprache.tx[323] + " "+ (nr - 8).ToString(FormatStrings.F3) + " - " + 
+							Sprache.tx[379];
 						else
-						return Sprache.tx.GetValue(323) + " "+ (nr - 8).ToString(FormatStrings.F3) + " - " + 
-							Sprache.tx.GetValue(433); //Funktionstaste 
+						return Sprache.tx[323] + " "+ (nr - 8).ToString(FormatStrings.F3) + " - " + 
+							Sprache.tx[433]; //Funktionstaste 
 
 				else
 					if (nr <= 4)
@@ -122,15 +122,15 @@ namespace TELLERIO.SELVEVIK.SolF1.PrgBlocks
 					else
 						if (nr <= 12)
 						return this.Typ + " "+ nr.ToString(FormatStrings.F3) + " - " + 
-							Sprache.tx.GetValue(432); //Kontakteingang
+							Sprache.tx[432]; //Kontakteingang
 						else
 						if (nr == 13)
-						return Sprache.tx.GetValue(323) + " "+ (nr - 12).ToString(FormatStrings.F3) + " - " + 
-							Sprache.tx.GetValue(433); //Funktionstaste
+						return Sprache.tx[323] + " "+ (nr - 12).ToString(FormatStrings.F3) + " - " + 
+							Sprache.tx[433]; //Funktionstaste
 						else
-						return Sprache.tx.GetValue(323) + " "+(nr - 12).ToString(FormatStrings.F3) + " - " + 
-							Sprache.tx.GetValue(379)+ " - "+ 
-							Sprache.tx.GetValue(432); //Zusatzfunktion - Kontakteing.
+						return Sprache.tx[323] + " "+(nr - 12).ToString(FormatStrings.F3) + " - " + 
+							Sprache.tx[379]+ " - "+ 
+							Sprache.tx[432]; //Zusatzfunktion - Kontakteing.
 			}
 		}
 

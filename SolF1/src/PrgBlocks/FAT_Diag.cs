@@ -33,7 +33,7 @@ namespace TELLERIO.SELVEVIK.SolF1.PrgBlocks
 
 		public override string Typ
 		{
-			get { return (string)Sprache.tx.GetValue(465); } //Feuerwehrmelder
+			get { return Sprache.tx[465]; } //Feuerwehrmelder
 		}
 
 		protected override string Token
@@ -47,9 +47,9 @@ namespace TELLERIO.SELVEVIK.SolF1.PrgBlocks
 			{ 
 				// Bit 0x10 alone selects between the two status texts.
 				if((stz & 0x10) == 0)
-					status = (string)Sprache.tx.GetValue(446);  //"Ruhe";
+					status = Sprache.tx[446];  //"Ruhe";
 				else
-					status = (string)Sprache.tx.GetValue(124); // "kein Alarm ueberwacht";
+					status = Sprache.tx[124]; // "kein Alarm ueberwacht";
 
 				return(status);
 			}
@@ -98,13 +98,13 @@ namespace TELLERIO.SELVEVIK.SolF1.PrgBlocks
 			{
 				// Unknown type codes keep the previous text, which is "" on a new object.
 				if(typ == 61)
-					devtyp = (string)Sprache.tx.GetValue(268);//"Brandschutz GT";
+					devtyp = Sprache.tx[268];//"Brandschutz GT";
 				else if(typ == 62)
-					devtyp = (string)Sprache.tx.GetValue(466);//"Brandfrueherk. OT";
+					devtyp = Sprache.tx[466];//"Brandfrueherk. OT";
 				else if(typ == 63)
-					devtyp = (string)Sprache.tx.GetValue(467);//"Brandfrueherk. GT";
+					devtyp = Sprache.tx[467];//"Brandfrueherk. GT";
 				else if(typ == 81)
-					devtyp = (string)Sprache.tx.GetValue(468);//"Feuerwehrtableau";
+					devtyp = Sprache.tx[468];//"Feuerwehrtableau";
                         
 				return(devtyp);
 			}

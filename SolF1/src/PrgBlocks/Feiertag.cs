@@ -140,7 +140,7 @@ namespace TELLERIO.SELVEVIK.SolF1.PrgBlocks
 
 		public override string Typ
 		{
-            get { return (string)Sprache.tx.GetValue(77); }
+            get { return Sprache.tx[77]; }
 		}
 
 		protected override string Token

@@ -29,7 +29,7 @@ namespace TELLERIO.SELVEVIK.SolF1.PrgBlocks
 
 		public override string Typ
 		{
-			get { return (string)Sprache.tx.GetValue(63); }
+			get { return Sprache.tx[63]; }
 		}
 
 		public int Nummer 
@@ -51,19 +51,19 @@ namespace TELLERIO.SELVEVIK.SolF1.PrgBlocks
 				{
 					case 0: alarmabhtext = "";
 						break;
-					case 1: alarmabhtext = (string)Sprache.tx.GetValue(210); //"Voralarm";
+					case 1: alarmabhtext = Sprache.tx[210]; //"Voralarm";
 						break;
-					case 2: alarmabhtext = (string)Sprache.tx.GetValue(211); //"Brandalarm A";
+					case 2: alarmabhtext = Sprache.tx[211]; //"Brandalarm A";
 						break;
-					case 4: alarmabhtext = (string)Sprache.tx.GetValue(212);//"Brandalarm B";
+					case 4: alarmabhtext = Sprache.tx[212];//"Brandalarm B";
 						break;
-					case 8: alarmabhtext = (string)Sprache.tx.GetValue(213);//"Voralarm technische Stoerung";
+					case 8: alarmabhtext = Sprache.tx[213];//"Voralarm technische Stoerung";
 						break;
-					case 16: alarmabhtext = (string)Sprache.tx.GetValue(214);//"Technische Stoerung";
+					case 16: alarmabhtext = Sprache.tx[214];//"Technische Stoerung";
 						break;
-					case 32: alarmabhtext = (string)Sprache.tx.GetValue(215);//"Alarm";
+					case 32: alarmabhtext = Sprache.tx[215];//"Alarm";
 						break;
-					case 64: alarmabhtext = (string)Sprache.tx.GetValue(216);//"Stoerung";
+					case 64: alarmabhtext = Sprache.tx[216];//"Stoerung";
 						break;
 					default: alarmabhtext = "";
 						break;
@@ -90,7 +90,7 @@ namespace TELLERIO.SELVEVIK.SolF1.PrgBlocks
 		{
 			get 
 			{
-				return    Sprache.tx.GetValue(61) + " " + this.Nummer.ToString(FormatStrings.F4) +
+				return    Sprache.tx[61] + " " + this.Nummer.ToString(FormatStrings.F4) +
 					" (" + this.Text + ")"; 
 			}
 		}

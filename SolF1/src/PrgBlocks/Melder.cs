@@ -174,7 +174,7 @@ namespace TELLERIO.SELVEVIK.SolF1.PrgBlocks
 		public Meldertyp(string h, int k2, int k, string t, string n, string edTyp, int i, int o, string mdl, XmlNode ei, int ti, int im, int ru, int al, int sl)
 		{
 			// h is a text index given as a string. A non-numeric value makes int.Parse throw.
-			hersteller = (string)Sprache.tx.GetValue(int.Parse(h));
+			hersteller = Sprache.tx[int.Parse(h)];
 			key = k;
 			keyF2 = k2;
 			typ = t;
@@ -573,7 +573,7 @@ namespace TELLERIO.SELVEVIK.SolF1.PrgBlocks
 				{
 					// Name is refreshed from the current language before being returned, so the
 					// list follows a language switch.
-					f.Name = (string)Sprache.tx.GetValue(f.Textindex);
+					f.Name = Sprache.tx[f.Textindex];
 					a.Add(f);
 				}
 			}
@@ -605,7 +605,7 @@ namespace TELLERIO.SELVEVIK.SolF1.PrgBlocks
 		/// <summary>Adresse + Typname</summary>
 		public string Info
 		{
-			get { return (string)Sprache.tx.GetValue(60) + Adresse.ToString(FormatStrings.F3); }	// "Adresse: "
+			get { return Sprache.tx[60] + Adresse.ToString(FormatStrings.F3); }	// "Adresse: "
             set { text = value; }
         }
 
@@ -629,7 +629,7 @@ namespace TELLERIO.SELVEVIK.SolF1.PrgBlocks
 		{
 			get
 			{
-				return (string)Sprache.tx.GetValue(64);	// "Melder";
+				return Sprache.tx[64];	// "Melder";
 			}
 		}
 

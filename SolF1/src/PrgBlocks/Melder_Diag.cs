@@ -539,31 +539,31 @@ namespace TELLERIO.SELVEVIK.SolF1.PrgBlocks
             get
             {
                     if ((zst & (int)MeldungsTyp.M_ALARMSTROB) == 0x0000) // 32768
-                        status = (string)Sprache.tx.GetValue(181);    // inaktiv
+                        status = Sprache.tx[181];    // inaktiv
                     else
                     if ((zst & (int)MeldungsTyp.M_ALL_ALARMSTROB) == 0x0000) // 255
-					    status = (string)Sprache.tx.GetValue(446); //offen
+					    status = Sprache.tx[446]; //offen
                     else
 					    if ((zst & (int)MeldungsTyp.M_ALARM) == (int)MeldungsTyp.M_ALARM) // 1
-						    status = (string)Sprache.tx.GetValue(124);  // Alarm
+						    status = Sprache.tx[124];  // Alarm
 					    else
 						    if ((zst & (int)MeldungsTyp.M_VORALARM) == (int)MeldungsTyp.M_VORALARM) // 2
-							    status = (string)Sprache.tx.GetValue(222);  // Vorwarnung
+							    status = Sprache.tx[222];  // Vorwarnung
 						    else
 							    if ((zst & (int)MeldungsTyp.M_ERDSCHLU) == (int)MeldungsTyp.M_ERDSCHLU) // 4
-								    status = (string)Sprache.tx.GetValue(425);  // Erdschluss
+								    status = Sprache.tx[425];  // Erdschluss
 							    else
 								    if ((zst & (int)MeldungsTyp.M_STOER) == (int)MeldungsTyp.M_STOER) // 8
-									    status = (string)Sprache.tx.GetValue(123); // Störung
+									    status = Sprache.tx[123]; // Störung
 								    else
 									    if ((zst & (int)MeldungsTyp.M_UNTERBR) == (int)MeldungsTyp.M_UNTERBR) // 16
-										    status = (string)Sprache.tx.GetValue(289);  // Unterbruch
+										    status = Sprache.tx[289];  // Unterbruch
 									    else
 										    if ((zst & (int)MeldungsTyp.M_FEHLER) == (int)MeldungsTyp.M_FEHLER) // 32
-											    status = (string)Sprache.tx.GetValue(447); // Fehler
+											    status = Sprache.tx[447]; // Fehler
 										    else
 											    if ((zst & (int)MeldungsTyp.M_ABSCHALT) == (int)MeldungsTyp.M_ABSCHALT) // 64
-												    status = (string)Sprache.tx.GetValue(448);  // Abschaltung
+												    status = Sprache.tx[448];  // Abschaltung
                 return status;
             }
         }
@@ -572,7 +572,7 @@ namespace TELLERIO.SELVEVIK.SolF1.PrgBlocks
         #region Parsermethoden
         public override string Typ
         {
-            get{ return (string)Sprache.tx.GetValue(64);}
+            get{ return Sprache.tx[64];}
         }
         protected override string Token
         {

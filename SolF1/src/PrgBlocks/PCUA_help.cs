@@ -137,7 +137,7 @@ namespace TELLERIO.SELVEVIK.SolF1.PrgBlocks
 			}
 			public override string Typ
 			{
-				get {return (string)Sprache.tx.GetValue(46);}
+				get {return Sprache.tx[46];}
 			}
 
 			public int Nummer
@@ -364,9 +364,9 @@ namespace TELLERIO.SELVEVIK.SolF1.PrgBlocks
 				{
 					switch (Art)
 					{
-						case AusgArt.Ausgang:	return (string)Sprache.tx.GetValue(95);
-						case AusgArt.Relais:	return (string)Sprache.tx.GetValue(168);
-						case AusgArt.Stl:		return (string)Sprache.tx.GetValue(169);
+						case AusgArt.Ausgang:	return Sprache.tx[95];
+						case AusgArt.Relais:	return Sprache.tx[168];
+						case AusgArt.Stl:		return Sprache.tx[169];
 						default:				return "";
 					}
 				}
@@ -412,16 +412,16 @@ namespace TELLERIO.SELVEVIK.SolF1.PrgBlocks
 							// Numbers above 16 are shown with a group number: nr 17 to 24 gives
 							// (16..23)/8 - 1 = 1, nr 25 gives 2.
 							knr = (nr-1)/8-1;
-							return Typ+" "+nr.ToString(FormatStrings.F3)+" - "+(string)Sprache.tx.GetValue(166)+" "+knr;
+							return Typ+" "+nr.ToString(FormatStrings.F3)+" - "+Sprache.tx[166]+" "+knr;
 						}
 					}
 					else 
 					{
 						// Compares the localised captions, so the check follows the current
 						// language text rather than Art.
-						if (((Typ == (string)Sprache.tx.GetValue(95) && nr >= 9) || (Typ == (string)Sprache.tx.GetValue(168) && nr >= 4) || (Typ == (string)Sprache.tx.GetValue(169) && nr >= 3)))
+						if (((Typ == Sprache.tx[95] && nr >= 9) || (Typ == Sprache.tx[168] && nr >= 4) || (Typ == Sprache.tx[169] && nr >= 3)))
 						{
-							return Typ+" "+nr.ToString(FormatStrings.F3)+" - "+(string)Sprache.tx.GetValue(432);
+							return Typ+" "+nr.ToString(FormatStrings.F3)+" - "+Sprache.tx[432];
 						}
 						return Typ+" "+nr.ToString(FormatStrings.F3);
 					}
@@ -677,9 +677,9 @@ namespace TELLERIO.SELVEVIK.SolF1.PrgBlocks
 				{
 					switch (Art)
 					{
-						case AusgArt.Ausgang:	return (string)Sprache.tx.GetValue(95);
-						case AusgArt.Relais:	return (string)Sprache.tx.GetValue(168);
-						case AusgArt.Stl:		return (string)Sprache.tx.GetValue(169);
+						case AusgArt.Ausgang:	return Sprache.tx[95];
+						case AusgArt.Relais:	return Sprache.tx[168];
+						case AusgArt.Stl:		return Sprache.tx[169];
 						default:				return "";
 					}
 				}
@@ -725,21 +725,21 @@ namespace TELLERIO.SELVEVIK.SolF1.PrgBlocks
 					// the text, so 0x06 is shown as the 0x02 state. Bit 7 alone leaves the
 					// previous text.
 					if ((zst & 0xff) == 0)
-						status = (string)Sprache.tx.GetValue(446);
+						status = Sprache.tx[446];
 					else if ((zst & 0x01) != 0)
-						status = (string)Sprache.tx.GetValue(442);
+						status = Sprache.tx[442];
 					else if ((zst & 0x02) != 0)
-						status = (string)Sprache.tx.GetValue(463);
+						status = Sprache.tx[463];
 					else if ((zst & 0x04) != 0)
-						status = (string)Sprache.tx.GetValue(181);
+						status = Sprache.tx[181];
 					else if ((zst & 0x08) != 0)
-						status = (string)Sprache.tx.GetValue(123);
+						status = Sprache.tx[123];
 					else if ((zst & 0x10) != 0)
-						status = (string)Sprache.tx.GetValue(289);
+						status = Sprache.tx[289];
 					else if ((zst & 0x20) != 0)
-						status = (string)Sprache.tx.GetValue(464);
+						status = Sprache.tx[464];
 					else if ((zst & 0x40) != 0)
-						status = (string)Sprache.tx.GetValue(448);
+						status = Sprache.tx[448];
 					return status;
 				}
 			}
@@ -768,14 +768,14 @@ namespace TELLERIO.SELVEVIK.SolF1.PrgBlocks
 						else
 						{
 							knr = (nr-1)/8-1;
-							return Typ+" "+nr.ToString(FormatStrings.F3)+" - "+(string)Sprache.tx.GetValue(166)+" "+knr;
+							return Typ+" "+nr.ToString(FormatStrings.F3)+" - "+Sprache.tx[166]+" "+knr;
 						}
 					}
 					else 
 					{
-						if (((Typ == (string)Sprache.tx.GetValue(95) && nr >= 9) || (Typ == (string)Sprache.tx.GetValue(168) && nr >= 4) || (Typ == (string)Sprache.tx.GetValue(169) && nr >= 3)))
+						if (((Typ == Sprache.tx[95] && nr >= 9) || (Typ == Sprache.tx[168] && nr >= 4) || (Typ == Sprache.tx[169] && nr >= 3)))
 						{
-							return Typ+" "+nr.ToString(FormatStrings.F3)+" - "+(string)Sprache.tx.GetValue(432);
+							return Typ+" "+nr.ToString(FormatStrings.F3)+" - "+Sprache.tx[432];
 						}
 						return Typ+" "+nr.ToString(FormatStrings.F3);
 					}

@@ -143,7 +143,7 @@ namespace TELLERIO.SELVEVIK.SolF1.PrgBlocks
 		{
 			get
 			{
-				return (string)Sprache.tx.GetValue(408);	// "Optische Anzeige";
+				return Sprache.tx[408];	// "Optische Anzeige";
 			}
 		}
 
@@ -289,7 +289,7 @@ namespace TELLERIO.SELVEVIK.SolF1.PrgBlocks
         {
             get
             {
-                return (string)Sprache.tx.GetValue(412);
+                return Sprache.tx[412];
             }
         }
 

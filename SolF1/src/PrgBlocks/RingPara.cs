@@ -74,7 +74,7 @@ namespace TELLERIO.SELVEVIK.SolF1.PrgBlocks
         /// </summary>
         public override string Typ
         {
-            get { return (string)Sprache.tx.GetValue(538); }
+            get { return Sprache.tx[538]; }
         }
 
         /// <summary>

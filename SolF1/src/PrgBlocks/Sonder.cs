@@ -137,7 +137,7 @@ namespace TELLERIO.SELVEVIK.SolF1.PrgBlocks
 		/// </summary>
 		public override string Typ
 		{
-			get { return (string)Sprache.tx.GetValue(324); }
+			get { return Sprache.tx[324]; }
 		}
 
 		public int Schaltfunktion

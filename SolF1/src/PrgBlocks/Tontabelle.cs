@@ -40,7 +40,7 @@ namespace TELLERIO.SELVEVIK.SolF1.PrgBlocks
             // Row 0 is "off" and comes from the language table.
             ton_H_tabelle = new string[52, 2]
             {
-                {"0", (string)Sprache.tx.GetValue(289)},  // aus
+                {"0", Sprache.tx[289]},  // aus
                 {"1" , "925Hz : 250ms - 628Hz : 250ms"},
                 {"2" , "925Hz"},
                 {"3" , "628Hz"},
@@ -187,10 +187,10 @@ namespace TELLERIO.SELVEVIK.SolF1.PrgBlocks
                 "T5 - 420Hz : 625ms - 0Hz : 625ms", //5
                 "T6 - 3x(500Hz-1200Hz : 500ms - 0Hz : 500ms",// 6
                 "T7 - 500Hz-1200Hz 3750ms - 0Hz : 250ms",    // 7
-                "T8 - " + (string)Sprache.tx.GetValue(586),  // 8
-                "T9 - " + (string)Sprache.tx.GetValue(587),  // 9
+                "T8 - " + Sprache.tx[586],  // 8
+                "T9 - " + Sprache.tx[587],  // 9
 
-                "T10 - " + (string)Sprache.tx.GetValue(588), // 10
+                "T10 - " + Sprache.tx[588], // 10
 
                 "T11 - 925Hz", // 11
                 "T12 - 925Hz : 250ms - 628Hz : 250ms",//12
@@ -203,7 +203,7 @@ namespace TELLERIO.SELVEVIK.SolF1.PrgBlocks
                 "T19 - 3x(970Hz : 500ms - 0Hz : 500ms) - 0Hz : 1000ms", //19
                 "T20 - 3x(2850Hz : 500ms - 0Hz : 500ms) - 0Hz : 1000ms", //20
                 "T21 - 970Hz : 1000ms - 0Hz : 1000ms",//21
-                "T22 - " + (string)Sprache.tx.GetValue(589) //22
+                "T22 - " + Sprache.tx[589] //22
             };
 
             // The tone labels in the comments (T0, T1, T2, T4, ...) skip tones, so positions are
@@ -415,7 +415,7 @@ namespace TELLERIO.SELVEVIK.SolF1.PrgBlocks
         /// </summary>
         public override string Typ
         {
-            get { return (string)Sprache.tx.GetValue(550); }
+            get { return Sprache.tx[550]; }
         }
 
         /// <summary>

@@ -105,7 +105,7 @@ namespace TELLERIO.SELVEVIK.SolF1.PrgBlocks
 		/// </summary>
 		public override string Typ
 		{
-			get { return (string)Sprache.tx.GetValue(170); }
+			get { return Sprache.tx[170]; }
 		}
 
 		#region nur lesende Eigenschaften

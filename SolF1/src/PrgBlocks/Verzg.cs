@@ -30,7 +30,7 @@ namespace TELLERIO.SELVEVIK.SolF1.PrgBlocks
 		/// </summary>
 		public override string Typ
 		{
-			get { return (string)Sprache.tx.GetValue(69); }
+			get { return Sprache.tx[69]; }
 		}
 
 		/// <summary>

@@ -55,7 +55,7 @@ namespace TELLERIO.SELVEVIK.SolF1.PrgBlocks
 		/// </summary>
 		public override string Typ
 		{
-			get { return (string)Sprache.tx.GetValue(171); }
+			get { return Sprache.tx[171]; }
 		}
 
 		/// <summary>

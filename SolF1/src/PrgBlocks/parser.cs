@@ -139,7 +139,7 @@ namespace TELLERIO.SELVEVIK.SolF1.PrgBlocks
 				foreach(ParamTyp t in x)
 				{
 					index=t.Textindex;
-					t.Name=(string)Sprache.tx.GetValue(index);
+					t.Name=Sprache.tx[index];
 					items.Add(new ParamTyp(t.Nummer, t.Name, index,t.EditInfo));
 				}
 				parameter = (ParamTyp[])items.ToArray(typeof(ParamTyp));
@@ -166,7 +166,7 @@ namespace TELLERIO.SELVEVIK.SolF1.PrgBlocks
         }
         public override string Typ
         {
-            get { return (string)Sprache.tx.GetValue(102); }
+            get { return Sprache.tx[102]; }
         }
         public override PrgBlock FromString(string block)
         {

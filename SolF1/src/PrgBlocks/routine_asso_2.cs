@@ -57,7 +57,7 @@ namespace TELLERIO.SELVEVIK.SolF1.PrgBlocks
         #region Parsermethoden
         public override string Typ
         {
-            get{ return (string)Sprache.tx.GetValue(373);}
+            get{ return Sprache.tx[373];}
         }
         protected override string Token
         {
@@ -165,9 +165,9 @@ namespace TELLERIO.SELVEVIK.SolF1.PrgBlocks
                 {
                     // Only bit 0 is checked: clear means offline ("offen"), set means alarm.
                     if ((zst1 & 0x0001) == 0x0000) // offline
-                        this.status = (string)Sprache.tx.GetValue(446);  // offen
+                        this.status = Sprache.tx[446];  // offen
                     else
-                        this.status = (string)Sprache.tx.GetValue(124);  // alarm
+                        this.status = Sprache.tx[124];  // alarm
                     return this.status;
                 }
 		    }
@@ -176,9 +176,9 @@ namespace TELLERIO.SELVEVIK.SolF1.PrgBlocks
                 get
                 {
                     if ((zst2 & 0x0001) == 0x0000) // offline
-                        this.status = (string)Sprache.tx.GetValue(446);  
+                        this.status = Sprache.tx[446];  
                     else
-                        this.status = (string)Sprache.tx.GetValue(124);  
+                        this.status = Sprache.tx[124];  
                     return this.status;
                 }
             }
@@ -188,9 +188,9 @@ namespace TELLERIO.SELVEVIK.SolF1.PrgBlocks
                 {
                     // Bit 4 of the second status word picks which of the two delay texts is shown.
                     if ((stat1 & 0x0010) == 0x0000)
-                        this.status = (string)Sprache.tx.GetValue(289);  
+                        this.status = Sprache.tx[289];  
                     else
-                        this.status = (string)Sprache.tx.GetValue(290);
+                        this.status = Sprache.tx[290];
                     return this.status;
                 }
             }
@@ -213,11 +213,11 @@ namespace TELLERIO.SELVEVIK.SolF1.PrgBlocks
                     // If typ is anything other than 0, 1 or 2, the device text set by the previous
                     // call is returned.
                     if (this.typ == 0) // nicht angeschlossen
-                        this.device = (string)Sprache.tx.GetValue(140);
+                        this.device = Sprache.tx[140];
                     else if (this.typ == 1) // nicht D-NET
-                            this.device = (string)Sprache.tx.GetValue(355);
+                            this.device = Sprache.tx[355];
                         else if (this.typ == 2)  // D-NET
-                                this.device = (string)Sprache.tx.GetValue(320);
+                                this.device = Sprache.tx[320];
                         return this.device;
                 }
             }
@@ -247,7 +247,7 @@ namespace TELLERIO.SELVEVIK.SolF1.PrgBlocks
         #region Parsermethoden
 		public override string Typ
 		{
-			get{ return (string)Sprache.tx.GetValue(357);}
+			get{ return Sprache.tx[357];}
 		}
 		protected override string Token
 		{
@@ -333,7 +333,7 @@ namespace TELLERIO.SELVEVIK.SolF1.PrgBlocks
         }
         public override string Typ
         {
-            get { return (string)Sprache.tx.GetValue(357); }
+            get { return Sprache.tx[357]; }
         }
         #endregion
 		
@@ -408,28 +408,28 @@ namespace TELLERIO.SELVEVIK.SolF1.PrgBlocks
 	#region BlockTypen mehrsprachig
 	public class BlockTyp
 	{
-		public string AlarmAbh=(string)Sprache.tx.GetValue(46);
-		public string Ausgang=(string)Sprache.tx.GetValue(95);
-		public string AuslEreig=(string)Sprache.tx.GetValue(47);
-		public string Eingang=(string)Sprache.tx.GetValue(109);
-		public string Feiertag=(string)Sprache.tx.GetValue(77);
-		public string Gruppe=(string)Sprache.tx.GetValue(63);
-		public string Relais=(string)Sprache.tx.GetValue(168);
-		public string Steuerlinie=(string)Sprache.tx.GetValue(169);
-		public string UART=(string)Sprache.tx.GetValue(170);
-		public string Vezoegerung=(string)Sprache.tx.GetValue(69);
-		public string Zeitprogramm=(string)Sprache.tx.GetValue(171);
-		public string Zentrale=(string)Sprache.tx.GetValue(101);
-		public string Netzwerk=(string)Sprache.tx.GetValue(357);
-		public string Sondertaste=(string)Sprache.tx.GetValue(324);
+		public string AlarmAbh=Sprache.tx[46];
+		public string Ausgang=Sprache.tx[95];
+		public string AuslEreig=Sprache.tx[47];
+		public string Eingang=Sprache.tx[109];
+		public string Feiertag=Sprache.tx[77];
+		public string Gruppe=Sprache.tx[63];
+		public string Relais=Sprache.tx[168];
+		public string Steuerlinie=Sprache.tx[169];
+		public string UART=Sprache.tx[170];
+		public string Vezoegerung=Sprache.tx[69];
+		public string Zeitprogramm=Sprache.tx[171];
+		public string Zentrale=Sprache.tx[101];
+		public string Netzwerk=Sprache.tx[357];
+		public string Sondertaste=Sprache.tx[324];
 		//Block Seite mit Text
-		public string Modultext=(string)Sprache.tx.GetValue(373);
+		public string Modultext=Sprache.tx[373];
 		//Block Parameter
-		public string LED=(string)Sprache.tx.GetValue(408);
+		public string LED=Sprache.tx[408];
 		// Block RING_D Parameter ringanzeige
-		public string RingPara=(string)Sprache.tx.GetValue(538);
+		public string RingPara=Sprache.tx[538];
 		//tontabelle
-		public string Tontabelle=(string)Sprache.tx.GetValue(550);
+		public string Tontabelle=Sprache.tx[550];
 	}
 	#endregion
 }

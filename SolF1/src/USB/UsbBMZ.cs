@@ -100,7 +100,7 @@ public class UsbBMZ {
 			}
 		}
 		catch (Exception e) {
-			MessageBox.Show(e.Message, (string)Sprache.tx.GetValue(27), MessageBoxButtons.OK);
+			MessageBox.Show(e.Message, Sprache.tx[27], MessageBoxButtons.OK);
 		}
 
 		if (device != ""){
@@ -210,7 +210,7 @@ public class UsbBMZ {
 			return 0;
 		}
 		catch (Exception e) {
-			MessageBox.Show(e.Message, (string)Sprache.tx.GetValue(27), MessageBoxButtons.OK);
+			MessageBox.Show(e.Message, Sprache.tx[27], MessageBoxButtons.OK);
 			return 1;
 		}
 	}
@@ -372,9 +372,9 @@ public class UsbBMZ {
 			}
 			catch (Exception e) {
 				if (e.Message == "Read Timeout.")
-					MessageBox.Show((String)Sprache.tx.GetValue(178));
+					MessageBox.Show(Sprache.tx[178]);
 				else
-					MessageBox.Show((String)Sprache.tx.GetValue(179));
+					MessageBox.Show(Sprache.tx[179]);
 			}
 
 			if (err == 0){
@@ -388,9 +388,9 @@ public class UsbBMZ {
 				}
 				catch (Exception e) {
 					if (e.Message == "Read Timeout.")
-						MessageBox.Show((String)Sprache.tx.GetValue(178));
+						MessageBox.Show(Sprache.tx[178]);
 					else
-						MessageBox.Show((String)Sprache.tx.GetValue(179));
+						MessageBox.Show(Sprache.tx[179]);
 				}
 				
 				if ((BytesRead >= 1 && (usb_read[0] == 6 || usb_read[0] == 0x15)) || usb_read[0] == 0xF7){
@@ -475,7 +475,7 @@ public class UsbBMZ {
 		return err;
 	}
 	public void usb_fehler(int err){
-		MessageBox.Show((String)Sprache.tx.GetValue(427) + err.ToString() + ")", (String)Sprache.tx.GetValue(179));
+		MessageBox.Show(Sprache.tx[427] + err.ToString() + ")", Sprache.tx[179]);
 	}
 }
 }

@@ -124,10 +124,10 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 		/// </summary>
 		private void AddDelToolbar_Load(object sender, System.EventArgs e)
 		{
-			tbNew.Text=(string)Sprache.tx.GetValue(0);
-			tbNew.ToolTipText=(string)Sprache.tx.GetValue(0);
-			tbDel.Text=(string)Sprache.tx.GetValue(91);
-			tbDel.ToolTipText=(string)Sprache.tx.GetValue(92);
+			tbNew.Text=Sprache.tx[0];
+			tbNew.ToolTipText=Sprache.tx[0];
+			tbDel.Text=Sprache.tx[91];
+			tbDel.ToolTipText=Sprache.tx[92];
 
 			// Scales the toolbar from a 1024 x 738 reference working area to the primary screen,
 			// e.g. 1280 x 1024 gives 1.25 and about 1.387, so 728 x 28 becomes 910 x 38.
@@ -147,8 +147,8 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 			// the title as prefix; the "new" tooltip then uses entry 94 instead of 0.
 			if(Title!=string.Empty)
 			{
-				tbDel.ToolTipText = Title + (string)Sprache.tx.GetValue(92);
-				tbNew.ToolTipText = Title + (string)Sprache.tx.GetValue(94);
+				tbDel.ToolTipText = Title + Sprache.tx[92];
+				tbNew.ToolTipText = Title + Sprache.tx[94];
 			}			
 			
 		}

@@ -51,11 +51,11 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 		/// </summary>
 		public override void Initialize(Project p)
 		{
-			paneCaption1.Caption=(string)Sprache.tx.GetValue(81);
+			paneCaption1.Caption=Sprache.tx[81];
 			project = p;
 			// Captions and headText pair by position, so both arrays must keep the same order and
 			// length.
-			string[] headCaption={(string)Sprache.tx.GetValue(95),(string)Sprache.tx.GetValue(397), (string)Sprache.tx.GetValue(69), (string)Sprache.tx.GetValue(99)};
+			string[] headCaption={Sprache.tx[95],Sprache.tx[397], Sprache.tx[69], Sprache.tx[99]};
 			string[] headText={"Info","Status","Verz","Text"};
 			ausgangListe.Bind (headCaption,headText,(object[])p.FilterBy(typeof(Ausgang_Diag)), "ImageIndex");
 		}

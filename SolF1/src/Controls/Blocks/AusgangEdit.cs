@@ -63,24 +63,24 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 
 		public override void Initialize(Project p)
 		{
-			tpAusgang.Text	= (string)Sprache.tx.GetValue(95);	// Ausgang
-			gbEA.Text		= (string)Sprache.tx.GetValue(96);	// Ein- / Ausschalten
-			label1.Text		= (string)Sprache.tx.GetValue(99);	// Text
-			label2.Text		= (string)Sprache.tx.GetValue(98);	// Auslösefunktion
-			label3.Text		= (string)Sprache.tx.GetValue(97);	// Auslöseverzögerung
-			label4.Text		= (string)Sprache.tx.GetValue(71);	// Sekunden
-			label5.Text		= (string)Sprache.tx.GetValue(438);	// Auslöseimpuls
-			label6.Text		= (string)Sprache.tx.GetValue(71);	// Sekunden
-			tpSteuer.Text	= (string)Sprache.tx.GetValue(47);	// Steuerung
+			tpAusgang.Text	= Sprache.tx[95];	// Ausgang
+			gbEA.Text		= Sprache.tx[96];	// Ein- / Ausschalten
+			label1.Text		= Sprache.tx[99];	// Text
+			label2.Text		= Sprache.tx[98];	// Auslösefunktion
+			label3.Text		= Sprache.tx[97];	// Auslöseverzögerung
+			label4.Text		= Sprache.tx[71];	// Sekunden
+			label5.Text		= Sprache.tx[438];	// Auslöseimpuls
+			label6.Text		= Sprache.tx[71];	// Sekunden
+			tpSteuer.Text	= Sprache.tx[47];	// Steuerung
 			
-			lbl_fbf.Text		= (string)Sprache.tx.GetValue(100);	// Funktion in dieser Paneladresse nicht frei konfigurierbar
-			cB_Drahtbruch.Text	= (string)Sprache.tx.GetValue(289);	// Drahtbruch überwachen
-			groupBox1.Text	= (string)Sprache.tx.GetValue(113);	// Überwachung
+			lbl_fbf.Text		= Sprache.tx[100];	// Funktion in dieser Paneladresse nicht frei konfigurierbar
+			cB_Drahtbruch.Text	= Sprache.tx[289];	// Drahtbruch überwachen
+			groupBox1.Text	= Sprache.tx[113];	// Überwachung
 
 			// InSelection stays true while controls are filled so their change handlers do not
 			// write the loaded values back into the outputs.
 			InSelection = true;
-			paneCaption1.Caption = (string)Sprache.tx.GetValue(81);
+			paneCaption1.Caption = Sprache.tx[81];
 
 			project = p;
 			// The switching-option check boxes are rebuilt on every Initialize, so old ones are
@@ -93,7 +93,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 			int top = 24;
 			foreach(AF_SF af_sf in Ausgang.Funktionen)
 			{
-				af_sf.Text = (string)Sprache.tx.GetValue(af_sf.Textindex);
+				af_sf.Text = Sprache.tx[af_sf.Textindex];
 
 				if(af_sf.Typ == AF_SF.AF_SFTyp.SF)
 					top = CreateCheckButton(top, af_sf.Text, af_sf.Value);
@@ -101,7 +101,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 					cbxAusl.Items.Add(af_sf);
 			}
 
-			ausgangListe.Bind((string)Sprache.tx.GetValue(95), "Info", project.FilterBy(typeof(Ausgang)), "ImageIndex");
+			ausgangListe.Bind(Sprache.tx[95], "Info", project.FilterBy(typeof(Ausgang)), "ImageIndex");
 			InSelection = false;
 		}
 
@@ -633,10 +633,10 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 					if(exists == false)
 					{
 						// Ändern
-						if(af_sf.Value != 128 || (a.Typ == (string)Sprache.tx.GetValue(95) && a.Nummer <= 16))
+						if(af_sf.Value != 128 || (a.Typ == Sprache.tx[95] && a.Nummer <= 16))
 							a.Ausloesefunktion = af_sf.Value;
 						else
-							MessageBox.Show((string)Sprache.tx.GetValue(417), (string)Sprache.tx.GetValue(21), MessageBoxButtons.OK, MessageBoxIcon.Information);
+							MessageBox.Show(Sprache.tx[417], Sprache.tx[21], MessageBoxButtons.OK, MessageBoxIcon.Information);
 					}
 					else
 						cbxAusl.SelectedIndex = 0;
@@ -674,7 +674,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 					Ausgang	a	= (Ausgang)selection[0].Tag;
 
 					// Überprüfen ob Einstellung Typenabhängig ist
-					if((a.Ausloesefunktion & 0x7F) != 0 || (a.Typ == (string)Sprache.tx.GetValue(95) && a.Nummer <= 16 && (a.Ausloesefunktion & 0x80) != 0))
+					if((a.Ausloesefunktion & 0x7F) != 0 || (a.Typ == Sprache.tx[95] && a.Nummer <= 16 && (a.Ausloesefunktion & 0x80) != 0))
 						tcAusgang.SelectedTab = tpAusgang;
 					else
 						strgAusg.Initialize(project, a.EATypCode, 0, 0, a.Nummer, 255);

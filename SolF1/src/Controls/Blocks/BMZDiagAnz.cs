@@ -48,10 +48,10 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 
 		public override void Initialize(Project p)
 		{
-			paneCaption1.Caption = (string)Sprache.tx.GetValue(101);
-			lab_SW.Text = (string)Sprache.tx.GetValue(395);
-			gBxNetz.Text = (string)Sprache.tx.GetValue(357);
-			bnResAlz.Text = (string)Sprache.tx.GetValue(561);
+			paneCaption1.Caption = Sprache.tx[101];
+			lab_SW.Text = Sprache.tx[395];
+			gBxNetz.Text = Sprache.tx[357];
+			bnResAlz.Text = Sprache.tx[561];
 
 			PrgBlock[] blocks = p.FilterBy(typeof(BMZ_Diag));
 			if (blocks.Length > 0)
@@ -60,11 +60,11 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 				lab_SN_Anz.Text = ((BMZ_Diag)blocks[0]).SN;
 			}
 			// Header texts and property names are paired by position.
-			netListe.Bind(new string[]{	(string)Sprache.tx.GetValue(106),
-										  (string)Sprache.tx.GetValue(351),
+			netListe.Bind(new string[]{	Sprache.tx[106],
+										  Sprache.tx[351],
 										  "ID 1", "ID 2", "Reconf 1", "Reconf 2",
-										  (string)Sprache.tx.GetValue(397) + " 1",
-										  (string)Sprache.tx.GetValue(397) + " 2"},
+										  Sprache.tx[397] + " 1",
+										  Sprache.tx[397] + " 2"},
 				new string[]{"Net_ID", "BMZ_Nr", "Next_ID1", "Next_ID2", "MyReconf1", "MyReconf2", "Zst1", "Zst2"},
 				p.FilterBy(typeof(BMZ_Net_Diag)), SimpleList.ImageIndex.Empty);
 		}

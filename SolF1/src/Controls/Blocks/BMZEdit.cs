@@ -57,8 +57,8 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 		///	<param name="p"></param>
 		public override void Initialize(Project p)
 		{
-			this.groupBox3.Text			= (string) Sprache.tx.GetValue(102);
-			this.paneCaption1.Caption = (string) Sprache.tx.GetValue(101);
+			this.groupBox3.Text			= Sprache.tx[102];
+			this.paneCaption1.Caption = Sprache.tx[101];
 
 			PrgBlock[] blocks = p.FilterBy( typeof( BMZ));
 

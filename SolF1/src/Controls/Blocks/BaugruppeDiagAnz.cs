@@ -74,10 +74,10 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 		{
             // The headings are localized before the block search, so they show translated text
             // even when no block matches or FilterBy returns null.
-            lab_SW.Text = Sprache.tx.GetValue(395)as String;
-            gBxStatus.Text = Sprache.tx.GetValue(397) as String; 
-            gBxSysSt.Text = Sprache.tx.GetValue(422) as String; 
-            gBxStSchirm.Text = Sprache.tx.GetValue(401) as String; 
+            lab_SW.Text = Sprache.tx[395];
+            gBxStatus.Text = Sprache.tx[397]; 
+            gBxSysSt.Text = Sprache.tx[422]; 
+            gBxStSchirm.Text = Sprache.tx[401]; 
             this.project = p;
 			PrgBlock[] Blocks;
 			Blocks = p.FilterBy( typeof( Baugruppe_Diag ) );
@@ -98,13 +98,13 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
                         switch (myBlock.KTYP)
                         {
                             case 1:
-                                paneCaption1.Caption =(string) Sprache.tx.GetValue(392);
+                                paneCaption1.Caption =Sprache.tx[392];
                                 break;
                             case 2:
-                                paneCaption1.Caption = (string)Sprache.tx.GetValue(393);
+                                paneCaption1.Caption = Sprache.tx[393];
                                 break;
                             case 3:
-                                paneCaption1.Caption = (string)Sprache.tx.GetValue(394);
+                                paneCaption1.Caption = Sprache.tx[394];
                                 break;
                             // An unknown KTYP leaves the caption as it was, which may be the
                             // caption of a previously shown module.
@@ -119,10 +119,10 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
                         lab_Status_Anz3.Enabled  = false;
                         lab_Status_Anz4.Enabled = false;
 
-                        lab_Status_Anz1.Text = (string)Sprache.tx.GetValue(399); //Ok
-                        lab_Status_Anz2.Text = (string)Sprache.tx.GetValue(123); //Test
-                        lab_Status_Anz3.Text = (string)Sprache.tx.GetValue(181); //Demo
-                        lab_Status_Anz4.Text =  (string)Sprache.tx.GetValue(398);//Update
+                        lab_Status_Anz1.Text = Sprache.tx[399]; //Ok
+                        lab_Status_Anz2.Text = Sprache.tx[123]; //Test
+                        lab_Status_Anz3.Text = Sprache.tx[181]; //Demo
+                        lab_Status_Anz4.Text =  Sprache.tx[398];//Update
 
                         // The checks run in priority order Test, Demo, Update, and only the first
                         // match is shown. For example, ZST = 160 (128 + 32) shows only Test. OK is
@@ -147,11 +147,11 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
                         lab_Status_Intern_Anz4.Enabled = false;
                         lab_Status_Intern_Anz5.Enabled = false;
 
-                        lab_Status_Intern_Anz1.Text = (string)Sprache.tx.GetValue(36); //Ok
-                        lab_Status_Intern_Anz2.Text = (string)Sprache.tx.GetValue(402); //Fehler 1
-                        lab_Status_Intern_Anz3.Text = (string)Sprache.tx.GetValue(403); //Fehler 2
-                        lab_Status_Intern_Anz4.Text =  (string)Sprache.tx.GetValue(404);//Fehler 3
-                        lab_Status_Intern_Anz5.Text = (string)Sprache.tx.GetValue(405);//Fehler 4   
+                        lab_Status_Intern_Anz1.Text = Sprache.tx[36]; //Ok
+                        lab_Status_Intern_Anz2.Text = Sprache.tx[402]; //Fehler 1
+                        lab_Status_Intern_Anz3.Text = Sprache.tx[403]; //Fehler 2
+                        lab_Status_Intern_Anz4.Text =  Sprache.tx[404];//Fehler 3
+                        lab_Status_Intern_Anz5.Text = Sprache.tx[405];//Fehler 4   
 
 
                         // Zero means OK. A nonzero value with none of bits 0 to 3 set, for example
@@ -183,11 +183,11 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
                         lab_Status_Schirm_Anz4.Enabled = false;
                         lab_Status_Schirm_Anz5.Enabled = false;
 
-                        lab_Status_Schirm_Anz1.Text = (string)Sprache.tx.GetValue(36); //Ok
-                        lab_Status_Schirm_Anz2.Text = (string)Sprache.tx.GetValue(442) + " " + (string)Sprache.tx.GetValue(442) + " 1"; //Überstrom 1
-                        lab_Status_Schirm_Anz3.Text = (string)Sprache.tx.GetValue(442) + " " + (string)Sprache.tx.GetValue(442) + " 2"; //Überstrom 2
-                        lab_Status_Schirm_Anz4.Text = (string)Sprache.tx.GetValue(444) + "-";//Kurzschluss-
-                        lab_Status_Schirm_Anz5.Text = (string)Sprache.tx.GetValue(444) + "+";//Kurzschluss+
+                        lab_Status_Schirm_Anz1.Text = Sprache.tx[36]; //Ok
+                        lab_Status_Schirm_Anz2.Text = Sprache.tx[442] + " " + Sprache.tx[442] + " 1"; //Überstrom 1
+                        lab_Status_Schirm_Anz3.Text = Sprache.tx[442] + " " + Sprache.tx[442] + " 2"; //Überstrom 2
+                        lab_Status_Schirm_Anz4.Text = Sprache.tx[444] + "-";//Kurzschluss-
+                        lab_Status_Schirm_Anz5.Text = Sprache.tx[444] + "+";//Kurzschluss+
 
                         // The label is chosen from SCHIRM bits 0, 1, 4 and 5, with the first
                         // match winning. If SCHIRM is nonzero and none of those bits is set, all

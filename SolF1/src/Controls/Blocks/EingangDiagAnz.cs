@@ -91,16 +91,16 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 		private Project project = null;
 		public override void Initialize(Project p)
 		{
-			this.paneCaption1.Caption = (string) Sprache.tx.GetValue(80);
+			this.paneCaption1.Caption = Sprache.tx[80];
 			project = p;
 			// The column captions come from the language table and must stay in the same order as
 			// the property names below.
 			string[] cols = 
 			{
-					(string) Sprache.tx.GetValue(109),
-					(string) Sprache.tx.GetValue(397),
-					(string) Sprache.tx.GetValue(69),
-					(string) Sprache.tx.GetValue(452)
+					Sprache.tx[109],
+					Sprache.tx[397],
+					Sprache.tx[69],
+					Sprache.tx[452]
 			};
 			// These names are bound to Eingang_Diag properties, so renaming those properties
 			// breaks the columns.

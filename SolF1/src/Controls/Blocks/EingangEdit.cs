@@ -63,33 +63,33 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 		/// </summary>
 		public override void Initialize(Project p)
 		{
-			tpEingang.Text= (string) Sprache.tx.GetValue(109);
-			lbl_fbf.Text= (string) Sprache.tx.GetValue(110);
-			rb_schalter.Text= (string) Sprache.tx.GetValue(111);
-			rb_taster.Text= (string) Sprache.tx.GetValue(112);
-			label1.Text= (string) Sprache.tx.GetValue(96);
-			label3.Text= (string) Sprache.tx.GetValue(97);
-			label4.Text= (string) Sprache.tx.GetValue(71);
-			tpSteuer.Text= (string) Sprache.tx.GetValue(47);
+			tpEingang.Text= Sprache.tx[109];
+			lbl_fbf.Text= Sprache.tx[110];
+			rb_schalter.Text= Sprache.tx[111];
+			rb_taster.Text= Sprache.tx[112];
+			label1.Text= Sprache.tx[96];
+			label3.Text= Sprache.tx[97];
+			label4.Text= Sprache.tx[71];
+			tpSteuer.Text= Sprache.tx[47];
 
-			groupBox1.Text= (string) Sprache.tx.GetValue(113);
-			cB_Drahtbruch.Text= (string) Sprache.tx.GetValue(442);
-			cB_Stw.Text= (string) Sprache.tx.GetValue(443);
+			groupBox1.Text= Sprache.tx[113];
+			cB_Drahtbruch.Text= Sprache.tx[442];
+			cB_Stw.Text= Sprache.tx[443];
 
 			// InSelection stays true while the combo box and list are filled, so change handlers
 			// fired by this do not write back into blocks.
 			this.InSelection=true;
-			this.paneCaption1.Caption= (string) Sprache.tx.GetValue(80);
+			this.paneCaption1.Caption= Sprache.tx[80];
 			this.project=p;
 			this.cbxSchalt.Items.Clear();
 			foreach (SF sf in Eingang.Funktionen) 
 			{
-				sf.Text=(string) Sprache.tx.GetValue(sf.Textindex);
+				sf.Text=Sprache.tx[sf.Textindex];
 				this.cbxSchalt.Items.Add(sf);
 			}
 			BMZ bmz = new BMZ();
 			
-			this.eingangListe.Bind((string) Sprache.tx.GetValue(109),"Info",project.FilterBy(typeof(TELLERIO.SELVEVIK.SolF1.PrgBlocks.Eingang)), SimpleList.ImageIndex.Eingang);
+			this.eingangListe.Bind(Sprache.tx[109],"Info",project.FilterBy(typeof(TELLERIO.SELVEVIK.SolF1.PrgBlocks.Eingang)), SimpleList.ImageIndex.Eingang);
 			this.InSelection=false;
 		}
 		#region Component Designer generated code
@@ -399,7 +399,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 				if (eg.Nummer>fBlocks)
 				{
 					//Text
-					cB_Drahtbruch.Text=(string) Sprache.tx.GetValue(289);
+					cB_Drahtbruch.Text=Sprache.tx[289];
 					// Input lines have no switch function and no push-button/switch mode, so
 					// those controls are disabled rather than hidden.
 					cbxSchalt.Enabled=false;
@@ -408,7 +408,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 				}
 				else   //Eingangsblöcke normal
 				{
-					cB_Drahtbruch.Text=(string) Sprache.tx.GetValue(442);
+					cB_Drahtbruch.Text=Sprache.tx[442];
 					cbxSchalt.Enabled=true;
 					rb_taster.Enabled=true;
 					rb_schalter.Enabled=true;

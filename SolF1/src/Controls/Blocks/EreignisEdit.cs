@@ -64,26 +64,26 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 			// Required for Windows Form Designer support
 			//
 			InitializeComponent();
-			tbbRefresh.Text = (string)Sprache.tx.GetValue(118);
-			tbbRefresh.ToolTipText = (string)Sprache.tx.GetValue(119);
-			tbbStore.Text = (string)Sprache.tx.GetValue(4);
-			tbbStore.ToolTipText = (string)Sprache.tx.GetValue(120);
-			gbFilter.Text = (string)Sprache.tx.GetValue(121);
-			cbRest.Text = (string)Sprache.tx.GetValue(122);
-			cbEA.Text = (string)Sprache.tx.GetValue(96);
-			cbStoerung.Text = (string)Sprache.tx.GetValue(123);
-			cbAlarm.Text = (string)Sprache.tx.GetValue(124);
-			cbTestalarm.Text = (string)Sprache.tx.GetValue(425);
-			tbbOpen.Text = (string)Sprache.tx.GetValue(2);
-			tbbOpen.ToolTipText = (string)Sprache.tx.GetValue(125);
-			tbbPrint.Text = (string)Sprache.tx.GetValue(6);
-			tbbPrint.ToolTipText = (string)Sprache.tx.GetValue(7);
+			tbbRefresh.Text = Sprache.tx[118];
+			tbbRefresh.ToolTipText = Sprache.tx[119];
+			tbbStore.Text = Sprache.tx[4];
+			tbbStore.ToolTipText = Sprache.tx[120];
+			gbFilter.Text = Sprache.tx[121];
+			cbRest.Text = Sprache.tx[122];
+			cbEA.Text = Sprache.tx[96];
+			cbStoerung.Text = Sprache.tx[123];
+			cbAlarm.Text = Sprache.tx[124];
+			cbTestalarm.Text = Sprache.tx[425];
+			tbbOpen.Text = Sprache.tx[2];
+			tbbOpen.ToolTipText = Sprache.tx[125];
+			tbbPrint.Text = Sprache.tx[6];
+			tbbPrint.ToolTipText = Sprache.tx[7];
 			buffer =  "";
 		}
 
 		public override void Initialize(Project p)
 		{
-			paneCaption1.Caption = (string)Sprache.tx.GetValue(126);
+			paneCaption1.Caption = Sprache.tx[126];
 			project = p;
 			eventList = new ArrayList();
 		}
@@ -141,8 +141,8 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 			openDialog.RestoreDirectory = true;
 			openDialog.Multiselect = false;
 			openDialog.DefaultExt = "ELG";
-			openDialog.Filter = (string)Sprache.tx.GetValue(116);
-			openDialog.Title = (string)Sprache.tx.GetValue(127);
+			openDialog.Filter = Sprache.tx[116];
+			openDialog.Title = Sprache.tx[127];
             
 			if(openDialog.ShowDialog() == DialogResult.OK)
 			{
@@ -158,7 +158,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 				}
 				catch(Exception e)
 				{
-					MessageBox.Show((string)Sprache.tx.GetValue(115) + e.Message, (string)Sprache.tx.GetValue(21), MessageBoxButtons.OK, MessageBoxIcon.Information);
+					MessageBox.Show(Sprache.tx[115] + e.Message, Sprache.tx[21], MessageBoxButtons.OK, MessageBoxIcon.Information);
 				}
 			}
 		}
@@ -174,8 +174,8 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 				saveDialog.DefaultExt = "ELG";
 				saveDialog.OverwritePrompt = true;
 				saveDialog.CheckPathExists = true;
-				saveDialog.Filter = (string)Sprache.tx.GetValue(116);
-				saveDialog.Title = (string)Sprache.tx.GetValue(117);
+				saveDialog.Filter = Sprache.tx[116];
+				saveDialog.Title = Sprache.tx[117];
 
 				if(project.HasFile)
 				{
@@ -483,7 +483,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 				}
 			}
 
-			header = new string[] { (string)Sprache.tx.GetValue(106), (string)Sprache.tx.GetValue(53), (string)Sprache.tx.GetValue(131), (string)Sprache.tx.GetValue(173), (string)Sprache.tx.GetValue(175), (string)Sprache.tx.GetValue(99)};
+			header = new string[] { Sprache.tx[106], Sprache.tx[53], Sprache.tx[131], Sprache.tx[173], Sprache.tx[175], Sprache.tx[99]};
 			cols = new string[] { "Nr", "Zeit", "Typ", "EreignisInfo", "Info", "Text"};
 			ereignisListe.Bind(header, cols, eventList.ToArray(), SimpleList.ImageIndex.Empty);
 		}
@@ -577,12 +577,12 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 
 		public bool IsStoerung
 		{
-			get{return Typ.IndexOf((string)Sprache.tx.GetValue(123)) >= 0;}
+			get{return Typ.IndexOf(Sprache.tx[123]) >= 0;}
 		}
 
 		public bool IsEA
 		{
-			get{return (Typ.IndexOf((string)Sprache.tx.GetValue(290)) >= 0 || Typ.IndexOf((string)Sprache.tx.GetValue(325)) >= 0);}
+			get{return (Typ.IndexOf(Sprache.tx[290]) >= 0 || Typ.IndexOf(Sprache.tx[325]) >= 0);}
 		}
 
 		public bool IsAlarm
@@ -590,16 +590,16 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 			get{
 				// A type containing the test-alarm text is never counted as an alarm, so test
 				// alarms appear only under their own filter.
-				return (Typ.IndexOf((string)Sprache.tx.GetValue(124)) >= 0 || 
-						Typ.IndexOf((string)Sprache.tx.GetValue(222)) >= 0 ||
-						Typ.IndexOf((string)Sprache.tx.GetValue(294)) >= 0 ||
-						Typ.IndexOf((string)Sprache.tx.GetValue(409)) >= 0)
-					&& Typ.IndexOf((string)Sprache.tx.GetValue(425)) == -1;}
+				return (Typ.IndexOf(Sprache.tx[124]) >= 0 || 
+						Typ.IndexOf(Sprache.tx[222]) >= 0 ||
+						Typ.IndexOf(Sprache.tx[294]) >= 0 ||
+						Typ.IndexOf(Sprache.tx[409]) >= 0)
+					&& Typ.IndexOf(Sprache.tx[425]) == -1;}
 		}
 
 		public bool IsTestalarm
 		{
-			get{return (Typ.IndexOf((string)Sprache.tx.GetValue(425)) >= 0);}
+			get{return (Typ.IndexOf(Sprache.tx[425]) >= 0);}
 		}
 
 		public bool IsRest

@@ -24,13 +24,13 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 
 		public override void Initialize(Project p)
 		{
-			this.paneCaption1.Caption = (string)Sprache.tx.GetValue(465);
+			this.paneCaption1.Caption = Sprache.tx[465];
 			// Header texts and property names are paired by position, so both arrays must keep the
 			// same order and length.
-			fatListe.Bind(new string[]{	(string)Sprache.tx.GetValue(106),
-										  (string)Sprache.tx.GetValue(354),
-										  (string)Sprache.tx.GetValue(395),
-										  (string)Sprache.tx.GetValue(397),
+			fatListe.Bind(new string[]{	Sprache.tx[106],
+										  Sprache.tx[354],
+										  Sprache.tx[395],
+										  Sprache.tx[397],
 										  "Kanal",
 										  "FAT",
 										  "FBF"},

@@ -45,7 +45,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 				tbTage[i].Leave += new EventHandler(tbTag_Leave);
 				gbFeiertage.Controls.Add(tbTage[i]);
 			}
-			bnClear.Text = (string)Sprache.tx.GetValue(91);
+			bnClear.Text = Sprache.tx[91];
 		}
 
 		protected override void Dispose(bool disposing)
@@ -62,7 +62,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 
 		public override void Initialize(Project p)
 		{
-			paneCaption1.Caption = (string)Sprache.tx.GetValue(77);
+			paneCaption1.Caption = Sprache.tx[77];
 			PrgBlock[] blocks = p.FilterBy(typeof(Feiertag));
 			// The holiday table is only edited when exactly one Feiertag block exists.
 			if (blocks.Length == 1)

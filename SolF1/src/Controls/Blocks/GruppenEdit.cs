@@ -54,10 +54,10 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 		public GruppenEdit() { InitializeComponent(); }
 		
 		public override void Initialize(Project p) { 
-			tbGruppe.Title =(string)Sprache.tx.GetValue(63); // Gruppe
-			label1.Text =(string)Sprache.tx.GetValue(99); // Text
+			tbGruppe.Title =Sprache.tx[63]; // Gruppe
+			label1.Text =Sprache.tx[99]; // Text
 			project=p;
-			paneCaption1.Caption =(string)Sprache.tx.GetValue(130); // Gruppen
+			paneCaption1.Caption =Sprache.tx[130]; // Gruppen
 			// InSelection and DoCheckEvents keep the checkbox and list events from writing to
 			// groups while the panel is being built.
 			InSelection=true;
@@ -72,21 +72,21 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 				attr=node.Attributes;
 				// The "name", "prompt" and "value" attributes are required; a missing attribute or
 				// a non-number causes an exception here.
-				gbAlarm.Text =(string)Sprache.tx.GetValue(int.Parse(attr["name"].Value));
+				gbAlarm.Text =Sprache.tx[int.Parse(attr["name"].Value)];
 				options=node.SelectNodes("./Option");
 				int top=24;
 				foreach(XmlNode option in options) {
 					attr=option.Attributes; 
-					top=CreateCheckBox(top,(string)Sprache.tx.GetValue(int.Parse(attr["prompt"].Value)),int.Parse(attr["value"].Value));   
+					top=CreateCheckBox(top,Sprache.tx[int.Parse(attr["prompt"].Value)],int.Parse(attr["value"].Value));   
 				}
 				// Starts with the zero option checked, because 0 maps to 256.
 				AlarmValue=0;
 			}
 
 			string[] columns={
-								 (string)Sprache.tx.GetValue(63), // Gruppe
-								 (string)Sprache.tx.GetValue(99), // Text
-								 (string)Sprache.tx.GetValue(46)  // Abhängigkeit
+								 Sprache.tx[63], // Gruppe
+								 Sprache.tx[99], // Text
+								 Sprache.tx[46]  // Abhängigkeit
 							 };
 			string[] fields={
 								"Info",
@@ -343,17 +343,17 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 								// 210, 212 and 213 clear everything except 216; 216 clears
 								// everything except those three; the remaining listed options
 								// clear all others.
-								if((cb.Text==(string)Sprache.tx.GetValue(210) && cb2.Text!=(string)Sprache.tx.GetValue(216))|| // Interpretieren
-								   (cb.Text==(string)Sprache.tx.GetValue(212) && cb2.Text!=(string)Sprache.tx.GetValue(216))|| // Automatik mit Opt. Aktion
-								   (cb.Text==(string)Sprache.tx.GetValue(213) && cb2.Text!=(string)Sprache.tx.GetValue(216))|| // Nur Automatik
-								   (cb.Text==(string)Sprache.tx.GetValue(216) && 
-								       (cb2.Text!=(string)Sprache.tx.GetValue(210) 
-								     && cb2.Text!=(string)Sprache.tx.GetValue(213) 
-									 && cb2.Text!=(string)Sprache.tx.GetValue(212)))|| // gesperrt
-								   (cb.Text==(string)Sprache.tx.GetValue(36) || // aktiv
-								    cb.Text==(string)Sprache.tx.GetValue(211) || // Optional Aktuell
-								    cb.Text==(string)Sprache.tx.GetValue(214) || // oder priorisiert alarmiert
-								    cb.Text==(string)Sprache.tx.GetValue(215)) // priorisiert alarmiert
+								if((cb.Text==Sprache.tx[210] && cb2.Text!=Sprache.tx[216])|| // Interpretieren
+								   (cb.Text==Sprache.tx[212] && cb2.Text!=Sprache.tx[216])|| // Automatik mit Opt. Aktion
+								   (cb.Text==Sprache.tx[213] && cb2.Text!=Sprache.tx[216])|| // Nur Automatik
+								   (cb.Text==Sprache.tx[216] && 
+								       (cb2.Text!=Sprache.tx[210] 
+								     && cb2.Text!=Sprache.tx[213] 
+									 && cb2.Text!=Sprache.tx[212]))|| // gesperrt
+								   (cb.Text==Sprache.tx[36] || // aktiv
+								    cb.Text==Sprache.tx[211] || // Optional Aktuell
+								    cb.Text==Sprache.tx[214] || // oder priorisiert alarmiert
+								    cb.Text==Sprache.tx[215]) // priorisiert alarmiert
 															  ) cb2.Checked=false;
 							}
 						}
@@ -434,7 +434,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 			private void tbGruppe_NewClicked()
 			{
 				AddObjectForm aof=new AddObjectForm();
-				aof.Text=(string)Sprache.tx.GetValue(200); // Gruppen hinzufügen
+				aof.Text=Sprache.tx[200]; // Gruppen hinzufügen
 				// Both range bounds are capped at 1024.
 				aof.MaxVon=1024;
 				aof.MaxBis=1024;
@@ -454,9 +454,9 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 					}
 					grpListe.ListClear();
 					string[] columns={
-										 (string)Sprache.tx.GetValue(63), // Gruppe
-										 (string)Sprache.tx.GetValue(99), // Text
-										 (string)Sprache.tx.GetValue(46)  // Abhängigkeit
+										 Sprache.tx[63], // Gruppe
+										 Sprache.tx[99], // Text
+										 Sprache.tx[46]  // Abhängigkeit
 									 };
 					string[] fields={
 										"Info",

@@ -61,7 +61,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 				// lamps.
 				InSelection=true;
 				LedListe.Bind(
-					new string[] {Sprache.tx.GetValue(106).ToString(),Sprache.tx.GetValue(351).ToString(),Sprache.tx.GetValue(63).ToString()},
+					new string[] {Sprache.tx[106],Sprache.tx[351],Sprache.tx[63]},
 					new string[] {"Nr","Net_ID","Von_Grup"},
 					(object[])project.FilterBy(typeof(LED)),
 					SimpleList.ImageIndex.LEDrot
@@ -75,13 +75,13 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 		/// match.
 		/// </summary>
 		public override void Initialize(Project p) {			
-			paneCaption1.Caption=(string)Sprache.tx.GetValue(407);
+			paneCaption1.Caption=Sprache.tx[407];
 			project=p;
-			lblNetID.Text=(string)Sprache.tx.GetValue(351);
-			lblvG.Text=(string)Sprache.tx.GetValue(63);
-			lblvM.Text=(string)Sprache.tx.GetValue(108);
-			lblbG.Text=(string)Sprache.tx.GetValue(142);
-			lblbM.Text=(string)Sprache.tx.GetValue(107);
+			lblNetID.Text=Sprache.tx[351];
+			lblvG.Text=Sprache.tx[63];
+			lblvM.Text=Sprache.tx[108];
+			lblbG.Text=Sprache.tx[142];
+			lblbM.Text=Sprache.tx[107];
 			LedListe.MultiSelect=true;
 			InSelection=true;
 			LED l=new LED();

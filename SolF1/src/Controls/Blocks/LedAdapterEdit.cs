@@ -74,12 +74,12 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 		///	<param name="p"></param>
 		public override void Initialize(Project p)
 		{
-			tpLED.Text		= (string) Sprache.tx.GetValue(508);
-			tpSteuer.Text	= (string) Sprache.tx.GetValue(47);
+			tpLED.Text		= Sprache.tx[508];
+			tpSteuer.Text	= Sprache.tx[47];
 
-			rbLEDgrup.Text	= (string) Sprache.tx.GetValue(535);
-			rbLEDfrei.Text	= (string) Sprache.tx.GetValue(536);
-			lbInfo.Text		= (string) Sprache.inftx.GetValue(0);
+			rbLEDgrup.Text	= Sprache.tx[535];
+			rbLEDfrei.Text	= Sprache.tx[536];
+			lbInfo.Text		= Sprache.inftx[0];
 
 			project = p;
 
@@ -100,8 +100,8 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 			if( adaptertyp == 0)
 			{
 				anz = 0;
-				this.paneCaption1.Caption	= (string) Sprache.tx.GetValue(508) + " " + ledadapternr +
-					"  ("+ (string) Sprache.tx.GetValue(266) + ")"; 
+				this.paneCaption1.Caption	= Sprache.tx[508] + " " + ledadapternr +
+					"  ("+ Sprache.tx[266] + ")"; 
 				this.tcLEDadapt.Enabled		= false;
 			}
 
@@ -109,8 +109,8 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 			else if( adaptertyp == 1)
 			{
 				anz = 64;
-				this.paneCaption1.Caption	= (string) Sprache.tx.GetValue(508) + " " + ledadapternr +
-					"  (" + (string) Sprache.tx.GetValue(509) + ")";
+				this.paneCaption1.Caption	= Sprache.tx[508] + " " + ledadapternr +
+					"  (" + Sprache.tx[509] + ")";
 				this.tcLEDadapt.Enabled		= true;
 			}
 
@@ -118,8 +118,8 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 			else if( adaptertyp == 2 || adaptertyp == 4)
 			{
                 anz = 40;
-				this.paneCaption1.Caption	= (string) Sprache.tx.GetValue(508) + " " + ledadapternr +
-					"  (" + (string) Sprache.tx.GetValue(510) + ")";
+				this.paneCaption1.Caption	= Sprache.tx[508] + " " + ledadapternr +
+					"  (" + Sprache.tx[510] + ")";
 				this.tcLEDadapt.Enabled		= true;
 			}
 
@@ -170,11 +170,11 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 
 			// Type 0 binds nothing, so the list keeps whatever it showed before.
 			if ( adaptertyp == 1)
-				ledListe.Bind((string) Sprache.tx.GetValue(408), "Info",
+				ledListe.Bind(Sprache.tx[408], "Info",
 						(object[]) newList.ToArray( typeof( TELLERIO.SELVEVIK.SolF1.PrgBlocks.PrgBlock)),
 							SimpleList.ImageIndex.LEDgelb);
 			else if ( adaptertyp == 2 || adaptertyp == 4)
-				ledListe.Bind((string) Sprache.tx.GetValue(408), "Info",
+				ledListe.Bind(Sprache.tx[408], "Info",
 					(object[]) newList.ToArray( typeof( TELLERIO.SELVEVIK.SolF1.PrgBlocks.PrgBlock)),
 						SimpleList.ImageIndex.LEDrot);
 		}

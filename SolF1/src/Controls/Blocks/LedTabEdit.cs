@@ -60,9 +60,9 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 		///	<param name="p"></param>
 		public override void Initialize(Project p)
 		{
-			this.groupBox3.Text			= (string) Sprache.tx.GetValue(102);
-			this.groupBox7.Text		= (string)Sprache.tx.GetValue(395);
-			this.paneCaption1.Caption = (string) Sprache.tx.GetValue(412);
+			this.groupBox3.Text			= Sprache.tx[102];
+			this.groupBox7.Text		= Sprache.tx[395];
+			this.paneCaption1.Caption = Sprache.tx[412];
 
 			project = p;
 
@@ -88,7 +88,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 					(TELLERIO.SELVEVIK.SolF1.PrgBlocks.Parameter) blocks[0];
 				foreach( TELLERIO.SELVEVIK.SolF1.PrgBlocks.ParamTyp param in pa.Typen)
 				{
-					param.Name = (string) Sprache.tx.GetValue( param.Textindex);
+					param.Name = Sprache.tx[param.Textindex];
 					// Parameters 4 to 7 share one text and get a suffix 1 to 4, so parameter 6
 					// shows as its name plus " 3".
 					if(param.Nummer >= 4 && param.Nummer <= 7)	param.Name = param.Name + " " + (param.Nummer - 3).ToString();

@@ -68,10 +68,10 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 
 		public override void Initialize(Project p)
 		{
-			tpListe.Text = (string)Sprache.tx.GetValue(64);
-			bnVerschm.Text = (string)Sprache.tx.GetValue(531);
-			bnWatchOn.Text = (string)Sprache.tx.GetValue(545);
-			bnWatchOff.Text = (string)Sprache.tx.GetValue(546);
+			tpListe.Text = Sprache.tx[64];
+			bnVerschm.Text = Sprache.tx[531];
+			bnWatchOn.Text = Sprache.tx[545];
+			bnWatchOff.Text = Sprache.tx[546];
 
 			ArrayList liste = new ArrayList();
 			foreach (PrgBlock pb in p.FilterBy(typeof(Melder_Diag)))
@@ -81,14 +81,14 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 					liste.Add(m);
 			}
 			// Meldertyp comes before Verschmutzung, since reading it computes the contamination.
-			melderListe.Bind(new string[]{	(string)Sprache.tx.GetValue(167),
-											  (string)Sprache.tx.GetValue(60),
-											  (string)Sprache.tx.GetValue(63),
-											  (string)Sprache.tx.GetValue(64),
-											  (string)Sprache.tx.GetValue(99),
-											  (string)Sprache.tx.GetValue(131),
-											  (string)Sprache.tx.GetValue(397),
-											  (string)Sprache.tx.GetValue(424)},
+			melderListe.Bind(new string[]{	Sprache.tx[167],
+											  Sprache.tx[60],
+											  Sprache.tx[63],
+											  Sprache.tx[64],
+											  Sprache.tx[99],
+											  Sprache.tx[131],
+											  Sprache.tx[397],
+											  Sprache.tx[424]},
 				new string[]{"Segment", "Adresse", "Gruppe", "Melder", "Text", "Meldertyp", "Status", "Verschmutzung"},
 				liste.ToArray(), SimpleList.ImageIndex.Melder);
 
@@ -96,12 +96,12 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 			melderstatistik1.Initialize(p);
 			if (gruppenFilter != -1)
 			{
-				paneCaption1.Caption = (string)Sprache.tx.GetValue(132) + gruppenFilter.ToString() + ")";
+				paneCaption1.Caption = Sprache.tx[132] + gruppenFilter.ToString() + ")";
 				melderstatistik1.MelderAnzahlErmitteln_Diag(1, gruppenFilter);
 			}
 			else
 			{
-				paneCaption1.Caption = (string)Sprache.tx.GetValue(133) + segmentFilter.ToString() + ")";
+				paneCaption1.Caption = Sprache.tx[133] + segmentFilter.ToString() + ")";
 				melderstatistik1.MelderAnzahlErmitteln_Diag(2, segmentFilter);
 			}
 		}

@@ -331,13 +331,13 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 			// ring.
 			if(tcMelder.SelectedTab == tpListe || tcMelder.SelectedTab == tpMelder)
 				if(GruppenFilter != -1)
-					this.paneCaption1.Caption = (string)Sprache.tx.GetValue(132) + GruppenFilter.ToString() + ")";
+					this.paneCaption1.Caption = Sprache.tx[132] + GruppenFilter.ToString() + ")";
 				else if(SegmentFilter != -1)
-					this.paneCaption1.Caption = (string)Sprache.tx.GetValue(133) + SegmentFilter.ToString() + ")";
+					this.paneCaption1.Caption = Sprache.tx[133] + SegmentFilter.ToString() + ")";
                 else if (RingFilter != -1)
-                    this.paneCaption1.Caption = (string)Sprache.tx.GetValue(134) + RingFilter.ToString() + ")";
+                    this.paneCaption1.Caption = Sprache.tx[134] + RingFilter.ToString() + ")";
                 else
-					this.paneCaption1.Caption = (string)Sprache.tx.GetValue(135);
+					this.paneCaption1.Caption = Sprache.tx[135];
 
 			if(tcMelder.SelectedTab == tpMelder)
 			{
@@ -354,7 +354,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 
 					Melder melder = (Melder)selection[0].Tag;
 
-					paneCaption1.Caption = paneCaption1.Caption + " --- " + (string)Sprache.tx.GetValue(167) + " " + melder.Segment + "   " + (string)Sprache.tx.GetValue(60) + " " + melder.Adresse;
+					paneCaption1.Caption = paneCaption1.Caption + " --- " + Sprache.tx[167] + " " + melder.Segment + "   " + Sprache.tx[60] + " " + melder.Adresse;
 
 					CreateControls(melder, false);
 				}
@@ -474,7 +474,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
                     if (melder.Gruppe == neGruppe.Value && melder.Nummer == neNr.Value && neGruppe.Value!=0 && neNr.Value!=0 && !gewaehlt)
                     {
                         vorh = true;
-                        MessageBox.Show((string)Sprache.tx.GetValue(344), (string)Sprache.tx.GetValue(182), MessageBoxButtons.OK, MessageBoxIcon.Information);
+                        MessageBox.Show(Sprache.tx[344], Sprache.tx[182], MessageBoxButtons.OK, MessageBoxIcon.Information);
                         break;
                     }
                 }
@@ -733,7 +733,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
                     case 15: textBox15.Text = ""; break;
                     case 16: textBox16.Text = ""; break;
                 }
-                MessageBox.Show((string)Sprache.tx.GetValue(384), (string)Sprache.tx.GetValue(182), MessageBoxButtons.OK, MessageBoxIcon.Information);
+                MessageBox.Show(Sprache.tx[384], Sprache.tx[182], MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
         }
         private void text_add_del(string tx, int nr)

@@ -222,7 +222,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 			objDataTable.Rows.Add(new string[]{"5","   4 %/m"});
 			objDataTable.Rows.Add(new string[]{"6","   4,5 %/m"});
 
-			dataGrid1.CaptionText = (string)Sprache.tx.GetValue(385);
+			dataGrid1.CaptionText = Sprache.tx[385];
 			dataGrid1.DataSource = objDataTable; 
 			
 		}
@@ -243,7 +243,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 			objDataTable.Rows.Add(new string[]{"6","   78° - BS"});
 			objDataTable.Rows.Add(new string[]{"7","   83°"});
 			objDataTable.Rows.Add(new string[]{"8","   88° - CS"});
-			dataGrid1.CaptionText = (string)Sprache.tx.GetValue(385);
+			dataGrid1.CaptionText = Sprache.tx[385];
 			dataGrid1.DataSource = objDataTable; 
 			
 		}
@@ -268,7 +268,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 			// The extra MaxDiff column needs a wider grid. The width stays in effect for any table
 			// shown afterwards, because the other sensitivity methods do not set it.
 			dataGrid1.Width = 350;
-			dataGrid1.CaptionText = (string)Sprache.tx.GetValue(385);
+			dataGrid1.CaptionText = Sprache.tx[385];
 			dataGrid1.DataSource = objDataTable; 
 			
 		}
@@ -288,7 +288,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 			objDataTable.Rows.Add(new string[]{"5","   0,36"});
 			objDataTable.Rows.Add(new string[]{"6","   0,40"});
 			objDataTable.Rows.Add(new string[]{"7","   0,44"});
-			dataGrid1.CaptionText = (string)Sprache.tx.GetValue(385);
+			dataGrid1.CaptionText = Sprache.tx[385];
 			dataGrid1.DataSource = objDataTable; 
 			
 		}
@@ -314,7 +314,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 			// The width is taken from ImaxHochikiF2 and is used for the four-column table. As with
 			// the other widths, it stays in effect afterwards.
 			dataGrid1.Width = ImaxHochikiF2;
-			dataGrid1.CaptionText = (string)Sprache.tx.GetValue(385);
+			dataGrid1.CaptionText = Sprache.tx[385];
 			dataGrid1.DataSource = objDataTable; 
 		}
 
@@ -346,7 +346,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 			// values are not reset by the other table methods.
 			dataGrid1.Top = 8;
 			dataGrid1.Height = 330;
-			dataGrid1.CaptionText = (string)Sprache.tx.GetValue(462);
+			dataGrid1.CaptionText = Sprache.tx[462];
 			dataGrid1.DataSource = objDataTable; 
 		}
 
@@ -360,7 +360,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 			objDataTable.Columns.Add(new DataColumn("tonYBOBS", typeof(string)));
 
 			// populating data
-			objDataTable.Rows.Add(new string[]{"0",(string)Sprache.tx.GetValue(289),(string)Sprache.tx.GetValue(289),(string)Sprache.tx.GetValue(289)});
+			objDataTable.Rows.Add(new string[]{"0",Sprache.tx[289],Sprache.tx[289],Sprache.tx[289]});
 			objDataTable.Rows.Add(new string[]{"1","925Hz/628Hz (2Hz)","990Hz/650Hz (2Hz)","925Hz/628Hz  mit 2Hz"});
 			objDataTable.Rows.Add(new string[]{"2","925Hz Dauerton","990Hz/650Hz (2Hz)","1200Hz-500Hz 1 Sek. (DIN-Ton)"});
 			objDataTable.Rows.Add(new string[]{"3","628Hz Dauerton","990Hz/650Hz (2Hz)","500Hz-1200Hz 3 Sek. (Whoop)"});
@@ -372,7 +372,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 			// tone descriptions fit.
 			dataGrid1.Top = 8;
 			dataGrid1.Width = 430;
-			dataGrid1.CaptionText = (string)Sprache.tx.GetValue(386);
+			dataGrid1.CaptionText = Sprache.tx[386];
 			dataGrid1.DataSource = objDataTable; 
 		}
 		private void laut_Apollo_sounder()
@@ -389,7 +389,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 
 			// populating data
 			objDataTable.Rows.Add(new string[]{" ","[dB]","[mA]"});
-			objDataTable.Rows.Add(new string[]{"0",(string)Sprache.tx.GetValue(289),"0"});
+			objDataTable.Rows.Add(new string[]{"0",Sprache.tx[289],"0"});
 			objDataTable.Rows.Add(new string[]{"1","60","1,0"});
 			objDataTable.Rows.Add(new string[]{"2","70","1,3"});
 			objDataTable.Rows.Add(new string[]{"3","74","1,6"});
@@ -416,7 +416,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 			objDataTable.Columns.Add(new DataColumn("strom3", typeof(string)));
 			// populating data
 			objDataTable.Rows.Add(new string[]{" ","[dB]","[mA]","[dB]","[mA]","[dB]","[mA]"});
-			objDataTable.Rows.Add(new string[]{"0",(string)Sprache.tx.GetValue(289),"0",(string)Sprache.tx.GetValue(289),"0",(string)Sprache.tx.GetValue(289),"0"});
+			objDataTable.Rows.Add(new string[]{"0",Sprache.tx[289],"0",Sprache.tx[289],"0",Sprache.tx[289],"0"});
 			// Each row gives dB and mA for three sounder types side by side. Only the first pair
 			// changes at every step, while the second pair stays at 100 dB / 7.3 mA.
 			objDataTable.Rows.Add(new string[]{"1","70","0,8","100","7,3","90","2"});

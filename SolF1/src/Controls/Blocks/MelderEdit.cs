@@ -706,10 +706,10 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
              XmlAttributeCollection a = p.Attributes; 
              if (a["typ"].Value != "empty")
              {
-                 txt = (string)Sprache.tx.GetValue(int.Parse(a["prompt"].Value));
+                 txt = Sprache.tx[int.Parse(a["prompt"].Value)];
             // Prompts 228 and 229 are shown only on old software or for sounder type codes 94 and
             // 10. Otherwise those parameters get no control.
-            if ((txt != (string)Sprache.tx.GetValue(228) && txt != (string)Sprache.tx.GetValue(229)) || (!neue_software || m.TypCode == 94 || m.TypCode == 10))
+            if ((txt != Sprache.tx[228] && txt != Sprache.tx[229]) || (!neue_software || m.TypCode == 94 || m.TypCode == 10))
             {
                 ml = new MelderParam();
                 ml.Create(prev, p, m, useDefault);
@@ -782,7 +782,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
          // New detectors take the segment of the view, so only a segment view adds.
          if (segmentFilter == -1) return;
          AddObjectForm ao = new AddObjectForm();
-         ao.Text = (string)Sprache.tx.GetValue(176);
+         ao.Text = Sprache.tx[176];
          // Addresses run from 1 to 254.
          ao.MaxVon = 254;
          ao.MaxBis = 254;

@@ -49,7 +49,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 			{
 				t = a["typ"].Value;
 				ind = int.Parse(a["index"].Value);
-				prompt = (string)Sprache.tx.GetValue(int.Parse(a["prompt"].Value));
+				prompt = Sprache.tx[int.Parse(a["prompt"].Value)];
 				i1 = int.Parse(a["bit1"].Value);
 				i2 = int.Parse(a["bit2"].Value);
 				einheit = a["einheit"].Value;
@@ -119,7 +119,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 
                 // For prompts 218 and 219 the upper limit depends on the device type code rather
                 // than the XML max.
-                if (prompt == (string)Sprache.tx.GetValue(218) || prompt == (string)Sprache.tx.GetValue(219))
+                if (prompt == Sprache.tx[218] || prompt == Sprache.tx[219])
                     switch (m.TypCode)
                     {
                         case 16:
@@ -184,7 +184,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 					rb.Left = 10;
 					rb.Width = 150;
 					rb.Height = defHeight;
-					rb.Text = (string)Sprache.tx.GetValue(int.Parse(att["prompt"].Value));
+					rb.Text = Sprache.tx[int.Parse(att["prompt"].Value)];
 					rb.Tag = int.Parse(att["value"].Value);
 					// Each option overwrites bitMask, so the group uses the mask of its last
 					// Option node, and the mask computed above from bit1/bit2 is discarded for

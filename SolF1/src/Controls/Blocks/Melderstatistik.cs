@@ -323,9 +323,9 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 			// Only types with at least one device are listed.
 			Meldertyp[] ausgabe = (Meldertyp[])Ts.ToArray(typeof(Meldertyp));
 
-			MelderListe.Bind(new string[]{(string)Sprache.tx.GetValue(131), 
-										  (string)Sprache.tx.GetValue(145), 
-										  (string)Sprache.tx.GetValue(29)},
+			MelderListe.Bind(new string[]{Sprache.tx[131], 
+										  Sprache.tx[145], 
+										  Sprache.tx[29]},
 							 new string[]{"Name", "Typ", "Anz"}, ausgabe, SimpleList.ImageIndex.Melder);
 
 			Summe = AnzAutomatik + AnzHand + AnzSirenen + AnzModule + AnzGrenzwert;
@@ -383,9 +383,9 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 			Meldertyp[] ausgabe = (Meldertyp[])Ts.ToArray(typeof(Meldertyp));
 
 
-			MelderListe.Bind(new string[]{(string)Sprache.tx.GetValue(131), 
-											 (string)Sprache.tx.GetValue(145), 
-											 (string)Sprache.tx.GetValue(29)},
+			MelderListe.Bind(new string[]{Sprache.tx[131], 
+											 Sprache.tx[145], 
+											 Sprache.tx[29]},
 							 new string[]{"Name", "Typ", "Anz"}, ausgabe, SimpleList.ImageIndex.Melder);
 
 			Summe = AnzAutomatik + AnzHand + AnzSirenen + AnzModule + AnzGrenzwert;
@@ -403,14 +403,14 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 			dt.Columns.Add(new DataColumn("Typ", typeof(string)));
 			dt.Columns.Add(new DataColumn("Anz", typeof(string)));
 
-			dt.Rows.Add(new string[]{(string)Sprache.tx.GetValue(366), AnzAutomatik.ToString()});
-			dt.Rows.Add(new string[]{(string)Sprache.tx.GetValue(367), AnzHand.ToString()});
-			dt.Rows.Add(new string[]{(string)Sprache.tx.GetValue(368), AnzSirenen.ToString()});
-			dt.Rows.Add(new string[]{(string)Sprache.tx.GetValue(369), AnzModule.ToString()});
-			dt.Rows.Add(new string[]{(string)Sprache.tx.GetValue(370), AnzGrenzwert.ToString()});
+			dt.Rows.Add(new string[]{Sprache.tx[366], AnzAutomatik.ToString()});
+			dt.Rows.Add(new string[]{Sprache.tx[367], AnzHand.ToString()});
+			dt.Rows.Add(new string[]{Sprache.tx[368], AnzSirenen.ToString()});
+			dt.Rows.Add(new string[]{Sprache.tx[369], AnzModule.ToString()});
+			dt.Rows.Add(new string[]{Sprache.tx[370], AnzGrenzwert.ToString()});
 
 			this.dgTypen.Width = 350;
-			dgTypen.CaptionText = (string)Sprache.tx.GetValue(136) + "  :   " + Summe.ToString();
+			dgTypen.CaptionText = Sprache.tx[136] + "  :   " + Summe.ToString();
 			dgTypen.DataSource = dt;
 		}
 

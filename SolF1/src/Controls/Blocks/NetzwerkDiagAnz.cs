@@ -45,13 +45,13 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 			project = p;
 			// Header texts and property names are paired by position, so both arrays must keep the
 			// same order and length.
-			netListe.Bind(new string[]{	(string)Sprache.tx.GetValue(106),
-										  (string)Sprache.tx.GetValue(354),
-										  (string)Sprache.tx.GetValue(140),
-										  (string)Sprache.tx.GetValue(353),	
-										  (string)Sprache.tx.GetValue(69),
-										  (string)Sprache.tx.GetValue(124),
-										  (string)Sprache.tx.GetValue(222)},
+			netListe.Bind(new string[]{	Sprache.tx[106],
+										  Sprache.tx[354],
+										  Sprache.tx[140],
+										  Sprache.tx[353],	
+										  Sprache.tx[69],
+										  Sprache.tx[124],
+										  Sprache.tx[222]},
 									new string[]{	"Nummer",
 													"Dev_Typ",
 													"BMZ",
@@ -226,18 +226,18 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 		Project project = null;
 		private void InitializeTexte()
 		{
-			this.paneCaption1.Caption = (string)Sprache.tx.GetValue(357);
+			this.paneCaption1.Caption = Sprache.tx[357];
 
 			// The card number is appended to a translated prefix. Both cards share the same three
 			// status texts.
-			gB_Arc1.Text = (string)Sprache.tx.GetValue(471) + "1";
-			gB_Arc2.Text = (string)Sprache.tx.GetValue(471) + "2";
-			label10.Text = (string)Sprache.tx.GetValue(123);
-			label25.Text = (string)Sprache.tx.GetValue(123);
-			label11.Text = (string)Sprache.tx.GetValue(472);
-			label24.Text = (string)Sprache.tx.GetValue(472);
-			label12.Text = (string)Sprache.tx.GetValue(473);
-			label23.Text = (string)Sprache.tx.GetValue(473);
+			gB_Arc1.Text = Sprache.tx[471] + "1";
+			gB_Arc2.Text = Sprache.tx[471] + "2";
+			label10.Text = Sprache.tx[123];
+			label25.Text = Sprache.tx[123];
+			label11.Text = Sprache.tx[472];
+			label24.Text = Sprache.tx[472];
+			label12.Text = Sprache.tx[473];
+			label23.Text = Sprache.tx[473];
 		}
 	}
 }

@@ -186,7 +186,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 				try { v = int.Parse(txt); }
 				catch (Exception exp) {
 					string s = exp.Message;
-					MessageBox.Show((string)Sprache.tx.GetValue(527));
+					MessageBox.Show(Sprache.tx[527]);
 				}
 
 				// Out-of-range text is replaced by the nearer limit, and the keystroke is
@@ -213,7 +213,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 					edit.Text = oldTxt;
 					txt = oldTxt;
 					if (e.KeyChar != 8 /*BS*/) 
-						MessageBox.Show((string)Sprache.tx.GetValue(527));
+						MessageBox.Show(Sprache.tx[527]);
 				}
 			}
 		}

@@ -50,14 +50,14 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 					XmlAttributeCollection natts = node.Attributes;
 					// Both prompt and value must be integers; prompt is an index into the Sprache
 					// text table.
-					top = CreateOptionButton(t, top, (string)Sprache.tx.GetValue(int.Parse(natts["prompt"].Value)), int.Parse(natts["value"].Value));
+					top = CreateOptionButton(t, top, Sprache.tx[int.Parse(natts["prompt"].Value)], int.Parse(natts["value"].Value));
 				}
 			} 
 			else if (atts["type"].Value == "integer")
 				CreateNumEdit(t,
 					int.Parse(atts["min"].Value), 
 					int.Parse(atts["max"].Value), 
-					(string)Sprache.tx.GetValue(int.Parse(atts["prompt"].Value)));
+					Sprache.tx[int.Parse(atts["prompt"].Value)]);
 		}
 
 		/// <summary>
@@ -215,7 +215,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 			// Parameter number 20 with a value from 1 to 4 triggers a warning when the field is
 			// left.
 			if (!Initializing && typ.Nummer == 20 && typ.Value >= 1 && typ.Value <= 4)
-				MessageBox.Show((string)Sprache.tx.GetValue(492), (string)Sprache.tx.GetValue(491), MessageBoxButtons.OK);
+				MessageBox.Show(Sprache.tx[492], Sprache.tx[491], MessageBoxButtons.OK);
 		}
 
 		private void rb_CheckedChanged(object sender, EventArgs e)

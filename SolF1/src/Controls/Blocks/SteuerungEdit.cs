@@ -77,7 +77,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 			project=p;
 			string[] w1;
 			string[] w2;
-			w1 = new String[] {(string)Sprache.tx.GetValue(172),(string)Sprache.tx.GetValue(173),(string)Sprache.tx.GetValue(144)};
+			w1 = new String[] {Sprache.tx[172],Sprache.tx[173],Sprache.tx[144]};
 			w2 = new String[] {"Nummer","Info","Operator_Info"};
 
 			strgListe.Bind(w1,w2, project.FilterBy(typeof(AuslEreig),"EATyp="+eatyp.ToString()),SimpleList.ImageIndex.Steuerung);
@@ -124,7 +124,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 				}
 			}
 			PrgBlock[] p3 = (PrgBlock[])pb2.ToArray(typeof(PrgBlock));
-			string[] w1 = new String[] {(string)Sprache.tx.GetValue(172),(string)Sprache.tx.GetValue(173),(string)Sprache.tx.GetValue(144)};
+			string[] w1 = new String[] {Sprache.tx[172],Sprache.tx[173],Sprache.tx[144]};
 			string[] w2 = new String[] {"Nummer","Info","Operator_Info"};
 			strgListe.Bind(w1,w2,p3,SimpleList.ImageIndex.Steuerung);
 			panel1.Visible=strgListe.Count>0;
@@ -144,7 +144,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 			project=p;
 		
 			string[] w1, w2;
-			w1 = new String[] {(string)Sprache.tx.GetValue(172),(string)Sprache.tx.GetValue(173),(string)Sprache.tx.GetValue(144)};
+			w1 = new String[] {Sprache.tx[172],Sprache.tx[173],Sprache.tx[144]};
 			w2 = new String[] {"Nummer","Info","Operator_Info"};
 			
 			strgListe.Bind(w1,w2, project.FilterBy(typeof(AuslEreig)),SimpleList.ImageIndex.Steuerung);
@@ -154,21 +154,21 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 
 		private void InitializeTexte()
 		{
-			tbAddDel.Title = (string)Sprache.tx.GetValue(47);  //Texte aus Spachdatei
-			lbl_BisAusg.Text=(string)Sprache.tx.GetValue(95);
-			lbl_VonAusg.Text= (string)Sprache.tx.GetValue(95);
-			lbl_BMZ.Text= (string)Sprache.tx.GetValue(351);
-			lbl_VonGrp.Text=(string)Sprache.tx.GetValue(141);
-			lbl_VonMldr.Text=(string)Sprache.tx.GetValue(64);
-			lbl_BisMldr.Text=(string)Sprache.tx.GetValue(64);
-			lbl_BisGrp.Text=(string)Sprache.tx.GetValue(142);
-			lblSeg.Text = (string)Sprache.tx.GetValue(59);
-			lblAdr.Text=(string)Sprache.tx.GetValue(60);
-			lblEA.Text = (string)Sprache.tx.GetValue(143);
-			gbVerk.Text = (string)Sprache.tx.GetValue(144);
-			gbKng.Text = (string)Sprache.tx.GetValue(145);
-			gbEATyp.Text = (string)Sprache.tx.GetValue(146);
-			gbAusTyp.Text = (string)Sprache.tx.GetValue(131);
+			tbAddDel.Title = Sprache.tx[47];  //Texte aus Spachdatei
+			lbl_BisAusg.Text=Sprache.tx[95];
+			lbl_VonAusg.Text= Sprache.tx[95];
+			lbl_BMZ.Text= Sprache.tx[351];
+			lbl_VonGrp.Text=Sprache.tx[141];
+			lbl_VonMldr.Text=Sprache.tx[64];
+			lbl_BisMldr.Text=Sprache.tx[64];
+			lbl_BisGrp.Text=Sprache.tx[142];
+			lblSeg.Text = Sprache.tx[59];
+			lblAdr.Text=Sprache.tx[60];
+			lblEA.Text = Sprache.tx[143];
+			gbVerk.Text = Sprache.tx[144];
+			gbKng.Text = Sprache.tx[145];
+			gbEATyp.Text = Sprache.tx[146];
+			gbAusTyp.Text = Sprache.tx[131];
 			//Wert für die Geräte-Nr. in der Kennungsgruppe setzen							
 			BMZ bmz =new BMZ();
 			// The group range depends on the panel model: LED allows up to 65535, every other
@@ -598,7 +598,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 			rb.Left=16;
 			rb.Width=width;
 			rb.Height=th;
-			p.Bezeichnung=(string)Sprache.tx.GetValue(p.Textindex);
+			p.Bezeichnung=Sprache.tx[p.Textindex];
 			rb.Text=p.Bezeichnung;
 			// The tag holds the parameter value, and the handlers parse it back with int.Parse.
 			rb.Tag=p.Value;
@@ -716,10 +716,10 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 			lbl_BisMldr.Visible=false;
 			lbl_VonAusg.Visible=false;
 			lbl_BisAusg.Visible=false;
-			lbl_VonGrp.Text=(string)Sprache.tx.GetValue(141);
-			lbl_BisGrp.Text=(string)Sprache.tx.GetValue(142);
-			lbl_VonMldr.Text=(string)Sprache.tx.GetValue(64);
-			lbl_BisMldr.Text=(string)Sprache.tx.GetValue(64);
+			lbl_VonGrp.Text=Sprache.tx[141];
+			lbl_BisGrp.Text=Sprache.tx[142];
+			lbl_VonMldr.Text=Sprache.tx[64];
+			lbl_BisMldr.Text=Sprache.tx[64];
 		}
 
 		/// <summary>
@@ -751,11 +751,11 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 				case 6 ://Ausgangsmodul
 				case 7 ://Ausgang
 				case 8 ://Ausgangslinie
-					if(typ == 1) lblEA.Text=(string)Sprache.tx.GetValue(95);
-					else if(typ == 2) lblEA.Text=(string)Sprache.tx.GetValue(168);
-					else if(typ == 3) lblEA.Text=(string)Sprache.tx.GetValue(169);
-					else if(typ == 6 ||typ == 7) lblEA.Text=(string)Sprache.tx.GetValue(109);
-					else if(typ == 8) lblEA.Text=(string)Sprache.tx.GetValue(174);
+					if(typ == 1) lblEA.Text=Sprache.tx[95];
+					else if(typ == 2) lblEA.Text=Sprache.tx[168];
+					else if(typ == 3) lblEA.Text=Sprache.tx[169];
+					else if(typ == 6 ||typ == 7) lblEA.Text=Sprache.tx[109];
+					else if(typ == 8) lblEA.Text=Sprache.tx[174];
 					neEANr.Visible=true;
 					lblEA.Visible=true;
 					break;
@@ -770,13 +770,13 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 								meldertyp == 29	|| meldertyp == 29 ||
 								meldertyp == 90 || meldertyp == 20 ||
 								meldertyp == 92 || meldertyp == 22 ||
-								meldertyp == 145 || meldertyp == 105 )lblEA.Text=(string)Sprache.tx.GetValue(572);
-							else  lblEA.Text=(string)Sprache.tx.GetValue(95);
+								meldertyp == 145 || meldertyp == 105 )lblEA.Text=Sprache.tx[572];
+							else  lblEA.Text=Sprache.tx[95];
 						}
-						else  lblEA.Text=(string)Sprache.tx.GetValue(95);
+						else  lblEA.Text=Sprache.tx[95];
 					}
-					else lblEA.Text=(string)Sprache.tx.GetValue(109);
-					lblAdr.Text=(string)Sprache.tx.GetValue(60);
+					else lblEA.Text=Sprache.tx[109];
+					lblAdr.Text=Sprache.tx[60];
 					neSegment.Visible=true;
 					neAdresse.Visible=true;
 					neEANr.Visible=true;
@@ -786,8 +786,8 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 					break;
 				case 9 ://IDG
 				case 10 ://IDG-Kette
-					lblEA.Text=(string)Sprache.tx.GetValue(408);
-					lblAdr.Text=(string)Sprache.tx.GetValue(508);
+					lblEA.Text=Sprache.tx[408];
+					lblAdr.Text=Sprache.tx[508];
 					neAdresse.Visible=true;
 					neEANr.Visible=true;
 					lblAdr.Visible=true;
@@ -877,10 +877,10 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 							// relabelled as addresses.
 							if(bmz.BMZtyp!="LED" && kenn==130)//LSN
 							{
-								lbl_VonGrp.Text=(string)Sprache.tx.GetValue(147);
-								lbl_BisGrp.Text=(string)Sprache.tx.GetValue(148);
-								lbl_VonMldr.Text=(string)Sprache.tx.GetValue(60);
-								lbl_BisMldr.Text=(string)Sprache.tx.GetValue(60);
+								lbl_VonGrp.Text=Sprache.tx[147];
+								lbl_BisGrp.Text=Sprache.tx[148];
+								lbl_VonMldr.Text=Sprache.tx[60];
+								lbl_BisMldr.Text=Sprache.tx[60];
 								lbl_VonMldr.Visible=true;
 								lbl_BisMldr.Visible=true;
 								lbl_VonAusg.Visible=true;
@@ -896,10 +896,10 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 						{
 							if(bmz.BMZtyp!="LED")
 							{
-								lbl_VonGrp.Text=(string)Sprache.tx.GetValue(149);
-								lbl_BisGrp.Text=(string)Sprache.tx.GetValue(150);
+								lbl_VonGrp.Text=Sprache.tx[149];
+								lbl_BisGrp.Text=Sprache.tx[150];
 							}
-							else lbl_VonGrp.Text=(string)Sprache.tx.GetValue(106);
+							else lbl_VonGrp.Text=Sprache.tx[106];
 						}
 					}
 					// For Kennung 133 gbAusTyp is not enabled here, so it stays disabled from
@@ -1202,7 +1202,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 		private void tbAddDel_NewClicked()
 		{
 			AddObjectForm aof=new AddObjectForm(1);
-			aof.Text=(string)Sprache.tx.GetValue(201);
+			aof.Text=Sprache.tx[201];
 			BMZ b= new BMZ();
 			if(b.BMZtyp=="F1")
 			{

@@ -25,8 +25,8 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 
 		private void InitializeTexte()
 		{
-			gbProtocol.Text = (string)Sprache.tx.GetValue(35);
-			gbBaudrate.Text = (string)Sprache.tx.GetValue(31);
+			gbProtocol.Text = Sprache.tx[35];
+			gbBaudrate.Text = Sprache.tx[31];
 		}
 
 		public override void Initialize(Project p)
@@ -34,7 +34,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 			// Set while the radio buttons are filled in by code, so the CheckedChanged handlers do
 			// not write those values back into a UART.
 			InSelection = true;
-			paneCaption1.Caption = (string)Sprache.tx.GetValue(170);
+			paneCaption1.Caption = Sprache.tx[170];
 
 			// Auswahl der Übertragungsprotokolle wird einmalig aufgebaut.
 			if (gbProtocol.Controls.Count == 0)
@@ -49,7 +49,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 					rb.FlatStyle = FlatStyle.System;
 					// The protocol name is read from the language table each time the buttons are
 					// built, so it matches the current language.
-					up.Name = (string)Sprache.tx.GetValue(up.Textindex);
+					up.Name = Sprache.tx[up.Textindex];
 					rb.Text = up.Name;
 					// The Tag holds the key as the value later written to the UART; int.Parse on
 					// it throws unless the key is numeric.

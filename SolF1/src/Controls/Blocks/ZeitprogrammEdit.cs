@@ -45,16 +45,16 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 
             // Replaces the designer texts with the language table entries, so the German texts in
             // InitializeComponent are never shown.
-            label1.Text = (string)Sprache.tx.GetValue(152);
-            checkBox2.Text = (string)Sprache.tx.GetValue(153);
-            checkBox1.Text = (string)Sprache.tx.GetValue(154);
-            zpSo.Wochentag = (string)Sprache.tx.GetValue(155);
-            zpSa.Wochentag = (string)Sprache.tx.GetValue(156);
-            zpFr.Wochentag = (string)Sprache.tx.GetValue(157);
-            zpDo.Wochentag = (string)Sprache.tx.GetValue(158);
-            zpMi.Wochentag = (string)Sprache.tx.GetValue(159);
-            zpDi.Wochentag = (string)Sprache.tx.GetValue(160);
-            zpMo.Wochentag = (string)Sprache.tx.GetValue(161);
+            label1.Text = Sprache.tx[152];
+            checkBox2.Text = Sprache.tx[153];
+            checkBox1.Text = Sprache.tx[154];
+            zpSo.Wochentag = Sprache.tx[155];
+            zpSa.Wochentag = Sprache.tx[156];
+            zpFr.Wochentag = Sprache.tx[157];
+            zpDo.Wochentag = Sprache.tx[158];
+            zpMi.Wochentag = Sprache.tx[159];
+            zpDi.Wochentag = Sprache.tx[160];
+            zpMo.Wochentag = Sprache.tx[161];
 		}
 
 		/// <summary>
@@ -81,7 +81,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 			// Guards the binding so any selection events raised while the list is filled don't
 			// write to the programs.
 			InSelection= true;
-			paneCaption1.Caption= (string)Sprache.tx.GetValue(76);
+			paneCaption1.Caption= Sprache.tx[76];
 			zpMo.CaptionColor= TELLERIO.SELVEVIK.SolF1.Controls.Blocks.ZPTag.Colors.Blue;
 			zpMi.CaptionColor= TELLERIO.SELVEVIK.SolF1.Controls.Blocks.ZPTag.Colors.Blue;
 			zpFr.CaptionColor= TELLERIO.SELVEVIK.SolF1.Controls.Blocks.ZPTag.Colors.Blue;

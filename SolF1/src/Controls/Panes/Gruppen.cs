@@ -38,8 +38,8 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Panes
 		public Gruppen()
 		{
 			InitializeComponent();
-			paneCaption1.Caption = (string)Sprache.tx.GetValue (162);
-			this.Name = (string)Sprache.tx.GetValue (130);
+			paneCaption1.Caption = Sprache.tx[162];
+			this.Name = Sprache.tx[130];
 		}
 
 		protected override void Dispose( bool disposing )
@@ -154,7 +154,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Panes
 				// Zone nodes are added only under a BMZ, never under an LED_Tableau.
 				if (device != null && devtype == "bmz") //Gruppen nur bei der BMZ
 				{
-					TreeNode grpdevice = device.Nodes.Add ((String)Sprache.tx.GetValue (130));
+					TreeNode grpdevice = device.Nodes.Add (Sprache.tx[130]);
 					GruppenEdit grpedit = new GruppenEdit ();
 					grpedit.GruppenPane = this;
 					grpdevice.Tag = grpedit;
@@ -185,7 +185,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Panes
 				}
 				if (device != null)
 				{
-					TreeNode grpdevice = device.Nodes.Add ((String)Sprache.tx.GetValue (130));
+					TreeNode grpdevice = device.Nodes.Add (Sprache.tx[130]);
 					PrgBlock[] groups=project.FilterBy(typeof(Gruppe));
 					foreach(PrgBlock pb in groups)
 					{
@@ -412,8 +412,8 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Panes
 						}
 					}
 				}
-			if (change && MessageBox.Show((String)Sprache.tx.GetValue (605), 
-				(String)Sprache.tx.GetValue (491), MessageBoxButtons.YesNo, MessageBoxIcon.Information) == DialogResult.Yes)
+			if (change && MessageBox.Show(Sprache.tx[605], 
+				Sprache.tx[491], MessageBoxButtons.YesNo, MessageBoxIcon.Information) == DialogResult.Yes)
 			{
 				
 				// Renumbers that zone's detectors from 1 in project order, e.g. numbers 4, 7 and 9

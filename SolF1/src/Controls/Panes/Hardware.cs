@@ -46,7 +46,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Panes
 		{
 			// This call is required by the Windows.Forms Designer.
 			InitializeComponent();
-			paneCaption1.Caption = (string)Sprache.tx.GetValue(101);
+			paneCaption1.Caption = Sprache.tx[101];
 		}
  
 		/// <summary> 
@@ -98,8 +98,8 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Panes
 		/// </summary>
 		public void Traverse(Project p, TELLERIO.SELVEVIK.Rs232.Rs232 serPort, int modus, string usb)
 		{
-			this.miAddKarte.Text=(string)Sprache.tx.GetValue(164);
-			this.miRemKarte.Text=(string)Sprache.tx.GetValue(165);
+			this.miAddKarte.Text=Sprache.tx[164];
+			this.miRemKarte.Text=Sprache.tx[165];
 			// The items are inserted again on every call, after InitializeComponent already added
 			// them.
 			this.ctxMenuRing.MenuItems.Add(0,miAddKarte);
@@ -174,7 +174,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Panes
 							if (ring!=i)
 							{
 								i=ring;
-								string strRing=(string)Sprache.tx.GetValue(166)+ ring.ToString(FormatStrings.F1);
+								string strRing=Sprache.tx[166]+ ring.ToString(FormatStrings.F1);
 								TreeNode t=null;
 								foreach (TreeNode tn in bmz.Nodes)
 								{
@@ -198,8 +198,8 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Panes
 									// gives the pair s-1 and s, an odd one gives s and s+1.
 									if (segm%2==0)
 									{
-										string strSegm=(string)Sprache.tx.GetValue(59)+ (segm-1).ToString(FormatStrings.F1);
-										string strSegm2=(string)Sprache.tx.GetValue(59)+ (segm).ToString(FormatStrings.F1);
+										string strSegm=Sprache.tx[59]+ (segm-1).ToString(FormatStrings.F1);
+										string strSegm2=Sprache.tx[59]+ (segm).ToString(FormatStrings.F1);
 										MelderEdit mfe2= new MelderEdit(false);
 										mfe2.SegmentFilter=segm-1;
 										TreeNode t1=new TreeNode(strSegm);
@@ -212,8 +212,8 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Panes
 										
 									else
 									{
-										string strSegm1=(string)Sprache.tx.GetValue(59)+ (segm).ToString(FormatStrings.F1);
-										string strSegm2=(string)Sprache.tx.GetValue(59)+ (segm+1).ToString(FormatStrings.F1);
+										string strSegm1=Sprache.tx[59]+ (segm).ToString(FormatStrings.F1);
+										string strSegm2=Sprache.tx[59]+ (segm+1).ToString(FormatStrings.F1);
 										TreeNode tsegm1=new TreeNode(strSegm1);
 										tsegm1.Tag= mf2;
 										t.Nodes.Add(tsegm1);
@@ -227,53 +227,53 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Panes
 							}
 						}
 					}
-					uart = bmz.Nodes.Add((string)Sprache.tx.GetValue(170));
+					uart = bmz.Nodes.Add(Sprache.tx[170]);
 					uart.Tag=new UARTEdit();
-					ringAusg = bmz.Nodes.Add((string)Sprache.tx.GetValue(81));
+					ringAusg = bmz.Nodes.Add(Sprache.tx[81]);
 					ringAusg.Tag=new AusgangEdit();
-					sensEing = bmz.Nodes.Add((string)Sprache.tx.GetValue(80));
+					sensEing = bmz.Nodes.Add(Sprache.tx[80]);
 					sensEing.Tag=new EingangEdit();
 					if (bmzBlock.BMZtyp!="LED") 
 					{
-						sdonders = bmz.Nodes.Add((string)Sprache.tx.GetValue(151));//Sondermelder
+						sdonders = bmz.Nodes.Add(Sprache.tx[151]);//Sondermelder
 						sdonders.Tag = new SondertasteEdit();
-						gruppLed = bmz.Nodes.Add((string)Sprache.tx.GetValue(407));
+						gruppLed = bmz.Nodes.Add(Sprache.tx[407]);
 						gruppLed.Tag = new GruppenLEDEdit();
 					}
 					else
 					{
-						ledTab= bmz.Nodes.Add((string)Sprache.tx.GetValue(508));
+						ledTab= bmz.Nodes.Add(Sprache.tx[508]);
 						ledTab.Tag= new LedTabEdit();
-						TreeNode ledAdapter1=new TreeNode((string)Sprache.tx.GetValue(508)+" 1");
+						TreeNode ledAdapter1=new TreeNode(Sprache.tx[508]+" 1");
 						LedAdapterEdit led1= new LedAdapterEdit();
 						led1.LedAdapterNr=1;
 						ledAdapter1.Tag=led1;
 						ledTab.Nodes.Add(ledAdapter1);
-						TreeNode ledAdapter2=new TreeNode((string)Sprache.tx.GetValue(508)+" 2");
+						TreeNode ledAdapter2=new TreeNode(Sprache.tx[508]+" 2");
 						LedAdapterEdit led2= new LedAdapterEdit();
 						led2.LedAdapterNr=2;
 						ledAdapter2.Tag=led2;
 						ledTab.Nodes.Add(ledAdapter2);
-						TreeNode ledAdapter3=new TreeNode((string)Sprache.tx.GetValue(508)+" 3");
+						TreeNode ledAdapter3=new TreeNode(Sprache.tx[508]+" 3");
 						LedAdapterEdit led3= new LedAdapterEdit();
 						led3.LedAdapterNr=3;
 						ledAdapter3.Tag=led3;
 						ledTab.Nodes.Add(ledAdapter3);
-						TreeNode ledAdapter4=new TreeNode((string)Sprache.tx.GetValue(508)+" 4");
+						TreeNode ledAdapter4=new TreeNode(Sprache.tx[508]+" 4");
 						LedAdapterEdit led4= new LedAdapterEdit();
 						led4.LedAdapterNr=4;
 						ledAdapter4.Tag=led4;
 						ledTab.Nodes.Add(ledAdapter4);
 					}
-					steuerung = bmz.Nodes.Add((string)Sprache.tx.GetValue(47));//Steuereingänge
+					steuerung = bmz.Nodes.Add(Sprache.tx[47]);//Steuereingänge
 					steuerung.Tag = new SteuerungEdit();
 					if (bmzBlock.BMZtyp!="LED")
 					{
-						feiertag = bmz.Nodes.Add((string)Sprache.tx.GetValue(77));
+						feiertag = bmz.Nodes.Add(Sprache.tx[77]);
 						feiertag.Tag = new FeiertagEdit();
-						zeitpgr = bmz.Nodes.Add((string)Sprache.tx.GetValue(76));
+						zeitpgr = bmz.Nodes.Add(Sprache.tx[76]);
 						zeitpgr.Tag = new ZeitprogrammEdit();
-						TreeNode ereignis= new TreeNode((string)Sprache.tx.GetValue(163));
+						TreeNode ereignis= new TreeNode(Sprache.tx[163]);
 						ereignis.Tag= new EreignisEdit(this.comPort);
 						bmz.Nodes.Add(ereignis);
 						MelderEdit meSonder= new MelderEdit(true);
@@ -303,8 +303,8 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Panes
 							// Each diagnosis module n covers segments 2n-1 and 2n. Example: module
 							// 2 gives segments 3 and 4.
 							int segm= (baugr.Nr-1)*2+i;
-							string strRing=(string)Sprache.tx.GetValue(166)+ baugr.Nr;
-							string strSegm=(string)Sprache.tx.GetValue(59)+ (segm).ToString(FormatStrings.F1);
+							string strRing=Sprache.tx[166]+ baugr.Nr;
+							string strSegm=Sprache.tx[59]+ (segm).ToString(FormatStrings.F1);
 							
 							TreeNode t=null;
 							foreach (TreeNode tn in bmz.Nodes)
@@ -333,20 +333,20 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Panes
 						if (bmzBlock.BMZtyp=="F2" || bmzBlock.BMZtyp=="LED")
 							break;//F2 hat nur 1 Baugruppe diag.
 					}
-					ringAusg = bmz.Nodes.Add((string)Sprache.tx.GetValue(81));
+					ringAusg = bmz.Nodes.Add(Sprache.tx[81]);
 					ringAusg.Tag=new AusgangDiagAnz();
-					sensEing = bmz.Nodes.Add((string)Sprache.tx.GetValue(80));
+					sensEing = bmz.Nodes.Add(Sprache.tx[80]);
 					sensEing.Tag=new EingangDiagAnz();
-					fat= bmz.Nodes.Add((string)Sprache.tx.GetValue(465));
+					fat= bmz.Nodes.Add(Sprache.tx[465]);
 					fat.Tag=new FatDiagAnz();
 					if (bmzBlock.BMZtyp=="F1")
 					{
-						netwerk=bmz.Nodes.Add((string)Sprache.tx.GetValue(357));
+						netwerk=bmz.Nodes.Add(Sprache.tx[357]);
 						netwerk.Tag= new NetzwerkDiagAnz();
 					}
-					steuerung = bmz.Nodes.Add((string)Sprache.tx.GetValue(47));
+					steuerung = bmz.Nodes.Add(Sprache.tx[47]);
 					steuerung.Tag = new SteuerungDiagAnz();
-					TreeNode ereignis= new TreeNode((string)Sprache.tx.GetValue(163));
+					TreeNode ereignis= new TreeNode(Sprache.tx[163]);
 					ereignis.Tag= new EreignisEdit(this.comPort);
 					bmz.Nodes.Add(ereignis);
 				}
@@ -449,7 +449,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Panes
 			// The ring context menu is offered only in project mode when at least two rings are
 			// allowed, and only on ring nodes or on nodes starting with the caption text.
 			if(this.RingMaximum>=2 && pd==0)
-				if (e.Node.Text.StartsWith(Sprache.tx.GetValue(166)as string) || e.Node.Text.StartsWith(Sprache.tx.GetValue(101)as string))
+				if (e.Node.Text.StartsWith(Sprache.tx[166]) || e.Node.Text.StartsWith(Sprache.tx[101]))
 			{
 				tvDevice.ContextMenu= this.ctxMenuRing;
 				return;
@@ -504,7 +504,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Panes
 		private void RemoveRing()
 		{
 			TreeNode tn= this.tvDevice.SelectedNode;
-			if (tn!=null && tn.Text.StartsWith(Sprache.tx.GetValue(166)as string))
+			if (tn!=null && tn.Text.StartsWith(Sprache.tx[166]))
 			{
 				MelderEdit meditRing = (MelderEdit)tn.Tag;
 				// Ring 1 is never removed.
@@ -543,7 +543,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Panes
 			// ring can be added.
 			if (nextRing>RingMaximum) return;
 			TreeNode root = tvDevice.Nodes[0].Nodes[0];
-			string strRing=(string)Sprache.tx.GetValue(166)+ (nextRing).ToString(FormatStrings.F1);
+			string strRing=Sprache.tx[166]+ (nextRing).ToString(FormatStrings.F1);
 			// Ring nodes sit at the start of the panel node, so ring n is inserted at index n-1 to
 			// keep them ordered before the fixed nodes.
 			int pos = nextRing-1;
@@ -554,12 +554,12 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Panes
 			root.Nodes.Insert(pos,tn);
 			// Each ring owns two segments, 2n-1 and 2n. Example: ring 3 gets segments 5 and 6.
 			int segm= nextRing*2-1;
-			TreeNode tsegm=new TreeNode((string)Sprache.tx.GetValue(59)+ (segm).ToString(FormatStrings.F1));
+			TreeNode tsegm=new TreeNode(Sprache.tx[59]+ (segm).ToString(FormatStrings.F1));
 			MelderEdit mfsegm= new MelderEdit(true);
 			mfsegm.SegmentFilter=segm;
 			tsegm.Tag= mfsegm;
 			segm++;//wg ungerade segment wird das Segment pro Ring +1 eingefügt.
-			TreeNode tsegm2=new TreeNode((string)Sprache.tx.GetValue(59)+ (segm).ToString(FormatStrings.F1));
+			TreeNode tsegm2=new TreeNode(Sprache.tx[59]+ (segm).ToString(FormatStrings.F1));
 			MelderEdit mfsegm2= new MelderEdit(true);
 			mfsegm2.SegmentFilter=segm;
 			tsegm2.Tag= mfsegm2;
