@@ -28,25 +28,25 @@ namespace TELLERIO.SELVEVIK.SolF1.Konfig
         public object Create (object parent, object configContext, XmlNode section)
         {
             string source = "";
-            XmlNodeList TriggerNodes = section.SelectNodes("./Block");
-            if(TriggerNodes!=null && TriggerNodes.Count>0)
+            XmlNodeList blockNodes = section.SelectNodes("./Block");
+            if(blockNodes!=null && blockNodes.Count>0)
             { //if 42
-                XmlAttributeCollection TriggerAttr;
-                foreach (XmlNode TriggerNode in TriggerNodes)
+                XmlAttributeCollection blockAttr;
+                foreach (XmlNode blockNode in blockNodes)
                 {
-    				TriggerAttr = TriggerNode.Attributes;
+    				blockAttr = blockNode.Attributes;
                     int num = 0;
                     string key = "?";
                     try
                     {
-                        num = int.Parse((TriggerAttr["num"]).Value.Trim());
+                        num = int.Parse((blockAttr["num"]).Value.Trim());
                         // Trimmed and upper-cased. This newline plus the CRLF added below ends
                         // every emitted line with \n\r\n.
-                        key = (TriggerAttr["key"]).Value.Trim().ToUpper()+'\n';
+                        key = (blockAttr["key"]).Value.Trim().ToUpper()+'\n';
                         // count is the number of '#' anywhere in the key.
                         int count = key.Length-key.Replace("#", "").Length;
-                        string anzhlh = "";
-                        for(int i=1; i<=count; i++) anzhlh += "#";
+                        string platzhalter = "";
+                        for(int i=1; i<=count; i++) platzhalter += "#";
                         string mask = "";
                         // count 2 gives the mask 00;00;00. i is always positive, so only the first
                         // section applies. It pads to count digits but never cuts, so 100 stays
@@ -62,7 +62,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Konfig
                             // Only count adjacent '#' are replaced, so E## with num 3 gives E01,
                             // E02, E03. A split mark is not found and the key repeats unchanged. A
                             // num of 0 or less emits nothing.
-                            for (int i = 1; i <= num; i++) source += key.Replace(anzhlh, i.ToString(mask)) + PrgBlock.CRLF;
+                            for (int i = 1; i <= num; i++) source += key.Replace(platzhalter, i.ToString(mask)) + PrgBlock.CRLF;
                         }
                         else source += key + PrgBlock.CRLF;
                     } //try 62

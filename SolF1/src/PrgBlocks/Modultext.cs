@@ -98,7 +98,7 @@ namespace TELLERIO.SELVEVIK.SolF1.PrgBlocks
         {
             BMZ bmz = new BMZ();
 			int SWNr = 6;
-			string text="";
+			string block="";
 			// Characters 5-6 of the software string hold the version number. A string shorter than
 			// 10 characters is treated as version 6.
 			if(sw.Length >= 10)
@@ -106,12 +106,12 @@ namespace TELLERIO.SELVEVIK.SolF1.PrgBlocks
             // On F1 with a software version below 6 nothing is written and an empty string is
             // returned.
             if (SWNr >= 6 || bmz.BMZtyp == "F2")
-                text = Token + this.nr.ToString(FormatStrings.F4) + "]" + CRLF +
+                block = Token + this.nr.ToString(FormatStrings.F4) + "]" + CRLF +
                     "S=" + this.seg.ToString(FormatStrings.F2) + CRLF +
                     "A=" + this.adr.ToString(FormatStrings.F3) + CRLF +
                     "K=" + this.kan.ToString(FormatStrings.F2) + CRLF +
                     "T=" + this.text + CRLF;
-            return text;
+            return block;
         }
 		#endregion
     }
