@@ -29,7 +29,6 @@ namespace TELLERIO.SELVEVIK.SolF1.Konfig
     /// <returns></returns>
         public object Create(object parent, object configContext, System.Xml.XmlNode section)
         {
-            BMZ properties = new BMZ();
 			ArrayList list = new ArrayList();
 			// Switching functions are added before trigger functions, so every SF entry comes
 			// first in the array. Each entry carries its own type, which lets both kinds share one

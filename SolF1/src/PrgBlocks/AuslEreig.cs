@@ -452,7 +452,7 @@ namespace TELLERIO.SELVEVIK.SolF1.PrgBlocks
 					if (nvp.Name == "G2") ptb.gruppe2 = nvp.IntValue;			else
 					if (nvp.Name == "M2") ptb.melder2 = nvp.IntValue;			else
 					if (nvp.Name == "A1") ptb.ausg1 = nvp.IntValue;				else
-					if (nvp.Name == "A2") ptb.ausg2 = nvp.IntValue;				;
+					if (nvp.Name == "A2") ptb.ausg2 = nvp.IntValue;
 				}
 			}
 			

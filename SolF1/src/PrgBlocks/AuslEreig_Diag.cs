@@ -417,7 +417,7 @@ namespace TELLERIO.SELVEVIK.SolF1.PrgBlocks
 					if (nvp.Name == "M2") ptb.melder2 = nvp.IntValue;			else
 					if (nvp.Name == "A1") ptb.ausg1 = nvp.IntValue;				else
 					if (nvp.Name == "A2") ptb.ausg2 = nvp.IntValue;				else
-					if (nvp.Name == "Z") ptb.zst = nvp.IntValue;				;
+					if (nvp.Name == "Z") ptb.zst = nvp.IntValue;
 				}
 			}
 			

@@ -124,7 +124,7 @@ namespace TELLERIO.SELVEVIK.SolF1.PrgBlocks
 					if (nvp.Name == "M1") ptb.mz1 = nvp.IntValue;			else
 					if (nvp.Name == "M2") ptb.mz2 = nvp.IntValue;			else
 					if (nvp.Name == "K") ptb.konf = nvp.IntValue;			else
-					if (nvp.Name == "N") ptb.nackz = nvp.IntValue;			;
+					if (nvp.Name == "N") ptb.nackz = nvp.IntValue;
 				}
 			}
 			

@@ -140,7 +140,7 @@ namespace TELLERIO.SELVEVIK.SolF1.PrgBlocks
 						if(nv.Value.Length >= 10)
 							dt.sw_vers = nv.Value.Substring(0, 10);
 						else
-							dt.sw_vers = nv.Value.Substring(0, nv.Value.Length);
+							dt.sw_vers = nv.Value;
 
 					}
 					else if (nv.Name == "D") 

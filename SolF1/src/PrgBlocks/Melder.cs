@@ -550,7 +550,7 @@ namespace TELLERIO.SELVEVIK.SolF1.PrgBlocks
 		{
 			get
 			{
-				ArrayList a = new ArrayList();;
+				ArrayList a = new ArrayList();
 				// Each vendor is listed once, in the order first seen in the type list.
 				foreach (Meldertyp f in Typen)
 					if (!a.Contains(f.Hersteller)) 
@@ -566,7 +566,7 @@ namespace TELLERIO.SELVEVIK.SolF1.PrgBlocks
 		/// <returns>Die Meldertypen des Herstellers</returns>
 		public static Meldertyp[] HerstellerTypen(string Hersteller)
 		{
-			ArrayList a = new ArrayList();;
+			ArrayList a = new ArrayList();
 			foreach (Meldertyp f in Typen)
 			{
 				if (f.Hersteller == Hersteller)

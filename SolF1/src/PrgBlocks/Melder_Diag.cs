@@ -295,7 +295,6 @@ namespace TELLERIO.SELVEVIK.SolF1.PrgBlocks
                                                     verschmutzung = versch_zp.ToString() + " %";
                                                 else
                                                     verschmutzung = "100 %";
-                                                versch = versch_zp;
                                             }
                                             else
                                             {
