@@ -61,10 +61,10 @@ namespace TELLERIO.SELVEVIK.SolF1.PrgBlocks
 		private int nr = 0;
 		private string text = "";
 		/// <summary>
-		/// New inputs start with parameter 2; a parsed block overwrites it only when a P line is
-		/// present.
+		/// New inputs start with PARAM_SCHALTER; a parsed block overwrites it only when a P line
+		/// is present.
 		/// </summary>
-		private int parameter = 2;
+		private int parameter = PARAM_SCHALTER;
 		private int verzoegerung = 0;
 		private int schaltfunktion = 0;
 

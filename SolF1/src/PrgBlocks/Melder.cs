@@ -415,10 +415,7 @@ namespace TELLERIO.SELVEVIK.SolF1.PrgBlocks
 		private int segment = 0;
 		private int adresse = 0;
 		private int nr = 0;
-		/// <summary>
-		/// 136 equals ALG_E_F1.
-		/// </summary>
-		private int typcode = 136;
+		private int typcode = PrgBlocks.Meldertyp.ALG_E_F1;
 		private int anst_gr = 0;
 		private int[] parameter = new int[8];
 

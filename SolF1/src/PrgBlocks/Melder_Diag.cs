@@ -79,7 +79,7 @@ namespace TELLERIO.SELVEVIK.SolF1.PrgBlocks
         private int versch_fp ;
         private int versch;
         private string verschmutzung;
-        private int typcode = 136;
+        private int typcode = PrgBlocks.Meldertyp.ALG_E_F1;
         private string status = "Ruhe";
         
         #endregion
@@ -150,15 +150,16 @@ namespace TELLERIO.SELVEVIK.SolF1.PrgBlocks
                         if (m.Key == TypCode && m.Name == this.Meldertyp)
                             return m;
                     }
-                    // The fallback code depends on the OEM: 136 or 5 on F1, 15 or 93 on F2. For
-                    // any other OEM the new Melder keeps its own default code.
+                    // The fallback code depends on the OEM: ALG_E_F1 or XP95_O_F1 on F1, ALG_E_F2
+                    // or XP95_O_F2 on F2. For any other OEM the new Melder keeps its own default
+                    // code.
                     Melder neu = new Melder();
                     if (bmz.OEM == "SELVEVIK")
-                        neu.TypCode = 136;
+                        neu.TypCode = PrgBlocks.Meldertyp.ALG_E_F1;
                     else
                         if (bmz.OEM == "Schraner" || bmz.OEM == "Apollo") 
                         {  
-                            neu.TypCode = 5;
+                            neu.TypCode = PrgBlocks.Meldertyp.XP95_O_F1;
                         }
                     return neu.TypObject;
                 }
@@ -172,11 +173,11 @@ namespace TELLERIO.SELVEVIK.SolF1.PrgBlocks
                     Melder neu = new Melder();
                     verschmutzung = "-";
                     if (bmz.OEM == "SELVEVIK")
-                        neu.TypCode = 15; //F2-OME
+                        neu.TypCode = PrgBlocks.Meldertyp.ALG_E_F2; //F2-OME
                     else
                         if (bmz.OEM == "Schraner" || bmz.OEM == "Apollo") 
                         {
-                            neu.TypCode = 93;  //Apollo 
+                            neu.TypCode = PrgBlocks.Meldertyp.XP95_O_F2;  //Apollo 
                         }
                     return neu.TypObject;
                 }
@@ -428,11 +429,11 @@ namespace TELLERIO.SELVEVIK.SolF1.PrgBlocks
                 {
                     Melder neu = new Melder();
                     if (bmz.OEM == "SELVEVIK")
-                        neu.TypCode = 136;
+                        neu.TypCode = PrgBlocks.Meldertyp.ALG_E_F1;
                     else
                         if (bmz.OEM == "Schraner" || bmz.OEM == "Apollo")
                         {
-                            neu.TypCode = 5;
+                            neu.TypCode = PrgBlocks.Meldertyp.XP95_O_F1;
                         }
                     return neu.TypObject.Name;
                 }
@@ -440,11 +441,11 @@ namespace TELLERIO.SELVEVIK.SolF1.PrgBlocks
                 {
                     Melder neu = new Melder();
                     if (bmz.OEM == "SELVEVIK")
-                        neu.TypCode = 15;
+                        neu.TypCode = PrgBlocks.Meldertyp.ALG_E_F2;
                     else
                         if (bmz.OEM == "Schraner" || bmz.OEM == "Apollo")
                         {
-                            neu.TypCode = 93;
+                            neu.TypCode = PrgBlocks.Meldertyp.XP95_O_F2;
                         }
                     return neu.TypObject.Name;
                 }
