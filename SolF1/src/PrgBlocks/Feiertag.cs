@@ -244,7 +244,7 @@ namespace TELLERIO.SELVEVIK.SolF1.PrgBlocks
 			int i=0;
  
 			this.Feiertage[i++].FromInt(1, 1);//* Neujahr
-			this.Feiertage[i++].FromInt(6, 1);//*Dreiknige
+			this.Feiertage[i++].FromInt(6, 1);//*Dreikönige
 			this.Feiertage[i++].FromDateTime(dos.AddDays(-2)); //Karfreitag
 			this.Feiertage[i++].FromDateTime(dos.AddDays(1)); //Ostermontag
 			this.Feiertage[i++].FromInt(1, 5);//1.Mai

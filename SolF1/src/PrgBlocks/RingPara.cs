@@ -80,7 +80,7 @@ namespace TELLERIO.SELVEVIK.SolF1.PrgBlocks
         /// <summary>
         /// Erzeugt einen Ringparameterblock aus dem Programmierstring.
         /// </summary>
-        /// <param name="block">Die zeichenkette mit der Programmion.</param>
+        /// <param name="block">Die zeichenkette mit der Ringparameter-Information.</param>
         /// <returns></returns>
         public override PrgBlock FromString(string block)
         {
@@ -134,7 +134,7 @@ namespace TELLERIO.SELVEVIK.SolF1.PrgBlocks
         /// Gibt den Inhalt des Blockes als String wieder.
         /// </summary>
         /// <param name="sw">Der Softwarestand des BMZ.</param>
-        /// <returns>Die Zeichenkette mit der Programmion.</returns>
+        /// <returns>Die Zeichenkette mit der Ringparameter-Information.</returns>
         public override string ToString(string sw)
         {
             string block;

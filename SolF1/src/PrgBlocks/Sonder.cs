@@ -151,9 +151,9 @@ namespace TELLERIO.SELVEVIK.SolF1.PrgBlocks
 		}
 
 		/// <summary>
-		/// Erzeugt einen Sondertastenausgang  aus dem Programmiodulstring.
+		/// Erzeugt einen Sondertastenausgang  aus dem Programmierstring.
 		/// </summary>
-		/// <param name="block">Die zeichenkette mit der Sondertastounion.</param>
+		/// <param name="block">Die zeichenkette mit der Sondertasten-Information.</param>
 		/// <returns></returns>
 		public override PrgBlock FromString(string block)
 		{
@@ -197,7 +197,7 @@ namespace TELLERIO.SELVEVIK.SolF1.PrgBlocks
 		/// Gibt den Inhalt des Sondertastens als String wieder.
 		/// </summary>
 		/// <param name="sw">Der Softwarestand des BMZ.</param>
-		/// <returns>Die Zeichenkette mit der Sondertastounion.</returns>
+		/// <returns>Die Zeichenkette mit der Sondertasten-Information.</returns>
 		public override string ToString(string sw)
 		{
 			BMZ bmz = new BMZ();

@@ -94,10 +94,10 @@ namespace TELLERIO.SELVEVIK.SolF1.PrgBlocks
 		}
 
 		/// <summary>
-		/// Gibt den Inhalt des Verzögerunzseitblockes als String wieder.
+		/// Gibt den Inhalt des Verzögerungszeitblockes als String wieder.
 		/// </summary>
 		/// <param name="sw">Der Softwarestand des BMZ.</param>
-		/// <returns>Die Zeichenkette mit der Verzögerunzseituleitung.</returns>
+		/// <returns>Die Zeichenkette mit der Verzögerungszeit-Information.</returns>
 		public override string ToString(string sw)
 		{
 			string block;
