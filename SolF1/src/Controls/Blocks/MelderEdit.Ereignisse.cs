@@ -232,18 +232,18 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 
 		private void tcMelder_SelectedIndexChanged(object sender, EventArgs e)
 		{
-            int aw=SpannungsAbfall;
+            int sw_version=SpannungsAbfall;
             neue_software = true;
             BMZ bmz = new BMZ();
-            // aw is read from characters 5 and 6 of the software string, e.g. "xxxxx12" gives 12.
-            // If the string is shorter than SpannungsAbfall, aw keeps SpannungsAbfall.
+            // sw_version is read from characters 5 and 6 of the software string, e.g. "xxxxx12" gives 12.
+            // If the string is shorter than SpannungsAbfall, sw_version keeps SpannungsAbfall.
             if (project.SW.Length >= SpannungsAbfall)                
-                aw = int.Parse(project.SW.Substring(5, 2));
+                sw_version = int.Parse(project.SW.Substring(5, 2));
             else
-                aw = SpannungsAbfall;
+                sw_version = SpannungsAbfall;
             // For F1 panels the software counts as new from SpannungsAbfall up. For F2 panels it
             // counts as new from 1 up.
-            if(bmz.BMZtyp=="F1" && aw<SpannungsAbfall || bmz.BMZtyp=="F2" && aw<1)
+            if(bmz.BMZtyp=="F1" && sw_version<SpannungsAbfall || bmz.BMZtyp=="F2" && sw_version<1)
                 neue_software = false;
 			// InTabChange stops re-entry, because setting SelectedTab inside this handler raises
 			// it again.
@@ -681,8 +681,8 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
             // The remaining module texts are renumbered from 1 in list order. A channel number
             // of 0 removes every text of that segment and address.
             int i = 1;
-            PrgBlock[] blkcrm = project.FilterBy(typeof(Modultext));
-            foreach (PrgBlock blk in blkcrm)
+            PrgBlock[] modultexte = project.FilterBy(typeof(Modultext));
+            foreach (PrgBlock blk in modultexte)
             {
                 Modultext mt = (Modultext)blk;
                 if (mt.Segment == seg && mt.Adresse == adr && (mt.Kanal == nr || nr == 0))

@@ -778,7 +778,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
       /// </summary>
       private void tbEdit_NewClicked()
       {
-         bool ok;
+         bool belegt;
          // New detectors take the segment of the view, so only a segment view adds.
          if (segmentFilter == -1) return;
          AddObjectForm ao = new AddObjectForm();
@@ -812,14 +812,14 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
             // duplicates. Only the free ones are added and selected.
             for (int i = ao.Von; i <= ao.Bis; i++)
             {
-               ok = false;
+               belegt = false;
                foreach (PrgBlock prgblock in melder)
                {
                    Melder melder1 = (Melder)prgblock;
                   if (melder1.Adresse == i && melder1.Segment==segmentFilter)
-                     ok = true;
+                     belegt = true;
                }
-               if (!ok)
+               if (!belegt)
                {
                   // The default byte is 0x88, or 0x05 for the OEMs Schraner and Apollo.
                   byte mc=0x88;

@@ -728,15 +728,15 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 		private void EAtyp_auswerten(int typ, int kenn)
 		{
 			bool einschränkung = true;
-			int F1f;
+			int sw_version;
 			BMZ bmz = new BMZ();
 			// Two characters at offset 5 of project.SW are read as a number when the string has at
 			// least 10 characters. Otherwise 10 is used, which keeps the restriction for F1 and
 			// F2.
-			if(project.SW.Length>=10) F1f = int.Parse(project.SW.Substring(5,2));
-			else F1f = 10;
+			if(project.SW.Length>=10) sw_version = int.Parse(project.SW.Substring(5,2));
+			else sw_version = 10;
 			// The restriction is lifted for F1 below 10 and for F2 below 1.
-			if((bmz.BMZtyp == "F1" && F1f<10) || (bmz.BMZtyp == "F2" && F1f<1))einschränkung = false;
+			if((bmz.BMZtyp == "F1" && sw_version<10) || (bmz.BMZtyp == "F2" && sw_version<1))einschränkung = false;
 
 			switch (typ)
 			{
