@@ -345,7 +345,6 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
          int top = cbxHerst.Top;
          int top2 = gbDesc.Top + gbDesc.Height;
          MelderParam mp = null;
-         MelderParam mp1 = null;
          foreach (XmlNode p in nodes)
          {
              // The previous control is passed on, so each parameter can relate to the one created
@@ -388,14 +387,10 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
                  mp = CreateParam(mp, p, m, useDefault);
                  if (mp != null)
                  {
-                     mp1 = mp;
                      // IndexValue reads the controls already added to gbMelder above, not the ones
                      // just created here.
                      if (mp.Index >= 0)
                          m.Parameter[mp.Index] = IndexValue(mp.Index);
-                     if (mp1 != null)
-                         if (mp1.Index >= 0)
-                             m.Parameter[mp1.Index] = IndexValue(mp1.Index);
                  }
              }
          }
@@ -825,7 +820,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
                   byte mc=0x88;
                   if (b.OEM == "Schraner" || b.OEM == "Apollo")
                      mc = 0x05;
-                  Melder m = new Melder("", gruppenFilter, segmentFilter, (byte)i, (byte)0, mc);
+                  Melder m = new Melder("", gruppenFilter, segmentFilter, (byte)i, 0, mc);
                   // The type comes from the combo box ValueMember, which is Key or KeyF2 depending
                   // on the panel type. With no type chosen the default stays, on F2 as its F2 code.
                   if (cbxTyp.SelectedValue != null)

@@ -83,7 +83,6 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 			type = t;
 
 			//calculate bit mask
-			bitMask = 0;
 			// Mask covers bits bit1..bit2 inclusive, built by widening one bit at a time; bit1=2,
 			// bit2=4 gives 0b11100 (28). When bit2 <= bit1 the loop does not run and only bit1 is
 			// set.

@@ -309,7 +309,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 			{
 				Melder_Diag m = (Melder_Diag)pb;
 				if (typ == 0 || (typ == 1 && m.Gruppe == filter) || (typ == 2 && m.Segment == filter) || (typ == 3 && m.Ring == filter))
-					typcode_auswerten(bmz.BMZtyp, m.TypObject.Hersteller, (int)m.TypCode);
+					typcode_auswerten(bmz.BMZtyp, m.TypObject.Hersteller, m.TypCode);
 			}
 
 			ArrayList Ts = new ArrayList();
@@ -350,7 +350,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 			{
 				Melder m = (Melder)pb;
 				if (typ == 0 || (typ == 1 && m.Gruppe == filter) || (typ == 2 && m.Segment == filter) || (typ == 3 && m.Ring == filter))
-					typcode_auswerten(bmz.BMZtyp, m.TypObject.Hersteller, (int)m.TypCode);
+					typcode_auswerten(bmz.BMZtyp, m.TypObject.Hersteller, m.TypCode);
 			}
 
 			ArrayList Ts = new ArrayList();

@@ -73,7 +73,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 				int v = min - 1;
 				
 				try { v = int.Parse(edit.Text); }
-				catch (Exception e) { string s = e.Message; }
+				catch (Exception) { }
 
 				if (v < min) return min;
 				if (v > max) return max;
@@ -184,8 +184,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 				int v = min - 1;
 				
 				try { v = int.Parse(txt); }
-				catch (Exception exp) {
-					string s = exp.Message;
+				catch (Exception) {
 					MessageBox.Show(Sprache.tx[527]);
 				}
 
@@ -208,10 +207,8 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 				int v = min - 1;
 				
 				try { v = int.Parse(txt); }
-				catch (Exception exp) {
-					string s = exp.Message;
+				catch (Exception) {
 					edit.Text = oldTxt;
-					txt = oldTxt;
 					if (e.KeyChar != 8 /*BS*/) 
 						MessageBox.Show(Sprache.tx[527]);
 				}
@@ -226,8 +223,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 			int v = min - 1;
 				
 			try { v = int.Parse(txt); }
-			catch (Exception exp) {
-				string s = exp.Message;
+			catch (Exception) {
 			}
 
 			// Focus cannot leave while the text is empty, unparsable or out of range.

@@ -195,14 +195,12 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 				// the image passed to Bind.
 				if (o.GetType() == typeof(Melder))
 				{
-					Melder mel = new Melder();
-					mel = (Melder)o;
+					Melder mel = (Melder)o;
 					image = mel.TypObject.Image;
 				}
 				else if (o.GetType() == typeof(Melder_Diag))
 				{
-					Melder_Diag	mel	= new Melder_Diag();
-					mel = (Melder_Diag)o;
+					Melder_Diag	mel	= (Melder_Diag)o;
 					image = mel.TypObject.Image;	
 				}//---------------------------------
 
@@ -413,24 +411,21 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 					{
 							if(type == typeof(Melder))
 						{
-							Melder	mel	=	new	Melder();
-							mel	=	(Melder)o;
+							Melder	mel	=	(Melder)o;
 							
 							imageI = mel.TypObject.Image;
 						}
 						else
 							if(type ==	typeof(Meldertyp))
 						{
-							Meldertyp	mel	=	new	Meldertyp();
-							mel	=	(Meldertyp)o;
+							Meldertyp	mel	=	(Meldertyp)o;
 							
 							imageI = mel.Image;
 						}
 						else
 						if(type ==	typeof(Melder_Diag))
 						{
-							Melder_Diag mel	=	new	Melder_Diag();
-							mel	=	(Melder_Diag)o;
+							Melder_Diag mel	=	(Melder_Diag)o;
 
 							imageI = mel.TypObject.Image;
 						}
@@ -438,8 +433,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 							if(type==typeof(LED))
 							if(image == ImageIndex.LEDgelb)
 							{
-							LED	led	=	new	LED();
-							led	=	(LED)o;
+							LED	led	=	(LED)o;
 							// LEDs alternate colour in blocks of eight numbers. Nr 1 to 8 gives
 							// basis 0, which is even, so the image is 13 (LEDrot). Nr 9 to 16
 							// gives basis 1, which is odd, so the image is 14 (LEDgelb). This

@@ -89,7 +89,6 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
     #endregion
 
 		#region Vom Designer generiert
-#region Vom Designer generiert.
 		private void InitializeComponent()
 		{
 			this.paneCaption1 = new TELLERIO.SELVEVIK.SolF1.Controls.Panes.PaneCaption();
@@ -256,7 +255,6 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 
 		}
 		#endregion
-#endregion
 
     #region Event Handler
 
@@ -401,7 +399,6 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 		{
 			if(InSelection) return;
 			
-			if(InSelection == true) return;
 			// -1 means no entry is selected, so there is no value to write.
 			if(cbxSchalt.SelectedIndex==-1) return;
 

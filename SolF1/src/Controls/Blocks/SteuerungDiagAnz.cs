@@ -64,7 +64,6 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 		#endregion
 
 		#region Vom Designer generiert
-#region Vom Designer generiert.
 		private void InitializeComponent()
 		{
 			this.strgListe = new SimpleList();
@@ -89,6 +88,5 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 
 		}
 		#endregion
-#endregion
   }
 }

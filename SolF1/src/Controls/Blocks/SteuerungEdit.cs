@@ -767,7 +767,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 						{
 							if(meldertyp == 94 || meldertyp == 10 ||
 								meldertyp == 91 || meldertyp == 21 ||
-								meldertyp == 29	|| meldertyp == 29 ||
+								meldertyp == 29	||
 								meldertyp == 90 || meldertyp == 20 ||
 								meldertyp == 92 || meldertyp == 22 ||
 								meldertyp == 145 || meldertyp == 105 )lblEA.Text=Sprache.tx[572];
@@ -1038,7 +1038,6 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 						
 						RadioButton rb = (RadioButton)ctr;
 						int tag = int.Parse(rb.Tag.ToString());
-						ListView.SelectedListViewItemCollection selection = strgListe.SelectedItems;
 						if(brk2 == tag ) rb.Checked = true;
 					}
 				}

@@ -106,7 +106,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 
 			// Binding runs while InSelection is still true, so selection events raised here change
 			// no UART.
-			uartListe.Bind("UART", "Info", (object[])p.FilterBy(typeof(UART)), SimpleList.ImageIndex.UART);
+			uartListe.Bind("UART", "Info", p.FilterBy(typeof(UART)), SimpleList.ImageIndex.UART);
 			InSelection = false;
 		}
 

@@ -88,7 +88,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 			zpSo.CaptionColor= TELLERIO.SELVEVIK.SolF1.Controls.Blocks.ZPTag.Colors.Blue;
 			// Only Zeitprogramm blocks of the project are listed; each item's Tag holds the
 			// program and is cast back in the handlers.
-			zeitPrgListe.Bind("Programm", "Info", (object[])p.FilterBy(typeof(TELLERIO.SELVEVIK.SolF1.PrgBlocks.Zeitprogramm)), SimpleList.ImageIndex.Uhr);
+			zeitPrgListe.Bind("Programm", "Info", p.FilterBy(typeof(TELLERIO.SELVEVIK.SolF1.PrgBlocks.Zeitprogramm)), SimpleList.ImageIndex.Uhr);
 			InSelection= false;
 		}
 
