@@ -232,18 +232,18 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 
 		private void tcMelder_SelectedIndexChanged(object sender, EventArgs e)
 		{
-            int sw_version=SpannungsAbfall;
+            int sw_version=10;
             neue_software = true;
             BMZ bmz = new BMZ();
             // sw_version is read from characters 5 and 6 of the software string, e.g. "xxxxx12" gives 12.
-            // If the string is shorter than SpannungsAbfall, sw_version keeps SpannungsAbfall.
-            if (project.SW.Length >= SpannungsAbfall)                
+            // If the string is shorter than 10 characters, sw_version keeps 10.
+            if (project.SW.Length >= 10)                
                 sw_version = int.Parse(project.SW.Substring(5, 2));
             else
-                sw_version = SpannungsAbfall;
-            // For F1 panels the software counts as new from SpannungsAbfall up. For F2 panels it
+                sw_version = 10;
+            // For F1 panels the software counts as new from 10 up. For F2 panels it
             // counts as new from 1 up.
-            if(bmz.BMZtyp=="F1" && sw_version<SpannungsAbfall || bmz.BMZtyp=="F2" && sw_version<1)
+            if(bmz.BMZtyp=="F1" && sw_version<10 || bmz.BMZtyp=="F2" && sw_version<1)
                 neue_software = false;
 			// InTabChange stops re-entry, because setting SelectedTab inside this handler raises
 			// it again.
@@ -281,7 +281,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
                             // plus one; the others take 2 or 1.
                             if (melder.EA_Nr == 0)
                             {
-                                if (neue_software && (melder.TypObject.Key == 94 || melder.TypObject.KeyF2 == SpannungsAbfall || melder.TypObject.Key == 91 || melder.TypObject.KeyF2 == 21 || melder.TypObject.Key == 29 || melder.TypObject.KeyF2 == 29 || melder.TypObject.Key == 90 || melder.TypObject.KeyF2 == 20 || melder.TypObject.Key == 92 || melder.TypObject.KeyF2 == 22 || melder.TypObject.Key == 145 || melder.TypObject.KeyF2 == 105))
+                                if (neue_software && (melder.TypObject.Key == 94 || melder.TypObject.KeyF2 == 10 || melder.TypObject.Key == 91 || melder.TypObject.KeyF2 == 21 || melder.TypObject.Key == 29 || melder.TypObject.KeyF2 == 29 || melder.TypObject.Key == 90 || melder.TypObject.KeyF2 == 20 || melder.TypObject.Key == 92 || melder.TypObject.KeyF2 == 22 || melder.TypObject.Key == 145 || melder.TypObject.KeyF2 == 105))
                                 {
                                     ea_nr = dataGrid1.CurrentRowIndex + 1;
                                 }

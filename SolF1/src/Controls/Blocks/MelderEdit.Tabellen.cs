@@ -27,7 +27,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 		}
 		private  void textBox10_TextChanged(object sender, System.EventArgs e)
 		{
-			text_add_del(textBox10.Text,SpannungsAbfall);
+			text_add_del(textBox10.Text,10);
 		}
 		private  void textBox11_TextChanged(object sender, System.EventArgs e)
 		{
@@ -169,7 +169,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 		}
 		private void textBox10_KeyUp(object sender, System.Windows.Forms.KeyEventArgs e)
 		{
-			text_add_del(textBox10.Text,SpannungsAbfall);
+			text_add_del(textBox10.Text,10);
 			textBox10.Focus();
 		}
 		private void textBox11_KeyUp(object sender, System.Windows.Forms.KeyEventArgs e)
@@ -311,9 +311,9 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 			// Wert 7 and 8 have no optical-only level, so a placeholder fills that column.
 			objDataTable.Rows.Add(new string[]{"7","   _ ",             "  83°",  " 88° + 2,5 %/m"});
 			objDataTable.Rows.Add(new string[]{"8","   - ",             "  88° - CS",  " 88° + 3,5 %/m"});
-			// The width is taken from ImaxHochikiF2 and is used for the four-column table. As with
-			// the other widths, it stays in effect afterwards.
-			dataGrid1.Width = ImaxHochikiF2;
+			// The four-column table is 430 wide. As with the other widths, it stays in effect
+			// afterwards.
+			dataGrid1.Width = 430;
 			dataGrid1.CaptionText = Sprache.tx[385];
 			dataGrid1.DataSource = objDataTable; 
 		}

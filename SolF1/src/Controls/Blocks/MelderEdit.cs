@@ -353,7 +353,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
              if (mp != null)
              {
                  mp.Top = top;
-                 mp.Left = SpannungsAbfall;
+                 mp.Left = 10;
                  // Zero-height controls are added but take no vertical space; the others get a 2
                  // pixel gap.
                  if (mp.Height > 0) top += mp.Height + 2;
@@ -364,14 +364,14 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
          neue_software = true;
          BMZ b = new BMZ();
          // The software version comes from two digits at position 5 of project.SW. A string too
-         // short to hold them counts as version SpannungsAbfall, which means new software.
-         if (project.SW.Length >= SpannungsAbfall)
+         // short to hold them counts as version 10, which means new software.
+         if (project.SW.Length >= 10)
             sw_version = int.Parse(project.SW.Substring(5, 2));
          else
-            sw_version = SpannungsAbfall;
-         // F1 needs version SpannungsAbfall or higher for the new behaviour, while F2 needs at
+            sw_version = 10;
+         // F1 needs version 10 or higher for the new behaviour, while F2 needs at
          // least version 1.
-         if (b.BMZtyp == "F1" && sw_version < SpannungsAbfall)
+         if (b.BMZtyp == "F1" && sw_version < 10)
             neue_software = false;
          if (b.BMZtyp == "F2" && sw_version < 1)
             neue_software = false;
@@ -451,9 +451,9 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
                   case 91:
                   case 92:
                      // Sounders use the new configuration table from software version
-                     // SpannungsAbfall on (F1) or version 1 on (F2); older versions use the tone
+                     // 10 on (F1) or version 1 on (F2); older versions use the tone
                      // table.
-                     if (sw_version >= SpannungsAbfall)
+                     if (sw_version >= 10)
                      {
                         Konfig_Hochiki_sounder_neu(m.TypCode);
                         laut_Hochiki_sounder();
@@ -525,7 +525,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
                   case 145:
                      // On older software this Apollo sounder shows the grids without filling them
                      // here.
-                     if (sw_version >= SpannungsAbfall)
+                     if (sw_version >= 10)
                      {
                         Konfig_Apollo_sounder_neu();
                         laut_Apollo_sounder();
@@ -684,14 +684,14 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
       {
          // Sets neue_software as a side effect, using the same version rule as CreateControls.
          neue_software = true;
-          int sw_version=SpannungsAbfall;
+          int sw_version=10;
          string txt;
          BMZ b = new BMZ();
-         if (project.SW.Length >= SpannungsAbfall)
+         if (project.SW.Length >= 10)
             sw_version = int.Parse(project.SW.Substring(5, 2));
          else
-            sw_version = SpannungsAbfall;
-         if (b.BMZtyp == "F1" && sw_version < SpannungsAbfall)
+            sw_version = 10;
+         if (b.BMZtyp == "F1" && sw_version < 10)
             neue_software = false;
          if (b.BMZtyp == "F2" && sw_version < 1)
             neue_software = false;

@@ -435,17 +435,17 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 							{
 							LED	led	=	(LED)o;
 							// LEDs alternate colour in blocks of eight numbers. Nr 1 to 8 gives
-							// basis 0, which is even, so the image is 13 (LEDrot). Nr 9 to 16
-							// gives basis 1, which is odd, so the image is 14 (LEDgelb). This
+							// basis 0, which is even, so the image is LEDrot. Nr 9 to 16
+							// gives basis 1, which is odd, so the image is LEDgelb. This
 							// applies only when the caller passed ImageIndex.LEDgelb.
 							int basis=(led.Nr-1)/	8;
 							if(basis%2==0)
 							{
-							  imageI=13;
+							  imageI=(int)ImageIndex.LEDrot;
 							   	}
 							else
 							{
-								imageI=14;
+								imageI=(int)ImageIndex.LEDgelb;
 							}
 							}
 

@@ -37,7 +37,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 		public ZPTag()
 		{
 			InitializeComponent();
-			CaptionColor = 1;
+			CaptionColor = Colors.Blue;
 		}
 		/// <summary>
 		/// Vergleicht einen anderen Tag mit diesem und setzt die Reporteigenschaft entsprechend.
@@ -76,21 +76,21 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 
 		[Category("Appearance")]
 		[Description("Alternating Caption-Color")]
-		[DefaultValue(1)]
+		[DefaultValue(Colors.Blue)]
 		public int CaptionColor
 		{
-			// Only two styles exist: 1 stays 1 and any other value reads back as 2, so
+			// Only two styles exist: Blue stays Blue and any other value reads back as Orange, so
 			// neighbouring days can alternate.
-			get {if (color==1) return 1; else return 2;}
-			set {if (value==1)
+			get {if (color==Colors.Blue) return Colors.Blue; else return Colors.Orange;}
+			set {if (value==Colors.Blue)
 				{
-					color=1;
+					color=Colors.Blue;
 					paneCaption1.InactiveGradientHighColor=Color.Gainsboro;
 					paneCaption1.InactiveGradientLowColor=Color.WhiteSmoke;
 				}
 				else
 				{
-					color=2;
+					color=Colors.Orange;
 					paneCaption1.InactiveGradientHighColor=Color.Silver;
 					paneCaption1.InactiveGradientLowColor=Color.LightGray;
 				}}
