@@ -345,7 +345,6 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
          int top = cbxHerst.Top;
          int top2 = gbDesc.Top + gbDesc.Height;
          MelderParam mp = null;
-         MelderParam mp1 = null;
          foreach (XmlNode p in nodes)
          {
              // The previous control is passed on, so each parameter can relate to the one created
@@ -354,7 +353,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
              if (mp != null)
              {
                  mp.Top = top;
-                 mp.Left = SpannungsAbfall;
+                 mp.Left = 10;
                  // Zero-height controls are added but take no vertical space; the others get a 2
                  // pixel gap.
                  if (mp.Height > 0) top += mp.Height + 2;
@@ -365,14 +364,14 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
          neue_software = true;
          BMZ b = new BMZ();
          // The software version comes from two digits at position 5 of project.SW. A string too
-         // short to hold them counts as version SpannungsAbfall, which means new software.
-         if (project.SW.Length >= SpannungsAbfall)
+         // short to hold them counts as version 10, which means new software.
+         if (project.SW.Length >= 10)
             sw_version = int.Parse(project.SW.Substring(5, 2));
          else
-            sw_version = SpannungsAbfall;
-         // F1 needs version SpannungsAbfall or higher for the new behaviour, while F2 needs at
+            sw_version = 10;
+         // F1 needs version 10 or higher for the new behaviour, while F2 needs at
          // least version 1.
-         if (b.BMZtyp == "F1" && sw_version < SpannungsAbfall)
+         if (b.BMZtyp == "F1" && sw_version < 10)
             neue_software = false;
          if (b.BMZtyp == "F2" && sw_version < 1)
             neue_software = false;
@@ -388,14 +387,10 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
                  mp = CreateParam(mp, p, m, useDefault);
                  if (mp != null)
                  {
-                     mp1 = mp;
                      // IndexValue reads the controls already added to gbMelder above, not the ones
                      // just created here.
                      if (mp.Index >= 0)
                          m.Parameter[mp.Index] = IndexValue(mp.Index);
-                     if (mp1 != null)
-                         if (mp1.Index >= 0)
-                             m.Parameter[mp1.Index] = IndexValue(mp1.Index);
                  }
              }
          }
@@ -456,9 +451,9 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
                   case 91:
                   case 92:
                      // Sounders use the new configuration table from software version
-                     // SpannungsAbfall on (F1) or version 1 on (F2); older versions use the tone
+                     // 10 on (F1) or version 1 on (F2); older versions use the tone
                      // table.
-                     if (sw_version >= SpannungsAbfall)
+                     if (sw_version >= 10)
                      {
                         Konfig_Hochiki_sounder_neu(m.TypCode);
                         laut_Hochiki_sounder();
@@ -530,7 +525,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
                   case 145:
                      // On older software this Apollo sounder shows the grids without filling them
                      // here.
-                     if (sw_version >= SpannungsAbfall)
+                     if (sw_version >= 10)
                      {
                         Konfig_Apollo_sounder_neu();
                         laut_Apollo_sounder();
@@ -689,14 +684,14 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
       {
          // Sets neue_software as a side effect, using the same version rule as CreateControls.
          neue_software = true;
-          int sw_version=SpannungsAbfall;
+          int sw_version=10;
          string txt;
          BMZ b = new BMZ();
-         if (project.SW.Length >= SpannungsAbfall)
+         if (project.SW.Length >= 10)
             sw_version = int.Parse(project.SW.Substring(5, 2));
          else
-            sw_version = SpannungsAbfall;
-         if (b.BMZtyp == "F1" && sw_version < SpannungsAbfall)
+            sw_version = 10;
+         if (b.BMZtyp == "F1" && sw_version < 10)
             neue_software = false;
          if (b.BMZtyp == "F2" && sw_version < 1)
             neue_software = false;
@@ -778,7 +773,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
       /// </summary>
       private void tbEdit_NewClicked()
       {
-         bool ok;
+         bool belegt;
          // New detectors take the segment of the view, so only a segment view adds.
          if (segmentFilter == -1) return;
          AddObjectForm ao = new AddObjectForm();
@@ -812,20 +807,20 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
             // duplicates. Only the free ones are added and selected.
             for (int i = ao.Von; i <= ao.Bis; i++)
             {
-               ok = false;
+               belegt = false;
                foreach (PrgBlock prgblock in melder)
                {
                    Melder melder1 = (Melder)prgblock;
                   if (melder1.Adresse == i && melder1.Segment==segmentFilter)
-                     ok = true;
+                     belegt = true;
                }
-               if (!ok)
+               if (!belegt)
                {
                   // The default byte is 0x88, or 0x05 for the OEMs Schraner and Apollo.
                   byte mc=0x88;
                   if (b.OEM == "Schraner" || b.OEM == "Apollo")
                      mc = 0x05;
-                  Melder m = new Melder("", gruppenFilter, segmentFilter, (byte)i, (byte)0, mc);
+                  Melder m = new Melder("", gruppenFilter, segmentFilter, (byte)i, 0, mc);
                   // The type comes from the combo box ValueMember, which is Key or KeyF2 depending
                   // on the panel type. With no type chosen the default stays, on F2 as its F2 code.
                   if (cbxTyp.SelectedValue != null)
