@@ -111,13 +111,13 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 		/// </summary>
 		private int CreateCheckButton(int top, string text, int val)
 		{
-			int left = 200;
+			int width = 200;
 			int height = 24;
 
 			CheckBox cb = new CheckBox();
 			cb.Top = top;
 			cb.Left = 10;
-			cb.Width = left;
+			cb.Width = width;
 			cb.Height = height;
 			cb.Text = text;
 			cb.Tag = val;

@@ -98,8 +98,9 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 		
 		private void cbEA_CheckedChanged(object sender, System.EventArgs e)
 		{
-			// Without subscribers av is null, so the check keeps the event from throwing.
-			if (av != null) av();
+			// Without subscribers valueChangedHandler is null, so the check keeps the event from
+			// throwing.
+			if (valueChangedHandler != null) valueChangedHandler();
 		}
 		public DateTime Zeit 
 		{
@@ -118,20 +119,20 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 			}
 		}
 		public delegate void ValueChangedEventHandler();
-		ValueChangedEventHandler av;
+		ValueChangedEventHandler valueChangedHandler;
 		/// <summary>
 		/// Raised for both time and flag changes, including changes made in code, such as by
 		/// CheckWith or the Zeit and Ein setters.
 		/// </summary>
 		public event ValueChangedEventHandler ValueChanged
 		{
-			add { av =(ValueChangedEventHandler) Delegate.Combine(av, value); }
-			remove { av =(ValueChangedEventHandler) Delegate.Remove(av, value); }
+			add { valueChangedHandler =(ValueChangedEventHandler) Delegate.Combine(valueChangedHandler, value); }
+			remove { valueChangedHandler =(ValueChangedEventHandler) Delegate.Remove(valueChangedHandler, value); }
 		}
 
 		private void time_ValueChanged(object sender, System.EventArgs e)
 		{
-			if (av != null) av();
+			if (valueChangedHandler != null) valueChangedHandler();
 		}
 	}
 }

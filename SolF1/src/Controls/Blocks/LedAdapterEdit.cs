@@ -28,7 +28,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 
 		private Project		project = null;
 
-		TELLERIO.SELVEVIK.SolF1.PrgBlocks.PrgBlock[]	LedListe;
+		TELLERIO.SELVEVIK.SolF1.PrgBlocks.PrgBlock[]	leds;
 		private TELLERIO.SELVEVIK.SolF1.PrgBlocks.AuslEreig.EATypCode	ledtyp;
 		private System.Windows.Forms.PictureBox pbInfo;
 		private System.Windows.Forms.PictureBox pictureBox1;
@@ -136,7 +136,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 			{
 				TELLERIO.SELVEVIK.SolF1.PrgBlocks.LED led = new TELLERIO.SELVEVIK.SolF1.PrgBlocks.LED();
 
-				// LED numbers are 1-based; LedListe holds LED n at index n-1, which the pair
+				// LED numbers are 1-based; leds holds LED n at index n-1, which the pair
 				// lookups in ledListe_SelectionAltered rely on.
 				led.Nr		= i;
 		
@@ -166,7 +166,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 			}
 
 			// Kept as an array for index lookups by LED number in ledListe_SelectionAltered.
-			LedListe = (TELLERIO.SELVEVIK.SolF1.PrgBlocks.PrgBlock[]) newList.ToArray( typeof( TELLERIO.SELVEVIK.SolF1.PrgBlocks.PrgBlock));
+			leds = (TELLERIO.SELVEVIK.SolF1.PrgBlocks.PrgBlock[]) newList.ToArray( typeof( TELLERIO.SELVEVIK.SolF1.PrgBlocks.PrgBlock));
 
 			// Type 0 binds nothing, so the list keeps whatever it showed before.
 			if ( adaptertyp == 1)
@@ -363,7 +363,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 				TELLERIO.SELVEVIK.SolF1.PrgBlocks.LED nled = new TELLERIO.SELVEVIK.SolF1.PrgBlocks.LED();
 
 				// The radio button handlers write Art into this same object, which is also the
-				// entry in LedListe.
+				// entry in leds.
 				LedIntern = led;
 				lednrakt = led.Nr;
 
@@ -379,7 +379,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 
 					if( divled % 2 != 0)
 					{
-						nled = (TELLERIO.SELVEVIK.SolF1.PrgBlocks.LED)LedListe[led.Nr-9];
+						nled = (TELLERIO.SELVEVIK.SolF1.PrgBlocks.LED)leds[led.Nr-9];
 
 						if( nled.Art == 0)
 						{
@@ -392,7 +392,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 				{
 					if( led.Nr % 2 == 0)
 					{
-						nled = (TELLERIO.SELVEVIK.SolF1.PrgBlocks.LED)LedListe[led.Nr-2];
+						nled = (TELLERIO.SELVEVIK.SolF1.PrgBlocks.LED)leds[led.Nr-2];
 						if( nled.Art == 0)
 						{
 							// wird als allen ausgewählt für gleiche Elemente

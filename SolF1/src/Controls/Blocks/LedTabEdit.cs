@@ -19,7 +19,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 		private System.Windows.Forms.GroupBox groupBox3;
 		private System.Windows.Forms.Panel paramPanel;
 		private SimpleList paramList;
-		private LED_Tableau			led = null;
+		private LED_Tableau			ledTableau = null;
 		private Project				project = null;
 
 		private System.ComponentModel.Container components = null;
@@ -73,10 +73,10 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 			// exists.
 			if( blocks != null && blocks.Length == 1)		// LED_Tableau ist einmalig
 			{
-				this.led = (TELLERIO.SELVEVIK.SolF1.PrgBlocks.LED_Tableau) blocks[0];
+				this.ledTableau = (TELLERIO.SELVEVIK.SolF1.PrgBlocks.LED_Tableau) blocks[0];
 				// A version stored on the project wins over the block's own value.
 				if(p.SW != "") this.text_SW.Text = p.SW;
-				else this.text_SW.Text = this.led.SW;
+				else this.text_SW.Text = this.ledTableau.SW;
 			}
 
 			blocks = p.FilterBy( typeof( TELLERIO.SELVEVIK.SolF1.PrgBlocks.Parameter));

@@ -391,7 +391,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Panes
 			System.Windows.Forms.ListView.SelectedListViewItemCollection x =(System.Windows.Forms.ListView.SelectedListViewItemCollection) e.Data.GetData(typeof(System.Windows.Forms.ListView.SelectedListViewItemCollection));
 			Boolean change = false;
 			TreeNode t=null;
-			int oldgr=0;
+			int newgr=0;
 			int newnr=1;
 			// Each dragged detector gets the zone of the node under the cursor before the user is
 			// asked, so answering No keeps the new zone but skips renumbering.
@@ -407,7 +407,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Panes
 						{
 							t.BackColor=SystemColors.Window;
 							m.Gruppe=me.GruppenFilter;
-							oldgr = me.GruppenFilter;
+							newgr = me.GruppenFilter;
 							change=true;
 						}
 					}
@@ -421,7 +421,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Panes
 				foreach(PrgBlock pb in project.FilterBy(typeof(Melder)))
 				{					
 					Melder m=(Melder)pb;
-					if (m.Gruppe == oldgr) m.Nummer=newnr++;
+					if (m.Gruppe == newgr) m.Nummer=newnr++;
 				}
 				tvSettings.Focus();
 				if (t!=null)

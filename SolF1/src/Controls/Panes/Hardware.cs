@@ -123,7 +123,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Panes
 			TreeNode root = tvDevice.Nodes.Add(p.Titel);
 			TreeNode ringAusg = null;
 			TreeNode sensEing = null;
-			TreeNode sdonders = null;
+			TreeNode sonders = null;
 			TreeNode gruppLed = null;
 			TreeNode steuerung = null;
 			TreeNode feiertag = null;
@@ -162,18 +162,18 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Panes
 					if (bmzBlock.BMZtyp!="LED")
 					{
 						PrgBlock[] pbArray = project.FilterBy(typeof(TELLERIO.SELVEVIK.SolF1.PrgBlocks.Melder));
-						int i=0;
+						int lastRing=0;
 						foreach (PrgBlock pb in pbArray)
 						{
-							TELLERIO.SELVEVIK.SolF1.PrgBlocks.Melder temp = (Melder)pb;
-							int ring= temp.Ring;
-							int segm= temp.Segment;
+							TELLERIO.SELVEVIK.SolF1.PrgBlocks.Melder melder = (Melder)pb;
+							int ring= melder.Ring;
+							int segm= melder.Segment;
 							// Detectors are grouped by ring. A ring node is built only when the
 							// ring number differs from the previous detector's, so this relies on
 							// the detectors coming in ring order.
-							if (ring!=i)
+							if (ring!=lastRing)
 							{
-								i=ring;
+								lastRing=ring;
 								string strRing=Sprache.tx[166]+ ring.ToString(FormatStrings.F1);
 								TreeNode t=null;
 								foreach (TreeNode tn in bmz.Nodes)
@@ -235,8 +235,8 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Panes
 					sensEing.Tag=new EingangEdit();
 					if (bmzBlock.BMZtyp!="LED") 
 					{
-						sdonders = bmz.Nodes.Add(Sprache.tx[151]);//Sondermelder
-						sdonders.Tag = new SondertasteEdit();
+						sonders = bmz.Nodes.Add(Sprache.tx[151]);//Sondermelder
+						sonders.Tag = new SondertasteEdit();
 						gruppLed = bmz.Nodes.Add(Sprache.tx[407]);
 						gruppLed.Tag = new GruppenLEDEdit();
 					}
