@@ -135,8 +135,8 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 			float wsl=(float)wa.Width/1024;
 			float wsh=(float)wa.Height/738;
 
-			float w = (float)this.tbAD.Width * wsl;
-			float h = (float)this.tbAD.Height * wsh;
+			float w = this.tbAD.Width * wsl;
+			float h = this.tbAD.Height * wsh;
 
 			// The control takes the scaled toolbar height, dropping the designer's 40 pixels.
 			this.Height = (int) h;

@@ -57,7 +57,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 			// length.
 			string[] headCaption={Sprache.tx[95],Sprache.tx[397], Sprache.tx[69], Sprache.tx[99]};
 			string[] headText={"Info","Status","Verz","Text"};
-			ausgangListe.Bind (headCaption,headText,(object[])p.FilterBy(typeof(Ausgang_Diag)), "ImageIndex");
+			ausgangListe.Bind (headCaption,headText,p.FilterBy(typeof(Ausgang_Diag)), "ImageIndex");
 		}
 
 

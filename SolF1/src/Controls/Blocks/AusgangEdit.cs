@@ -86,7 +86,6 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 			// The switching-option check boxes are rebuilt on every Initialize, so old ones are
 			// removed first to avoid duplicates and stacked positions.
 			gbEA.Controls.Clear();
-			BMZ bmz = new BMZ();
 
 			cbxAusl.Enabled = true;
 			cbxAusl.Items.Clear();

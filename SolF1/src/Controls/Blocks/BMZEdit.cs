@@ -76,7 +76,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 
 			// With zero or several Parameter blocks the list stays unbound.
 			if( blocks.Length == 1)
-				paramList.Bind( "#BMZ", "Name", (object[]) ((Parameter) blocks[0]).Typen, 
+				paramList.Bind( "#BMZ", "Name", ((Parameter) blocks[0]).Typen, 
 					SimpleList.ImageIndex.SchraubSchl);
 		}
 

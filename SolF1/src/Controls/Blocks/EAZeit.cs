@@ -126,8 +126,8 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 		/// </summary>
 		public event ValueChangedEventHandler ValueChanged
 		{
-			add { valueChangedHandler =(ValueChangedEventHandler) Delegate.Combine(valueChangedHandler, value); }
-			remove { valueChangedHandler =(ValueChangedEventHandler) Delegate.Remove(valueChangedHandler, value); }
+			add { valueChangedHandler += value; }
+			remove { valueChangedHandler -= value; }
 		}
 
 		private void time_ValueChanged(object sender, System.EventArgs e)

@@ -108,7 +108,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 			
 			// Only the project's Eingang_Diag items are listed, and ImageIndex chooses each row's
 			// icon.
-			eingangListe.Bind(cols,name,(object[]) p.FilterBy(typeof(Eingang_Diag)),"ImageIndex");
+			eingangListe.Bind(cols,name,p.FilterBy(typeof(Eingang_Diag)),"ImageIndex");
 		}
 
 	}

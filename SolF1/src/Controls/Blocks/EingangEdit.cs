@@ -87,7 +87,6 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 				sf.Text=Sprache.tx[sf.Textindex];
 				this.cbxSchalt.Items.Add(sf);
 			}
-			BMZ bmz = new BMZ();
 			
 			this.eingangListe.Bind(Sprache.tx[109],"Info",project.FilterBy(typeof(TELLERIO.SELVEVIK.SolF1.PrgBlocks.Eingang)), SimpleList.ImageIndex.Eingang);
 			this.InSelection=false;

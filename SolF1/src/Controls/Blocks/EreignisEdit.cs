@@ -44,8 +44,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 
 		public EreignisEdit(TELLERIO.SELVEVIK.Rs232.Rs232 serPort)
 		{
-			USB_Device_Name USB_Name = new USB_Device_Name ();
-			usbName = USB_Name.USB_Name;
+			usbName = new USB_Device_Name ().USB_Name;
 
 			ComPara comPara = new ComPara (serPort);
 
@@ -395,8 +394,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 		{
 			// The USB name is read again on every click, so a device attached after construction
 			// takes precedence over the serial port.
-			USB_Device_Name USB_Name = new USB_Device_Name ();
-			usbName = USB_Name.USB_Name;
+			usbName = new USB_Device_Name ().USB_Name;
 			
 			ComPara comPara = new ComPara (comPort);
 

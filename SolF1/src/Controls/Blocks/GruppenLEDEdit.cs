@@ -63,7 +63,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 				LedListe.Bind(
 					new string[] {Sprache.tx[106],Sprache.tx[351],Sprache.tx[63]},
 					new string[] {"Nr","Net_ID","Von_Grup"},
-					(object[])project.FilterBy(typeof(LED)),
+					project.FilterBy(typeof(LED)),
 					SimpleList.ImageIndex.LEDrot
 				);
 				InSelection=false;
@@ -84,7 +84,6 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 			lblbM.Text=Sprache.tx[107];
 			LedListe.MultiSelect=true;
 			InSelection=true;
-			LED l=new LED();
 			BindLEDList();	
 			InSelection=false;
 		}

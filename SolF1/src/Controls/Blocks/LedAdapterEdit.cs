@@ -360,7 +360,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 			if (selection.Count > 0)
 			{
 				TELLERIO.SELVEVIK.SolF1.PrgBlocks.LED led = (TELLERIO.SELVEVIK.SolF1.PrgBlocks.LED) selection[0].Tag;
-				TELLERIO.SELVEVIK.SolF1.PrgBlocks.LED nled = new TELLERIO.SELVEVIK.SolF1.PrgBlocks.LED();
+				TELLERIO.SELVEVIK.SolF1.PrgBlocks.LED nled;
 
 				// The radio button handlers write Art into this same object, which is also the
 				// entry in leds.

@@ -96,7 +96,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Blocks
 				}
 				// The names are written into the ParamTyp objects themselves before binding, since
 				// the list shows the Name member.
-				paramList.Bind( "#BMZ", "Name", (object[]) pa.Typen, 
+				paramList.Bind( "#BMZ", "Name", pa.Typen, 
 					SimpleList.ImageIndex.SchraubSchl);
 			}
 		}

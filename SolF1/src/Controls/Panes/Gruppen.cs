@@ -136,7 +136,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Panes
 				{
 					if (b.GetType () == typeof (BMZ))
 					{
-						device = (TreeNode)b.DeviceNode;
+						device = b.DeviceNode;
 						device.Tag = new BMZEdit ();
 						root.Nodes.Add (device);
 						devtype = "bmz";
@@ -144,7 +144,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Panes
 					}
 					else if (b.GetType () == typeof (LED_Tableau))
 					{
-						device = (TreeNode)b.DeviceNode;
+						device = b.DeviceNode;
 						device.Tag = new LedTabEdit ();
 						root.Nodes.Add (device);
 						devtype = "led";
@@ -177,7 +177,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Panes
 				{
 					if (b.GetType () == typeof (BMZ_Diag))
 					{
-						device = (TreeNode)b.DeviceNode;
+						device = b.DeviceNode;
 						device.Tag = new BMZDiagAnz (comPort);
 						root.Nodes.Add (device);
 						break;

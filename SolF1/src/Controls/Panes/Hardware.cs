@@ -276,7 +276,6 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Panes
 						TreeNode ereignis= new TreeNode(Sprache.tx[163]);
 						ereignis.Tag= new EreignisEdit(this.comPort);
 						bmz.Nodes.Add(ereignis);
-						MelderEdit meSonder= new MelderEdit(true);
 					}
 				}
 			}
