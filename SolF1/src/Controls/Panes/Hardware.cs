@@ -596,11 +596,11 @@ namespace TELLERIO.SELVEVIK.SolF1.Controls.Panes
 		/// <param name="e"></param>
 		private void tvDevice_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
 		{
-			// Besides Add and Insert, key value 187 also inserts a ring. Besides Delete and
-			// Subtract, 189 also removes one. Rings are added and removed in project mode only.
+			// Besides Add and Insert, key value Oemplus also inserts a ring. Besides Delete and
+			// Subtract, OemMinus also removes one. Rings are added and removed in project mode only.
 			if (pd!=0) return;
-			if (e.KeyCode == Keys.Add || e.KeyCode == Keys.Insert || e.KeyValue==187) this.InsertRing();
-			if(e.KeyCode == Keys.Delete || e.KeyCode == Keys.Subtract || e.KeyValue==189) this.RemoveRing();
+			if (e.KeyCode == Keys.Add || e.KeyCode == Keys.Insert || e.KeyValue==(int)Keys.Oemplus) this.InsertRing();
+			if(e.KeyCode == Keys.Delete || e.KeyCode == Keys.Subtract || e.KeyValue==(int)Keys.OemMinus) this.RemoveRing();
 		
 		}
 		private void miAddKarte_Click(object sender, System.EventArgs e)
