@@ -70,7 +70,7 @@ namespace TELLERIO.SELVEVIK.SolF1
 		private System.Windows.Forms.Label label1;
         private TELLERIO.SELVEVIK.Rs232.Rs232 comPort;
 
-		public ProgressForm(ProgressForm.SE_Modus m, string Buffer, int p, TELLERIO.SELVEVIK.Rs232.Rs232 serPort)
+		public ProgressForm(ProgressForm.SE_Modus m, string daten, int p, TELLERIO.SELVEVIK.Rs232.Rs232 serPort)
 		{
             comPort = serPort;
             InitializeComponent();
@@ -86,7 +86,7 @@ namespace TELLERIO.SELVEVIK.SolF1
             else if(m== SE_Modus.Send)
             {
                 this.Text = Sprache.tx[87];
-                    buff1 = Buffer;
+                    buff1 = daten;
             }
             else if(m== SE_Modus.Verify)
                 this.Text = Sprache.tx[190];
@@ -95,7 +95,7 @@ namespace TELLERIO.SELVEVIK.SolF1
             else if(m== SE_Modus.WatchOn || m== SE_Modus.WatchOff)
             {
                 this.Text = Sprache.tx[544];
-                WatchMelder = Buffer;
+                WatchMelder = daten;
             }
             else if(m== SE_Modus.ResAlz)
                 this.Text = Sprache.tx[87];
@@ -104,7 +104,7 @@ namespace TELLERIO.SELVEVIK.SolF1
 			paneCaption1.Caption = Sprache.tx[181];
 		}
 
-		public ProgressForm(ProgressForm.SE_Modus m, string Buffer, int p, string _USB_CompleteDeviceName)
+		public ProgressForm(ProgressForm.SE_Modus m, string daten, int p, string _USB_CompleteDeviceName)
 		{
 			USB_CompleteDeviceName = _USB_CompleteDeviceName;
 			// The panel type for USB comes from a substring of the device name. Names that match
@@ -133,7 +133,7 @@ namespace TELLERIO.SELVEVIK.SolF1
 			else if(m== SE_Modus.Send)
 			{
 				this.Text = Sprache.tx[87];
-				buff1 = Buffer;
+				buff1 = daten;
 			}
 			else if(m== SE_Modus.Verify)
 				this.Text = Sprache.tx[190];
@@ -211,7 +211,7 @@ namespace TELLERIO.SELVEVIK.SolF1
 			// timer1
 			// 
 			this.timer1.Interval = 1000;
-			this.timer1.Tick += new System.EventHandler(this.timer1_Elapsed);
+			this.timer1.Tick += new System.EventHandler(this.timer1_Tick);
 			// 
 			// label1
 			// 
@@ -819,7 +819,7 @@ namespace TELLERIO.SELVEVIK.SolF1
 		/// the table below. The result depends on sprache: value 7 selects the first column. Codes
 		/// with the bit set that are not in the table become '-'.
 		/// </summary>
-		private char test_kyrill(int z, int sprache)
+		private char kyrill_umsetzen(int z, int sprache)
 		{	
 			if(!(z <= 0x00FF))
 			{
@@ -1152,16 +1152,16 @@ namespace TELLERIO.SELVEVIK.SolF1
 		{	
 			char z;
 			bool b				= true;
-			bool ll				= false;
+			bool textWert		= false;
 
 			this.Text			= Sprache.tx[87];
 			paneCaption1.Caption = Sprache.tx[181];
 			paneCaption1.ActiveGradientHighColor = Color.Wheat;
 			paneCaption1.ActiveGradientLowColor = Color.Orange;
 			string buffer		= buff1;
-			RegistryKey rkKanzlei = Application.CommonAppDataRegistry;
-			object   rk3		= rkKanzlei.GetValue("sprache", 0);
-			rkKanzlei.Close();
+			RegistryKey key = Application.CommonAppDataRegistry;
+			object   sprache		= key.GetValue("sprache", 0);
+			key.Close();
 
 			if(this.InitUSB(ProgressForm.Command.BMZ_Init))
 			{
@@ -1194,14 +1194,14 @@ namespace TELLERIO.SELVEVIK.SolF1
 				
 					int i				= 0;
 					int Error			= 0;
-					string tmp			= "";
+					string schluessel	= "";
 
 					timer1.Enabled		= true;
 					foreach(char c in buff1)
 					{
-						// tmp collects only the characters of the three key names and is reset by
+						// schluessel collects only the characters of the three key names and is reset by
 						// any other character. So at each '=' it holds the key name that came just
-						// before it, and ll records whether the following value belongs to one of
+						// before it, and textWert records whether the following value belongs to one of
 						// those keys.
 						switch(c)
 						{
@@ -1212,25 +1212,25 @@ namespace TELLERIO.SELVEVIK.SolF1
 							case 'o':
 							case '1':
 							case '2':
-							case '=': tmp = tmp + c;
+							case '=': schluessel = schluessel + c;
 								break;
-							default: tmp = "";
+							default: schluessel = "";
 								break;
 						}
 						if(c == '=')
 						{
-							if (tmp == "T=" || tmp == "Kulo1=" || tmp == "Kulo2=")
-								ll = true;
+							if (schluessel == "T=" || schluessel == "Kulo1=" || schluessel == "Kulo2=")
+								textWert = true;
 							else
-								ll = false;
+								textWert = false;
 						}
 
-						if(ll && (int)rk3 == 7 || (int)rk3 == 8) //bei Russisch und griechisch
+						if(textWert && (int)sprache == 7 || (int)sprache == 8) //bei Russisch und griechisch
 						{
-							// Some characters are run through test_kyrill before being packed into
+							// Some characters are run through kyrill_umsetzen before being packed into
 							// a byte. Casting straight to byte would keep only the low 8 bits of a
 							// char above 0xFF.
-							z		= test_kyrill(c, (int)rk3);
+							z		= kyrill_umsetzen(c, (int)sprache);
 							USB.usb_write[i]	= (byte)z;
 						}
 						else
@@ -1343,7 +1343,7 @@ namespace TELLERIO.SELVEVIK.SolF1
 				}
 		}
 
-		private void timer1_Elapsed(object sender, System.EventArgs e)
+		private void timer1_Tick(object sender, System.EventArgs e)
 		{
             // Each one-second tick moves the bar one step without passing Maximum. The wait loops
             // count on this as their clock, so they stop once Value reaches the set limit.
@@ -1692,7 +1692,7 @@ namespace TELLERIO.SELVEVIK.SolF1
                 paneCaption1.ActiveGradientLowColor = Color.Orange;
                 int i           = 0;
 
-                bool Response   = false;
+                bool ok         = false;
 
                 foreach(char c in this.buff1)
                 {
@@ -1716,14 +1716,14 @@ namespace TELLERIO.SELVEVIK.SolF1
                                     swv = swv + (char)this.USB.usb_read[i];
                             }
 
-                        Response	= true;
+                        ok	= true;
                     }
                     else
                         if(this.USB.usb_read[0] == (int)Command.NAK)	
                         MessageBox.Show(Sprache.tx[565], Sprache.tx[27]);
 				
                 this.USB.usb_read_clear();
-                return Response;
+                return ok;
             }
 			
 			catch (System.Exception e)

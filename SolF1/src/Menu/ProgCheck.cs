@@ -244,12 +244,12 @@ namespace TELLERIO.SELVEVIK.SolF1.Menu
         {
             string text = "";
             bool Error = false;
-            PrgBlock[] groupeBlocks = p.FilterBy(typeof (Gruppe));
+            PrgBlock[] gruppenBlocks = p.FilterBy(typeof (Gruppe));
             PrgBlock[] melBlocks = p.FilterBy (typeof (Melder));
             BMZ bmz = new BMZ();
             bool melFound = false;
             bool locFound = false;
-            foreach (PrgBlock x in groupeBlocks)
+            foreach (PrgBlock x in gruppenBlocks)
             {
                 Gruppe gr = (Gruppe)x;
                 text = Sprache.tx[63] + " " + gr.Nummer.ToString();
@@ -293,7 +293,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Menu
                         break;
                 }
             }
-            pbInfo.Value += groupeBlocks.Length;
+            pbInfo.Value += gruppenBlocks.Length;
             return Error;
         }
 
@@ -571,8 +571,8 @@ namespace TELLERIO.SELVEVIK.SolF1.Menu
                 pbInfo.Maximum = p.BlockListe.Length;
                 if (bmz.BMZtyp == "F1" || bmz.BMZtyp == "F2")
                 {
-                    PrgBlock[] lcdBlocks = p.FilterBy(typeof(LED));
-                    pbInfo.Value = lcdBlocks.Length;
+                    PrgBlock[] ledBlocks = p.FilterBy(typeof(LED));
+                    pbInfo.Value = ledBlocks.Length;
                     res = parameter_check(p); if (res) anz++;
                     res = melder_check(p); if (res) anz++;
                     res = gruppen_check(p); if (res) anz++;
@@ -590,9 +590,9 @@ namespace TELLERIO.SELVEVIK.SolF1.Menu
                     res = led_check(p); if (res) anz++;
                 }
             }
-            catch (Exception exept)
+            catch (Exception ex)
             {
-                MessageBox.Show(exept.Message);
+                MessageBox.Show(ex.Message);
                 anz++;
             }
             if (anz == 0)

@@ -694,15 +694,15 @@ namespace TELLERIO.SELVEVIK.SolF1.Menu
 		/// pieces. Values of 55 and above pin to the top. Example: 25 gives (25-13)*20/25+17 =
 		/// 26.6, shown as 26.
 		/// </summary>
-		private void Balken_AW_anpassen(int fp)
+		private void Balken_AW_anpassen(int aw)
 		{
 			double position = 0;
 			// Up to 9 the value is scaled by 0.7, so 9 lands at 6.3.
-			if(fp <= 9) position = (fp * 7/10.0);
-			else if(fp < 13) position = ((fp-10) * 10/3.0 + 7);
-			else if(fp <= 37) position = ((fp-13) * 20/25.0 + 17);
-			else if(fp <= 41) position = ((fp-37) * 10/3.0 + 37);
-			else if(fp < 55) position = ((fp-41) * 8/15.0 + 47);
+			if(aw <= 9) position = (aw * 7/10.0);
+			else if(aw < 13) position = ((aw-10) * 10/3.0 + 7);
+			else if(aw <= 37) position = ((aw-13) * 20/25.0 + 17);
+			else if(aw <= 41) position = ((aw-37) * 10/3.0 + 37);
+			else if(aw < 55) position = ((aw-41) * 8/15.0 + 47);
 			else position = 55;
 			tBApollo.Value = (int)position;
 		}
