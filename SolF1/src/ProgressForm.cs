@@ -253,12 +253,10 @@ namespace TELLERIO.SELVEVIK.SolF1
 		/// </summary>
 		byte[] CreateCommand(ProgressForm.Command c)
 		{
-			byte[] command;
 			byte[] buffer			= new byte[1];
 
 			buffer[0]				= (byte)c;
-			command					= buffer;
-			return(command);
+			return(buffer);
 		}
 
 		private void com_fehler()
@@ -406,7 +404,6 @@ namespace TELLERIO.SELVEVIK.SolF1
 						// request. Older panels count as initialised on the first ACK alone.
 						if((zuordnung.BMZtyp == "F1" && i1 >= 10) || (zuordnung.BMZtyp == "F2" && i1 >= 1)) //BMZ-Software V3.59
 						{
-							b		= false;
 							Response		= wartenACKcom(false, 1);
 							b				= (Response.Length >= 1);
 							if(b)
@@ -423,8 +420,7 @@ namespace TELLERIO.SELVEVIK.SolF1
 								else
 									if(Response[0] == (int)ProgressForm.Command.PwAbfrage)
 								{
-									bool pwe	= true;
-									pwe = PasswortCheck(c, 0);
+									bool pwe = PasswortCheck(c, 0);
 									if(!pwe)
 									{
 										if(cp.ModemConnect)
@@ -569,7 +565,7 @@ namespace TELLERIO.SELVEVIK.SolF1
                         comPort.Write(val.ToString());
                         pbInfo.Value = pbInfo.Value + 1;
                         if(pbInfo.Value % 1024 == 0)
-                            label1.Text = (int)pbInfo.Value / 1024 +"  KB";
+                            label1.Text = pbInfo.Value / 1024 +"  KB";
                         Application.DoEvents();
                         if(result == DialogResult.Cancel)
                             break;
@@ -578,12 +574,7 @@ namespace TELLERIO.SELVEVIK.SolF1
                 }
             }
 
-			if(!b)
-			{
-				return false;
-			}
-			else
-				return true;
+			return b;
 		}
 
 		private bool InitUSB(ProgressForm.Command c)
@@ -637,10 +628,8 @@ namespace TELLERIO.SELVEVIK.SolF1
 						else
 							if(this.USB.usb_read[0] == (int)ProgressForm.Command.PwAbfrage)
 						{
-							bool pwe	= true;
-
                             this.USB.usb_read_clear();
-							pwe = PasswortCheck(c, 1);
+							bool pwe = PasswortCheck(c, 1);
                             this.USB.usb_read_clear();
 							return pwe;
 						}
@@ -827,16 +816,16 @@ namespace TELLERIO.SELVEVIK.SolF1
 				{
 					switch(z)
 					{
-						case 0x0408: z = (int)'J';	break;
+						case 0x0408: z = 'J';	break;
 						case 0x040A: z = 164;	break;
-						case 0x0410: z = (int)'A';	break;
+						case 0x0410: z = 'A';	break;
 						case 0x0411: 
 									if(sprache == 7)
 										z = 201;	
 									else 
 										z = 129;	
 									break;
-						case 0x0412: z = (int)'B';	break;
+						case 0x0412: z = 'B';	break;
 						case 0x0413: 
 									if(sprache == 7)
 										z = 205;	
@@ -849,12 +838,12 @@ namespace TELLERIO.SELVEVIK.SolF1
 									else
 										z = 131;	
 									break;
-						case 0x0415: z = (int)'E';	break;
+						case 0x0415: z = 'E';	break;
 						case 0x0416: 
 									if(sprache == 7)
 										z = 165;	
 									else
-										z = (int)'@';
+										z = '@';
 									break;
 						case 0x0417: 
 									if(sprache == 7)
@@ -872,7 +861,7 @@ namespace TELLERIO.SELVEVIK.SolF1
 									if(sprache == 7)
 										z = 209;	
 									else
-										z = (int)'-';
+										z = '-';
 									break;
 						case 0x041A:
 									if(sprache == 7)
@@ -886,18 +875,18 @@ namespace TELLERIO.SELVEVIK.SolF1
 								else
 									z = 149;	
 								break;
-                        case 0x041C: z = (int)'M';	break;
-						case 0x041D: z = (int)'H';	break;
-						case 0x041E: z = (int)'O';	break;
+                        case 0x041C: z = 'M';	break;
+						case 0x041D: z = 'H';	break;
+						case 0x041E: z = 'O';	break;
 						case 0x041F:
 									if(sprache == 7)
 										z = 213;	
 									else
 										z = 153;	
 									break;
-						case 0x0420: z = (int)'P';	break;
-						case 0x0421: z = (int)'C';	break;
-						case 0x0422: z = (int)'T';	break;
+						case 0x0420: z = 'P';	break;
+						case 0x0421: z = 'C';	break;
+						case 0x0422: z = 'T';	break;
 						case 0x0423: 
 									if(sprache == 7)
 										z = 221;	
@@ -938,19 +927,19 @@ namespace TELLERIO.SELVEVIK.SolF1
 									if(sprache == 7)
 										z = 217;	
 									else
-										z = (int)'-';
+										z = '-';
 									break;
 						case 0x042A: 
 									if(sprache == 7)
 										z = 199;	
 									else
-										z = (int)'-';
+										z = '-';
 									break;
 						case 0x042C: 
 									if(sprache == 7)
 										z = 222;	
 									else
-										z = (int)'-';
+										z = '-';
 									break;
 						case 0x042D:
 									if(sprache == 7)
@@ -962,15 +951,15 @@ namespace TELLERIO.SELVEVIK.SolF1
 									if(sprache == 7)
 										z = 198;	
 									else
-										z = (int)'-';
+										z = '-';
 									break;
 						case 0x042F:
 									if(sprache == 7)
 										z = 174;	
 									else
-										z = (int)'-';
+										z = '-';
 									break;
-						case 0x0430: z = (int)'a';	break;
+						case 0x0430: z = 'a';	break;
 						case 0x0431: 
 									if(sprache == 7)
 										z = 233;	
@@ -995,12 +984,12 @@ namespace TELLERIO.SELVEVIK.SolF1
 									else
 										z = 132;
 									break;
-						case 0x0435: z = (int)'e';	break;
+						case 0x0435: z = 'e';	break;
 						case 0x0436: 
 									if(sprache == 7)
 										z = 162;
 									else
-										z = (int)'`';
+										z = '`';
 									break;
 						case 0x0437: 
 									if(sprache == 7)
@@ -1018,7 +1007,7 @@ namespace TELLERIO.SELVEVIK.SolF1
 									if(sprache == 7)
 										z = 241;	
 									else
-										z = (int)'-';
+										z = '-';
 									break;
 						case 0x043A: 
 									if(sprache == 7)
@@ -1044,22 +1033,22 @@ namespace TELLERIO.SELVEVIK.SolF1
 									else
 										z = 152;	
 									break;
-						case 0x043E: z = (int)'o';	break;
+						case 0x043E: z = 'o';	break;
 						case 0x043F: 
 									if(sprache == 7)
 										z = 245;	
 									else
 										z = 154;	
 									break;
-						case 0x0440: z = (int)'p';	break;
-						case 0x0441: z = (int)'c';	break;
+						case 0x0440: z = 'p';	break;
+						case 0x0441: z = 'c';	break;
 						case 0x0442: 
 									if(sprache == 7)
 										z = 191;
 									else
 										z = 159;	
 									break;
-						case 0x0443: z = (int)'y';	break;
+						case 0x0443: z = 'y';	break;
 						case 0x0444: 
 									if(sprache == 7)
 										z = 248;	
@@ -1094,19 +1083,19 @@ namespace TELLERIO.SELVEVIK.SolF1
 									if(sprache == 7)
 										z = 250;	
 									else
-										z = (int)'-';
+										z = '-';
 									break;
 						case 0x044A: 
 									if(sprache == 7)
 										z = 231;	
 									else
-										z = (int)'-';
+										z = '-';
 									break;
 						case 0x044C: 
 									if(sprache == 7)
 										z = 254;
 									else
-										z = (int)'-';
+										z = '-';
 									break;
 						case 0x044D:
 									if(sprache == 7)
@@ -1118,28 +1107,28 @@ namespace TELLERIO.SELVEVIK.SolF1
 									if(sprache == 7)
 										z = 230;	
 									else
-										z = (int)'-';
+										z = '-';
 									break;
 						case 0x044F: 
 									if(sprache == 7)
 										z = 169;	
 									else
-										z = (int)'-';
+										z = '-';
 									break;
-						case 0x0458: z = (int)'j';	break;
+						case 0x0458: z = 'j';	break;
 						case 0x045A: 
 									if(sprache == 7)
-										z = (int)'-';	
+										z = '-';	
 									else
 										z = 165;	
 									break;
 						case 0x045C: 
 									if(sprache == 7)
-										z = (int)'-';	
+										z = '-';	
 									else
 										z = 166;
 									break;
-						default: z = (int)'-';	break;
+						default: z = '-';	break;
 					}
 				}
 			}
@@ -1475,7 +1464,6 @@ namespace TELLERIO.SELVEVIK.SolF1
                             pbInfo.Value = 0;
                             this.bnCancel.Visible	= false;
                             this.paneCaption1.Visible = false;
-                            pbInfo.Maximum  = 0;
                             pbInfo.Maximum  = this.prgblocks.Length;
                             this.label1.Visible	= false;
                             this.Text       = Sprache.tx[190];

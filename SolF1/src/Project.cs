@@ -21,7 +21,6 @@ namespace TELLERIO.SELVEVIK.SolF1
 
 		private int modus;
 
-		private DialogResult result;
 		#region private fields
 		private string original = "";
 		private PrgBlocks.PrgBlock[] blockArray = null;
@@ -568,7 +567,6 @@ namespace TELLERIO.SELVEVIK.SolF1
 			catch(Exception ex)
 			{
 				MessageBox.Show(ex.Message);
-				string s = ex.Message;
 			}
 			original = altOriginal;
 			titel = altTitel;
@@ -621,7 +619,7 @@ namespace TELLERIO.SELVEVIK.SolF1
 			    if (comPara.ComName != "keine")
 			    {
 					ProgressForm pform = new ProgressForm(ProgressForm.SE_Modus.Receive, "",modus, comPort);
-					result = pform.ShowDialog();
+					pform.ShowDialog();
 			
 					if (pform.Result == DialogResult.OK)
 					{
@@ -666,7 +664,7 @@ namespace TELLERIO.SELVEVIK.SolF1
 					ProgressForm pform = new ProgressForm(ProgressForm.SE_Modus.Receive, "", modus, _USB_CompleteDeviceName);
 					try
 					{
-						result = pform.ShowDialog();
+						pform.ShowDialog();
 					}
 					catch (Exception ex)
 					{
@@ -705,7 +703,6 @@ namespace TELLERIO.SELVEVIK.SolF1
 			string buff = this.ToString();
 
 			comPort = serPort;
-			string neueSW_Var;
 			ComPara comPara = new ComPara(comPort);
             try
             {
@@ -717,16 +714,15 @@ namespace TELLERIO.SELVEVIK.SolF1
 				    {
 					    ProgressForm pform = new ProgressForm(ProgressForm.SE_Modus.Send, buff, 0, serPort);
 					    pform.ShowDialog();
-					    if (pform.Result == DialogResult.OK) return (pform.Result == DialogResult.OK);
+					    if (pform.Result == DialogResult.OK) return true;
 					    // Yes means the device reported a new software version. soft_vers is
 					    // updated, but the method still returns false.
 					    if (pform.Result == DialogResult.Yes) //neue SW-Vers. vorhanden
 					    {
-						    neueSW_Var = pform.Buffer;
 							soft_vers = pform.SW;
-						    return (pform.Result == DialogResult.OK);
+						    return false;
 					    }
-					    return (pform.Result == DialogResult.OK);
+					    return false;
 				    }
 				    else
 					    return false;
@@ -750,17 +746,15 @@ namespace TELLERIO.SELVEVIK.SolF1
 
             if (buff.Length > 0 && buff.IndexOf("[ENDE]") > 0)
             {
-                string neueSW_Var;
                 ProgressForm pform = new ProgressForm(ProgressForm.SE_Modus.Send, buff, 0,_USB_CompleteDeviceName);
                 pform.ShowDialog();
-                if (pform.Result == DialogResult.OK) return (pform.Result == DialogResult.OK);
+                if (pform.Result == DialogResult.OK) return true;
                 if (pform.Result == DialogResult.Yes) //neue SW-Vers. vorhanden
                 {
-                    neueSW_Var = pform.Buffer;
                     soft_vers = pform.SW;
-                    return (pform.Result == DialogResult.OK);
+                    return false;
                 }
-                return (pform.Result == DialogResult.OK);
+                return false;
             }
             else
                 return false;

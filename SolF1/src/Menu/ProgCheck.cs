@@ -274,7 +274,7 @@ namespace TELLERIO.SELVEVIK.SolF1.Menu
                             locFound = true;
                     }
                 }
-                if (melFound && locFound != false)
+                if (melFound && locFound)
                 {
                     Error = true;
                     if (MessageBox.Show(Sprache.tx[518], Sprache.tx[491] + " " + text, MessageBoxButtons.OKCancel, MessageBoxIcon.Information) == DialogResult.Cancel)
@@ -508,7 +508,6 @@ namespace TELLERIO.SELVEVIK.SolF1.Menu
         {
             string text = "";
             int led;
-            BMZ bmz = new BMZ();
             bool Error = false;
             PrgBlock[] auslBlocks = p.FilterBy(typeof(AuslEreig));
             PrgBlock[] parBlock = p.FilterBy(typeof(Parameter));
@@ -533,7 +532,6 @@ namespace TELLERIO.SELVEVIK.SolF1.Menu
                         {
                             Error = true;
                             text = Sprache.tx[508] + " " + led.ToString();
-                            Error = true;
                             if (MessageBox.Show(Sprache.tx[517], Sprache.tx[491] + " " + text, MessageBoxButtons.OKCancel, MessageBoxIcon.Information) == DialogResult.Cancel)
                                 break;
                         }

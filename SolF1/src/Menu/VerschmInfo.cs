@@ -718,10 +718,8 @@ namespace TELLERIO.SELVEVIK.SolF1.Menu
 			{
 				gBxApolloXP.Visible = false;
 				gBxHochiki.Visible = true;
-				lbAktZP.Text = lbAktZP.Text;
 				lbAktZPWert.Text = zp.ToString();
 				Balken_ZP_anpassen(zp);
-				lbAktFP.Text = lbAktFP.Text;
 				lbAktFPWert.Text = fp.ToString();
 				Balken_FP_anpassen(fp);
 			}
@@ -729,7 +727,6 @@ namespace TELLERIO.SELVEVIK.SolF1.Menu
 			{
 				gBxApolloXP.Visible = true;
 				gBxHochiki.Visible = false;
-				lbAktuell.Text = lbAktuell.Text;
 				// For Apollo the first constructor number is read as the analogue value, not as a
 				// zero point.
 				lbAktuellWert.Text = zp.ToString();

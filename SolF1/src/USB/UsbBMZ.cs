@@ -71,8 +71,6 @@ public class UsbBMZ {
 	/// found.
 	/// </summary>
 	public string FindTheDevice(ref string CompleteDeviceName){
-		bool				DeviceFound  = true;
-		
 		Guid				InterfaceGuid = new Guid("00873FDF-61A8-11D1-AA5E-00C04FB1728B");
 		Guid				InterfaceGuid2 = new Guid("A5DCBF10-6530-11D2-901F-00C04FB951ED");
 		
@@ -130,7 +128,7 @@ public class UsbBMZ {
 					}
 				}
 				ind++;
-			} while (!((success == DeviceFound) | ind == devicename.Length + 1));
+			} while (!(success | ind == devicename.Length + 1));
 		}
 		else{
 			if (_USBHandle != 0){
