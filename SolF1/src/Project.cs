@@ -822,12 +822,12 @@ namespace TELLERIO.SELVEVIK.SolF1
 							{
 								if (tmpBmz.OEM == "SELVEVIK")
 								{
-									m.TypCode = 137;		// 137 ist der Default f?r F1 / SELVEVIK
+									m.TypCode = PrgBlocks.Meldertyp.ALK_E_F1;		// 137 ist der Default f?r F1 / SELVEVIK
 									tmpBmz.MelderHersteller = "Hochiki";
 								}
 								else if ((tmpBmz.OEM == "Schraner") || (tmpBmz.OEM == "Apollo"))
 								{
-									m.TypCode = 5;			// 5 ist der Default f?r F1 / Schraner
+									m.TypCode = PrgBlocks.Meldertyp.XP95_O_F1;		// 5 ist der Default f?r F1 / Schraner
 									tmpBmz.MelderHersteller = "Apollo";								
 								}
 							}
@@ -835,12 +835,12 @@ namespace TELLERIO.SELVEVIK.SolF1
 							{
 								if (tmpBmz.OEM == "SELVEVIK")
 								{
-									m.TypCode = 27;			// 27 ist der Default f?r F2 / SELVEVIK
+									m.TypCode = PrgBlocks.Meldertyp.ALK_E_F2;		// 27 ist der Default f?r F2 / SELVEVIK
 									tmpBmz.MelderHersteller = "Hochiki";							
 								}
 								else if ((tmpBmz.OEM == "Schraner") || (tmpBmz.OEM == "Apollo"))
 								{
-									m.TypCode = 93;			// 93 ist der Default f?r F2 / Schraner
+									m.TypCode = PrgBlocks.Meldertyp.XP95_O_F2;		// 93 ist der Default f?r F2 / Schraner
 									tmpBmz.MelderHersteller= "Apollo";														
 								}
 							}
