@@ -1,6 +1,6 @@
 // Stand-in for the fire-alarm panel itself (F1, F2 or LED tableau), reached by serial through Rs232
 // (port name "ZENTRALE") and by USB through FileIOApiDeclarations. It answers as the PC side expects
-// (shared/protocol.md part B) and computes every answer from what it was sent and its own state.
+// and computes every answer from what it was sent and its own state.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;

@@ -19,7 +19,7 @@ namespace SolF1.Tests
 		static void NeueSteuerung(SteuerungEdit s, int n) { Umgebung.Hinzufuegen(s, "tbAddDel_NewClicked", n); }
 
 		[Fact]
-		public void C8_Ausgang_Eingang_Sondertaste_je_mit_Steuerung()
+		public void Ausgang_Eingang_Sondertaste_je_mit_Steuerung()
 		{
 			Project p = Umgebung.Neu();
 			TreeView baum = Umgebung.Geraetebaum(p);
@@ -54,7 +54,7 @@ namespace SolF1.Tests
 		}
 
 		[Fact]
-		public void C9_Steuermatrix_und_GruppenLEDs()
+		public void Steuermatrix_und_GruppenLEDs()
 		{
 			Project p = Umgebung.Neu();
 			TreeView baum = Umgebung.Geraetebaum(p);

@@ -43,7 +43,7 @@ namespace SolF1.Tests
 		static DialogResult? Fortschritt(Form f) { return f is ProgressForm ? (DialogResult?)null : DialogResult.OK; }
 
 		[Fact]
-		public void C17_Empfangen_fuellt_Melderanzeige_mit_Zustand_und_Verschmutzung_der_Zentrale()
+		public void Empfangen_fuellt_Melderanzeige_mit_Zustand_und_Verschmutzung_der_Zentrale()
 		{
 			Zentrale.Usb = false;
 			Zentrale.Typ = "F1";
@@ -75,7 +75,7 @@ namespace SolF1.Tests
 		}
 
 		[Fact]
-		public void C17_Alarmzaehler_ruecksetzen_und_Melderbeobachtung_erreichen_die_Zentrale()
+		public void Alarmzaehler_ruecksetzen_und_Melderbeobachtung_erreichen_die_Zentrale()
 		{
 			Zentrale.Usb = false;
 			Zentrale.Typ = "F2";
@@ -97,7 +97,7 @@ namespace SolF1.Tests
 		}
 
 		[Fact]
-		public void C17_Ohne_seriellen_Port_melden_Beobachtung_und_Ruecksetzen_die_fehlende_Schnittstelle()
+		public void Ohne_seriellen_Port_melden_Beobachtung_und_Ruecksetzen_die_fehlende_Schnittstelle()
 		{
 			Zentrale.Typ = "F2";
 			Zentrale.Usb = true;
@@ -149,7 +149,7 @@ namespace SolF1.Tests
 		}
 
 		[Fact]
-		public void C17_Baugruppe_und_Melder_wie_empfangen()
+		public void Baugruppe_und_Melder_wie_empfangen()
 		{
 			Hardware h;
 			Rs232 port = new Rs232();

@@ -12,7 +12,7 @@ using Xunit;
 namespace SolF1.Tests
 {
 	/// <summary>
-	/// C1-C5, C12, C13: Projekte anlegen, öffnen, speichern, zeigen, vergleichen, prüfen und die
+	/// Projekte anlegen, öffnen, speichern, zeigen, vergleichen, prüfen und die
 	/// Schnittstellenwahl, über MainForm und Project so, wie das Programm sie verbindet.
 	/// </summary>
 	public class ProjektTests

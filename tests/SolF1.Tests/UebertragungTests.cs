@@ -16,7 +16,7 @@ using Xunit;
 namespace SolF1.Tests
 {
 	/// <summary>
-	/// C14-C16: Empfangen, Senden und Ereignisspeicher über ProgressForm, UsbBMZ und EreignisEdit,
+	/// Empfangen, Senden und Ereignisspeicher über ProgressForm, UsbBMZ und EreignisEdit,
 	/// seriell (Schnittstelle "ZENTRALE") und per USB, gegen die Zentrale in stubs/.
 	/// </summary>
 	public class UebertragungTests : IDisposable

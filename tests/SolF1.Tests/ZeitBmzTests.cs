@@ -25,7 +25,7 @@ namespace SolF1.Tests
 		}
 
 		[Fact]
-		public void C10_Feiertage_Zeitprogramm_UART_im_gespeicherten_Projekt()
+		public void Feiertage_Zeitprogramm_UART_im_gespeicherten_Projekt()
 		{
 			Project p = Umgebung.Neu("F1", 1);
 			TreeView baum = Umgebung.Geraetebaum(p);
@@ -56,7 +56,7 @@ namespace SolF1.Tests
 		}
 
 		[Fact]
-		public void C11_Zentrale_LEDTableau_Adapter_im_gespeicherten_Projekt()
+		public void Zentrale_LEDTableau_Adapter_im_gespeicherten_Projekt()
 		{
 			Project p = Umgebung.Neu("F1", 1);
 			TreeView baum = Umgebung.Geraetebaum(p);
