@@ -69,7 +69,7 @@ namespace TELLERIO.SELVEVIK.SolF1
 
 
 //
-// zugef?gten Block in die richtige Position des Arrays einordnen
+// zugefügten Block in die richtige Position des Arrays einordnen
 //
 		public void AddBlock(PrgBlocks.PrgBlock pb)
 		{
@@ -96,7 +96,7 @@ namespace TELLERIO.SELVEVIK.SolF1
 			
 			// Types 9 and 11 are always appended at the end. Any type not listed is dropped,
 			// because default only copies the existing blocks.
-			switch (Type)		// wenn man ein neues Netzwerk erstellt, wird der Block unten im Array ganz am Anfang unter [NetwPara] angeh?ngt
+			switch (Type)		// wenn man ein neues Netzwerk erstellt, wird der Block unten im Array ganz am Anfang unter [NetwPara] angehängt
 			{
 				case 1:		// falls es ein Melder ist, wird er nach der Segment- und der Adressnummer einsortiert
 				{
@@ -163,7 +163,7 @@ namespace TELLERIO.SELVEVIK.SolF1
 					if (c == 0) tempList.Add(pb);
 					break;
 				}
-				case 3:		// falls es eine Alarmabh?ngigkeit ist, wird sie nach der Nummer einsortiert
+				case 3:		// falls es eine Alarmabhängigkeit ist, wird sie nach der Nummer einsortiert
 				{
 					PrgBlocks.AlarmAbh newAlarmAbh = (PrgBlocks.AlarmAbh)pb;
 					foreach (PrgBlocks.PrgBlock block in blockArray)
@@ -205,7 +205,7 @@ namespace TELLERIO.SELVEVIK.SolF1
 					if (c == 0) tempList.Add(pb);
 					break;
 				}
-				case 5:		// falls es ein Ausgang ist, wird er nach der Nummer einsortiert (vorher muss gepr?ft werden, ob es ein OC-Ausgang ist)
+				case 5:		// falls es ein Ausgang ist, wird er nach der Nummer einsortiert (vorher muss geprüft werden, ob es ein OC-Ausgang ist)
 				{
 					PrgBlocks.Ausgang newAusgang = (PrgBlocks.Ausgang)pb;
 					foreach (PrgBlocks.PrgBlock block in blockArray)
@@ -270,7 +270,7 @@ namespace TELLERIO.SELVEVIK.SolF1
 					if (c == 0) tempList.Add(pb);
 					break;
 				}
-				case 8:	// wenn es eine Sondertaste ist, dann wird ? Tasten ab der 9. Taste geschr?nkt
+				case 8:	// wenn es eine Sondertaste ist, dann wird ? Tasten ab der 9. Taste geschränkt
 				{
 					PrgBlocks.Sondertaste newSondertaste = (PrgBlocks.Sondertaste)pb;
 					foreach (PrgBlocks.PrgBlock block in blockArray)
@@ -327,7 +327,7 @@ namespace TELLERIO.SELVEVIK.SolF1
 					tempList.Add(pb);
 					break;
 				}
-				default:	// f?r alle anderen Fehlerf?lle einfach nur anh?ngen
+				default:	// für alle anderen Fehlerfälle einfach nur anhängen
 				{
 	            	foreach (PrgBlocks.PrgBlock block in blockArray)
 		                tempList.Add(block);
@@ -442,7 +442,7 @@ namespace TELLERIO.SELVEVIK.SolF1
 					if (current != original)
 					{
 						DialogResult result;
-						result = MessageBox.Show(Sprache.tx[440],	//Datei wurde ge?ndert. ?nderungen vergleichen?
+						result = MessageBox.Show(Sprache.tx[440],	//Datei wurde geändert. Änderungen vergleichen?
 						Sprache.tx[182],			//F2-Eobench/F1- Eobench		
 						MessageBoxButtons.YesNo,MessageBoxIcon.Exclamation);
 						
@@ -479,7 +479,7 @@ namespace TELLERIO.SELVEVIK.SolF1
 
 					//Softwarevers. aus Projektdatei auslessen und SW-Var. setzen
 
-					PrgBlocks.BMZ tmpBmz = new PrgBlocks.BMZ();	//tempor?rer Block, um SW-Vers. in Softwarevar. zu ?bernehmen
+					PrgBlocks.BMZ tmpBmz = new PrgBlocks.BMZ();	//temporärer Block, um SW-Vers. in Softwarevar. zu übernehmen
 				
 					// The bracketed tag is searched for before the bare one, and panel types are
 					// tried in a fixed order, so the first match decides BMZtyp. If no "]" follows
@@ -539,7 +539,7 @@ namespace TELLERIO.SELVEVIK.SolF1
 											StopIndex = original.IndexOf( "]" , StartIndex, (original.Length - StartIndex));
 											soft_vers = original.Substring(StartIndex, StopIndex - StartIndex);
 										}
-										else //falsches Projekt, keine SW-Vers. vorhanden => von Hand Ger?t selektieren
+										else //falsches Projekt, keine SW-Vers. vorhanden => von Hand Gerät selektieren
 										{
 											// No known version tag was found, so the user picks
 											// the device type by hand; the project takes that
@@ -612,7 +612,7 @@ namespace TELLERIO.SELVEVIK.SolF1
 			// The name "keine" means no port is configured. The error is reported instead of a
 			// transfer being tried.
 			ComPara comPara = new ComPara(comPort);
-            BMZ tmpBmz = new BMZ();	//tempor?rer Block, um SW-Vers. in Softwarevar. zu ?bernehmen
+            BMZ tmpBmz = new BMZ();	//temporärer Block, um SW-Vers. in Softwarevar. zu übernehmen
 
             try
             {
@@ -674,7 +674,7 @@ namespace TELLERIO.SELVEVIK.SolF1
 					if (pform.Result == DialogResult.OK)
 					{
 						string buff = pform.Buffer;
-						TELLERIO.SELVEVIK.SolF1.PrgBlocks.BMZ tmpBmz = new TELLERIO.SELVEVIK.SolF1.PrgBlocks.BMZ();	//tempor?rer Block, um SW-Vers. in Softwarevar. zu ?bernehmen
+						TELLERIO.SELVEVIK.SolF1.PrgBlocks.BMZ tmpBmz = new TELLERIO.SELVEVIK.SolF1.PrgBlocks.BMZ();	//temporärer Block, um SW-Vers. in Softwarevar. zu übernehmen
 
                         if (buff != string.Empty)
 						{
@@ -822,12 +822,12 @@ namespace TELLERIO.SELVEVIK.SolF1
 							{
 								if (tmpBmz.OEM == "SELVEVIK")
 								{
-									m.TypCode = PrgBlocks.Meldertyp.ALK_E_F1;		// 137 ist der Default f?r F1 / SELVEVIK
+									m.TypCode = PrgBlocks.Meldertyp.ALK_E_F1;		// 137 ist der Default für F1 / SELVEVIK
 									tmpBmz.MelderHersteller = "Hochiki";
 								}
 								else if ((tmpBmz.OEM == "Schraner") || (tmpBmz.OEM == "Apollo"))
 								{
-									m.TypCode = PrgBlocks.Meldertyp.XP95_O_F1;		// 5 ist der Default f?r F1 / Schraner
+									m.TypCode = PrgBlocks.Meldertyp.XP95_O_F1;		// 5 ist der Default für F1 / Schraner
 									tmpBmz.MelderHersteller = "Apollo";								
 								}
 							}
@@ -835,12 +835,12 @@ namespace TELLERIO.SELVEVIK.SolF1
 							{
 								if (tmpBmz.OEM == "SELVEVIK")
 								{
-									m.TypCode = PrgBlocks.Meldertyp.ALK_E_F2;		// 27 ist der Default f?r F2 / SELVEVIK
+									m.TypCode = PrgBlocks.Meldertyp.ALK_E_F2;		// 27 ist der Default für F2 / SELVEVIK
 									tmpBmz.MelderHersteller = "Hochiki";							
 								}
 								else if ((tmpBmz.OEM == "Schraner") || (tmpBmz.OEM == "Apollo"))
 								{
-									m.TypCode = PrgBlocks.Meldertyp.XP95_O_F2;		// 93 ist der Default f?r F2 / Schraner
+									m.TypCode = PrgBlocks.Meldertyp.XP95_O_F2;		// 93 ist der Default für F2 / Schraner
 									tmpBmz.MelderHersteller= "Apollo";														
 								}
 							}
